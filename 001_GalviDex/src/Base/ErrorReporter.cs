@@ -1,0 +1,4 @@
+namespace GalviDex.Base
+{
+    public delegate void ErrorReporter(string message);
+}

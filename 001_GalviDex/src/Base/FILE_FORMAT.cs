@@ -1,0 +1,8 @@
+namespace GalviDex.Base
+{
+    public enum FILE_FORMAT
+    {
+        Unix = 1,
+        Windows = 0
+    }
+}

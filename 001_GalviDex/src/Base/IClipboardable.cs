@@ -1,0 +1,9 @@
+namespace GalviDex.Base
+{
+    public interface IClipboardable
+    {
+        string SelfToHtml();
+
+        string SelfToString();
+    }
+}

@@ -1,0 +1,7 @@
+namespace GalviDex.Base
+{
+    public interface ICounter
+    {
+        int Counter { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GalviDex.Base
+{
+    public interface IEvaluatableEntity
+    {
+        string GetPropertyValueForEvaluation(string propertyName);
+    }
+}

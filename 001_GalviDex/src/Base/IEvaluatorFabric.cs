@@ -1,0 +1,7 @@
+namespace GalviDex.Base
+{
+    public interface IEvaluatorFabric
+    {
+        IEvaluator GetEvaluator(string expression, IEvaluatableEntity entityDataProvider = null);
+    }
+}

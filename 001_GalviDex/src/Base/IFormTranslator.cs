@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace GalviDex.Base
+{
+    public interface IFormTranslator : ITranslator
+    {
+        ContainerControl _containerControl { get; set; }
+    }
+}

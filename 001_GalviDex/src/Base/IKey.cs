@@ -1,0 +1,7 @@
+namespace GalviDex.Base
+{
+    public interface IKey
+    {
+        long Nr { get; set; }
+    }
+}

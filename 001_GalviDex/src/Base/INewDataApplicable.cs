@@ -1,0 +1,7 @@
+namespace GalviDex.Base
+{
+    public interface INewDataApplicable
+    {
+        void ApplyNewData(string newID);
+    }
+}

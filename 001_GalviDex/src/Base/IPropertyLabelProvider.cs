@@ -1,0 +1,7 @@
+namespace GalviDex.Base
+{
+    public interface IPropertyLabelProvider
+    {
+        string GetPropertyLabel(string propertyName);
+    }
+}

@@ -1,0 +1,7 @@
+namespace GalviDex.Base
+{
+    public interface IQueryProvider
+    {
+        string GetQueryByPropertyName(string propName);
+    }
+}

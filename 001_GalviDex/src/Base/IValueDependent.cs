@@ -1,0 +1,7 @@
+namespace GalviDex.Base
+{
+    public interface IValueDependent
+    {
+        int ParentId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace GalviDex.Base
+{
+    public enum SelectMaterialFormMode
+    {
+        SelectClassification = 1,
+        SelectMaterial = 0
+    }
+}

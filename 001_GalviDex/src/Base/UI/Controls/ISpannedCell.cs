@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace GalviDex.Base.UI.Controls
+{
+    interface ISpannedCell
+    {
+      int ColumnSpan { get;}
+      int RowSpan { get;}
+      DataGridViewCell OwnerCell { get;}
+    }
+}

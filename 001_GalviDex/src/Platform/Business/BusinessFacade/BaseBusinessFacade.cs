@@ -1,0 +1,9 @@
+using GalviDex.Base;
+
+namespace GalviDex.Platform.Business.BusinessFacade
+{
+    public class BaseBusinessFacade
+    {
+        protected static WTDataProvider WTDP => WTDataProvider.GetDefaultInstance();
+    }
+}

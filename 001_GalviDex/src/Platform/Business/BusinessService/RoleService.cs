@@ -1,0 +1,9 @@
+namespace GalviDex.Platform.Business.BusinessService
+{
+    public class RoleService : BaseBusinessService
+    {
+        public RoleService()
+        {
+        }
+    }
+}

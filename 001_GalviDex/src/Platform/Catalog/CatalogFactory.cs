@@ -1,0 +1,34 @@
+using WTData.Master.Data;
+using WTWindowsSetupApp;
+using System.Data.SqlClient;
+using System.Data.OleDb;
+using System.Windows.Forms;
+using GalviDex.Base;
+using GalviDex.Base.UI.Components;
+using WTData.Abstract;
+using WTData.Interfaces;
+using GalviDex.Platform.Common.Services;
+using WTData.Master.Abstract;
+using Visibility = WTData.Common.Enums.Visibility;
+
+namespace GalviDex.Platform.Catalog
+{
+	public static class CatalogFactory
+	{
+		public static Catalog GetCatalog(WTDataProvider mainDataProvider, int _selectedOwnerNr = 0, bool batchMode = false)
+		{
+             if (mainDataProvider is WTOleDbDataProvider)
+			{
+                return new Catalog(mainDataProvider,
+                                 new ProgressFormIndicator(null, false),
+                                 new DummyProgressIndicator(),
+                                 _selectedOwnerNr, batchMode);
+			}
+			DetailedProgressFormIndicator progress = new DetailedProgressFormIndicator(null, false);
+            return new CatalogMSSQLTarget(mainDataProvider,
+			                             progress,
+			                             progress.GetSecondProgressIndicator(),
+			                             _selectedOwnerNr, batchMode);
+		}
+	}
+}

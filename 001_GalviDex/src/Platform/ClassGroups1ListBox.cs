@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Linq;
+using GalviDex.Platform.WTEntities;
+
+namespace GalviDex.Platform
+{
+    public class ClassGroups1ListBox : ClassesGroupsListBox
+    {
+        /// <summary>
+        /// DataSource must be a ClassGroups1List. Otherwise the cast gives null and these members
+        /// throw.
+        /// </summary>
+        public override IEnumerable<ClassBase> DataSourceAsList => (DataSource as ClassGroups1List).Select(cb => cb as ClassBase);
+
+        public override void AddItem(ClassBase cb) => (DataSource as ClassGroups1List).Add(cb as ClassGroup1);
+        /// <summary>
+        /// Removes every item with a matching Nr.
+        /// </summary>
+        public override void RemoveItem(ClassBase cb) => (DataSource as ClassGroups1List).RemoveAll(item => item.Nr == cb.Nr);
+    }
+}

@@ -1,0 +1,7 @@
+namespace GalviDex.Platform.Controls
+{
+    partial class MaskSubSelectControl
+    {
+        System.ComponentModel.IContainer components = null;
+    }
+}

@@ -1,0 +1,10 @@
+namespace GalviDex.Platform.Portals
+{
+  public enum PortalType : int
+  {
+    Local = 0,
+    Web = 1,
+    App = 2,
+    Catalog = 3
+  }
+}
