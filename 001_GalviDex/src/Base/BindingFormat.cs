@@ -40,7 +40,7 @@ namespace GalviDex.Base
             string fmt = "G",
             object defaultValue = null,
             int maxLength = MAX_STRING_INPUT_LENGTH,
-            string ctrlPropertyName = null)
+            string propertyName = null)
         {
             this.FieldName = fieldName;
             this.Ctrl = ctrl;
@@ -48,7 +48,7 @@ namespace GalviDex.Base
             this.Format = fmt;
             this.Default = defaultValue;
             this.MaxLength = maxLength;
-            this.CtrlPropertyName = ctrlPropertyName ?? GetDefaultCtrlPropertyName();
+            this.CtrlPropertyName = propertyName ?? GetDefaultCtrlPropertyName();
         }
 
         internal bool IsDefaultCtrlPropertyName

@@ -8,7 +8,7 @@ namespace GalviDex.Base
     public static class Cvt
     {
         // Converting nullable types: http://stackoverflow.com/questions/1749966/c-sharp-force-generic-type-t-to-be-nullable
-        public static T ConvertValue<T>(object value)
+        public static T ConvertValue<T>(this object value)
         {
             return (T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
         }

@@ -662,6 +662,17 @@ namespace GalviDex.Base
 			return ExecuteNonQuery(query, new string[] { }, new object[] { }, conn, transaction, commitTransaction);
 		}
 
+		/// <summary>
+		/// Named-argument form used by WTSettings. No provider defines an alternative error
+		/// handling, so useAlternativeErrorHandling does not change anything yet. The trailing
+		/// commitTransaction keeps the signature apart from ExecuteNonQuery(query, conn,
+		/// transaction, commitTransaction), which positional calls still reach.
+		/// </summary>
+		public int ExecuteNonQuery(string cmd, DbConnection dbConnection, DbTransaction dbTransaction, bool useAlternativeErrorHandling, bool commitTransaction = false)
+		{
+			return ExecuteNonQuery(cmd, new string[] { }, new object[] { }, dbConnection, dbTransaction, commitTransaction);
+		}
+
 		public int ExecuteNonQuery(string query, string[] fields, object[] values, DbConnection conn = null, DbTransaction transaction = null, bool commitTransaction = false)
 		{
 			return ExecuteNonQuery(GetCommand(query, fields, values), conn, transaction, commitTransaction);

@@ -50,14 +50,15 @@ namespace GalviDex.Base
         }
 
         // use 'depth == 0' if you are looking for the caller proc name directly above 'self'
-        public static string GetCallerProcName(int depth = 1, bool includeTargetProc = false, char sep = '/')
+        public static string GetCallerProcName(int depth = 1, bool includeTargetProc = false, char sep = '/', bool excludeNamespace = true)
         {
             int skipFirst       = includeTargetProc ? 0 : 1;
             var callStackTrace  = new StackTrace();
             var procsInfo       = new StringBuilder();
             for (int j = skipFirst; j < Math.Min(depth, callStackTrace.FrameCount-1) + 1; j++)
             {
-                procsInfo.Append($"{callStackTrace.GetFrame(j).GetMethod().Name}{sep}");
+                var method = callStackTrace.GetFrame(j).GetMethod();
+                procsInfo.Append($"{(excludeNamespace ? "" : method.DeclaringType?.FullName + ".")}{method.Name}{sep}");
             }
             return procsInfo.ToString(0, procsInfo.Length - 1);
         }

@@ -62,7 +62,7 @@ namespace GalviDex.Base
             return newNames;
         }
 
-        public static int FindFirstDiff(string s1, string s2)
+        public static int FindFirstDiff(this string s1, string s2)
         {
             for (int i = 0; i < s1.Length; i++)
             {

@@ -505,7 +505,7 @@ namespace GalviDex.Base
             if (tables[0].Type == "LINK" || tables[0].Type == "PASS-THROUGH")
             {
                 GenericDataSource targetDbGds = new GenericDataSource(tables[0].LinkDS);
-                if (targetDbGds.ConnectionType == DataConnectionType.MsJet)
+                if (targetDbGds.ConnectionType == ConnectionTypes.MSJet)
                 {
                     connwTable = new MSJetADOConnectionWrapper(targetDbGds.Datasource, "");
                 }

@@ -220,13 +220,13 @@ namespace GalviDex.Base
         /// <summary>
         /// initializes WTLang instance
         /// </summary>
-        /// <param name="wtPath"><directory, containing WTLang.mde or WTLang.accdb/></param>
+        /// <param name="wtPath">the database file (LanriNor.mde) in whose directory WTLang.mde lies</param>
         /// <returns></returns>
         private static WTLanguage IniWTL(string wtPath)
         {
             lock (MTWTLangLock)
             {
-                WTLanguage wtl = WTLanguage.GetInstance(wtPath, appId: WTLang_AppId, culture: culture, wtlangGUID: null, loadDB: false);
+                WTLanguage wtl = WTLanguage.GetInstance(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(wtPath)), "WTLang.mde"), WTLang_AppId, culture);
                 wtl.EnforceLoadingDataSource();
                 WTLang = wtl;
             }

@@ -245,7 +245,7 @@ namespace GalviDex.Base
         public void Translate(string application, string obj, Control ctrl, bool translateChildren, bool useTSwitch)
         {
             String name = ctrl.Text;
-            if (!useTSwitch || useTSwitch && ctrl.Tag.ToString().ToUpper().Contains("/T"))
+            if (!useTSwitch || useTSwitch && Convert.ToString(ctrl.Tag).ToUpper().Contains("/T"))
             {
                 Translate(application, obj, ctrl);
             }
@@ -259,7 +259,7 @@ namespace GalviDex.Base
                     {
                         foreach (ToolStripItem tsi in ((ToolStrip)subCtrl).Items)
                         {
-                            if(useTSwitch && tsi.Tag.ToString().ToUpper().Contains("/T") || !useTSwitch) {
+                            if(useTSwitch && Convert.ToString(tsi.Tag).ToUpper().Contains("/T") || !useTSwitch) {
                                 Translate(application, obj, tsi);
                             }
                         }
@@ -268,7 +268,7 @@ namespace GalviDex.Base
                     {
                         foreach (DataGridViewColumn column in ((DataGridView)subCtrl).Columns)
                         {
-                            if (useTSwitch && column.Tag.ToString().ToUpper().Contains("/T") || !useTSwitch)
+                            if (useTSwitch && Convert.ToString(column.Tag).ToUpper().Contains("/T") || !useTSwitch)
                             {
                                 Translate(application, obj, column);
                             }
@@ -466,6 +466,11 @@ namespace GalviDex.Base
                 OnInstanceReady(new ValueEventArgs<WTLanguage>(WTLanguagesPool[instanceWTPath][appName])); 
                 return WTLanguagesPool[instanceWTPath][appName];
             }
+        }
+
+        public static WTLanguage GetInstance()
+        {
+            return GetDefaultInstance();
         }
 
         //---

@@ -4,6 +4,13 @@ namespace GalviDex.Platform
 {
 #pragma warning disable BN1043 // applicative tightly bounededness (for the time being, so assumed
   /// <summary>
+  /// Marks an entity whose choice is kept as a setting.
+  /// </summary>
+  public interface ISettingBound
+  {
+  }
+
+  /// <summary>
   /// Marks UI settings which builds in a user selection
   /// by the means of an SbrwUIData instance that can apply
   /// this purpose.

@@ -9,7 +9,6 @@ using GalviDex.Base;
 using GalviDex.Base.UI.Components;
 using GalviDex.Business.Exceptions;
 using GalviDex.Platform.Services;
-using GalviDex.Platform.Shared;
 using GalviDex.Platform.WTEntities;
 
 

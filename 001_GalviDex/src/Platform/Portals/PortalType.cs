@@ -5,6 +5,8 @@ namespace GalviDex.Platform.Portals
     Local = 0,
     Web = 1,
     App = 2,
-    Catalog = 3
+    Catalog = 3,
+    Specific = 4,
+    CompleteData = 5
   }
 }

@@ -1,3 +1,4 @@
+using GalviDex.Base;
 using System;
 using System.Data;
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using GalviDex.Base;
-using GalviDex.Platform.Base.SpecialFunctions;
 using GalviDex.Platform.WTBLs;
 using GalviDex.LanriNor_UI;
 using GalviDex.Platform.WTEntities;

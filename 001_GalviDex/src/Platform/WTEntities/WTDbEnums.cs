@@ -47,7 +47,9 @@ namespace GalviDex.Platform.WTEntities
     ToolCrib = 2,
     Machine = 3,
     Stock = 4,
-    StockSection = 5
+    StockSection = 5,
+    Section = StockSection,
+    MachineLoc = Machine
   } // enum LocationType
 #endregion: Enumerations constants completing related
 }

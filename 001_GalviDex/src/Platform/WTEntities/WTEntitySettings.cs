@@ -202,7 +202,9 @@ namespace GalviDex.Platform.WTEntities
   {
     None = 0,
     ISO = 1,
-    FDA = 2
+    FDA = 2,
+    Manual = 3,
+    ClosedWorld = 4
   }
 
   /// <summary>
@@ -219,6 +221,7 @@ namespace GalviDex.Platform.WTEntities
   [Flags]
   public enum OperationTypes : int
   {
+    Undefined = 0,
     Drilling = 1,
     Lathe = 2,
     Reaming = 4,
@@ -252,7 +255,8 @@ namespace GalviDex.Platform.WTEntities
   public enum CompareLanguageEntriesBy : int
   {
     Key = 0,
-    KeyAndContent = 1
+    KeyAndContent = 1,
+    ByKey = Key
   }
 
   /// <summary>
@@ -345,7 +349,8 @@ namespace GalviDex.Platform.WTEntities
 
   public enum WTAccountTypes : int
   {
-    NotDefined, InStock, InUse, Ordered, Unavailable, SortedOut
+    NotDefined, InStock, InUse, Ordered, Unavailable, SortedOut,
+    Stock = InStock
   }
 
   public enum DuploRelationType : int

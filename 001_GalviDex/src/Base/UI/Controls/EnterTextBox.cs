@@ -15,7 +15,7 @@ namespace GalviDex.Base.UI.Controls
         public EnterTextBox()
         {
             KeyDown += EnterTextBox_KeyDown;
-            Font = Fonts.DefaultFonts.DefaultFont;
+            Font = UIConstants.Fonts.DefaultFonts.DefaultFont;
             DoubleBuffered = true;
         }
 

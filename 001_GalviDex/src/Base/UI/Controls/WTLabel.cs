@@ -22,7 +22,7 @@ namespace GalviDex.Base.UI.Controls
         public WTLabel()
         {
             Font = DefaultFonts.DefaultFont;
-            this.BackColor = Forms.MainBackgroundColor;
+            this.BackColor = Colors.Forms.MainBackgroundColor;
             ForeColor = Fonts.DefaultLabelColor;
         }
 

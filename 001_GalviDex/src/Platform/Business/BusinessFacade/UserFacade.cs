@@ -118,7 +118,7 @@ namespace GalviDex.Platform.Business.BusinessFacade
                 user.DBUpdate();
             }
 
-            return PWDIssue.None;
+            return p;
         }
 
         /// <inheritdoc />

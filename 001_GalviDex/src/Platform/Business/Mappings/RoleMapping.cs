@@ -6,7 +6,7 @@ namespace GalviDex.Platform.Business.Mappings
 {
     public class RoleMapping : Profile
     {
-        protected override internal void Configure()
+        protected override void Configure()
         {
             Mapper.CreateMap<AppUserRole, RoleItemModel>()
                 .ForMember(x => x.UserRole, y => y.MapFrom(source => source.UserRole))

@@ -6,7 +6,7 @@ namespace GalviDex.Platform.Business.Mappings
 {
     public class UserMapping : Profile
     {
-        protected override internal void Configure()
+        protected override void Configure()
         {
             Mapper.CreateMap<AppUser, UserToRoleItemModel>()
                 .ForMember(x => x.NameWithSign, y => y.MapFrom(source => source.NameWithSign))

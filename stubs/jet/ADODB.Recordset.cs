@@ -1,0 +1,39 @@
+// Stand-in for ADODB.Recordset (ADO is COM; Mono has no COM): the rows a Connection.Execute returned,
+// on its first row; the code reads EOF and Fields.
+using System.Data;
+using System.Data.Common;
+
+namespace ADODB
+{
+	public class Recordset
+	{
+		internal Recordset(DbDataReader reader)
+		{
+			Table = new DataTable();
+			for (int i = 0; i < reader.FieldCount; i++)
+			{
+				string name = reader.GetName(i);
+				Table.Columns.Add(Table.Columns.Contains(name) ? name + i : name, reader.GetFieldType(i));
+			}
+			var values = new object[reader.FieldCount];
+			while (reader.Read())
+			{
+				reader.GetValues(values);
+				Table.Rows.Add(values);
+			}
+		}
+
+		internal DataTable Table { get; private set; }
+
+		/// <summary>The recordset stays on its first row (the code reads no other).</summary>
+		public bool EOF
+		{
+			get { return Table.Rows.Count == 0; }
+		}
+
+		public Fields Fields
+		{
+			get { return new Fields(this); }
+		}
+	}
+}
