@@ -388,6 +388,24 @@ namespace System.Data.OleDb
 			return expr;
 		}
 
+		/// <summary>Each reference to the table in a join becomes (SELECT rowid AS jet_rowid, * FROM table) AS table.</summary>
+		private static void ExposeRowid(List<Node> nodes, string table)
+		{
+			for (int k = 0; k < nodes.Count; k++)
+			{
+				Node n = nodes[k];
+				if (n.Kind == Kind.Group)
+				{
+					ExposeRowid(n.Children, table);
+				}
+				else if ((n.Kind == Kind.Word || n.Kind == Kind.Quoted) && n.Text.Equals(table, StringComparison.OrdinalIgnoreCase)
+					&& (k == 0 || !IsSymbol(nodes[k - 1], ".")) && (k + 1 == nodes.Count || !IsSymbol(nodes[k + 1], ".")))
+				{
+					n.Text = "(SELECT rowid AS jet_rowid, * FROM " + n.Text + ") AS " + n.Text;
+				}
+			}
+		}
+
 		private static string Text(List<Node> nodes, int start, int end)
 		{
 			var sb = new StringBuilder();
@@ -397,8 +415,9 @@ namespace System.Data.OleDb
 
 		/// <summary>
 		/// Jet's UPDATE over a join, "UPDATE a INNER JOIN b ON ... SET b.x = v WHERE c", which SQLite lacks,
-		/// becomes "UPDATE b SET x = v WHERE rowid IN (SELECT b.rowid FROM a INNER JOIN b ON ... WHERE c)":
-		/// the table updated is the one the first SET column is qualified with.
+		/// becomes "UPDATE b SET x = v WHERE rowid IN (SELECT b.jet_rowid FROM a INNER JOIN (SELECT rowid AS
+		/// jet_rowid, * FROM b) AS b ON ... WHERE c)": the table updated is the one the first SET column is
+		/// qualified with (not an alias).
 		/// </summary>
 		private static void RewriteUpdateJoin(List<Node> nodes)
 		{
@@ -407,7 +426,7 @@ namespace System.Data.OleDb
 			{
 				return;
 			}
-			Func<string, int, int> find = (word, from) => nodes.FindIndex(from, n => n.Kind == Kind.Word && n.Text.Equals(word, StringComparison.OrdinalIgnoreCase));
+			Func<string, int, int> find = (word, at) => nodes.FindIndex(at, n => n.Kind == Kind.Word && n.Text.Equals(word, StringComparison.OrdinalIgnoreCase));
 			int set = find("SET", update);
 			if (set < 0 || !nodes.GetRange(update, set - update).Any(n => n.Kind == Kind.Group || n.Text.Equals("JOIN", StringComparison.OrdinalIgnoreCase)))
 			{
@@ -437,8 +456,13 @@ namespace System.Data.OleDb
 			{
 				return;
 			}
-			string sql = "UPDATE " + target + " SET " + assignments.ToString().Trim() + " WHERE rowid IN (SELECT " + target + ".rowid FROM "
-				+ Text(nodes, update + 1, set) + (where < end ? " " + Text(nodes, where, end) : "") + ")";
+			// SQLite does not show a rowid through a parenthesised join, so the target carries it as a column
+			List<Node> join = nodes.GetRange(update + 1, set - update - 1);
+			ExposeRowid(join, target);
+			var from = new StringBuilder();
+			Write(join, from);
+			string sql = "UPDATE " + target + " SET " + assignments.ToString().Trim() + " WHERE rowid IN (SELECT " + target + ".jet_rowid FROM "
+				+ from.ToString().Trim() + (where < end ? " " + Text(nodes, where, end) : "") + ")";
 			nodes.RemoveRange(update, end - update);
 			nodes.Insert(update, new Node(Kind.Word, sql));
 		}

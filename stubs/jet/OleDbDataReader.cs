@@ -1,6 +1,6 @@
 // Stand-in for System.Data.OleDb.OleDbDataReader with the Jet provider (Mono has no working OleDb).
 // Reads a SQLite result and hands the values out with the types Jet gives them (JetTypes): Long is
-// Int32, Single is float, Yes/No is bool, and so on.
+// Int32, Single is float, Yes/No is bool, and so on; a field name taken from two tables is Table.Field.
 using System.Collections;
 using System.Data.Common;
 using Mono.Data.Sqlite;
@@ -13,6 +13,7 @@ namespace System.Data.OleDb
 		private readonly SqliteCommand _command;
 		private readonly OleDbConnection _closeConnection;
 		private Type[] _types;
+		private string[] _names;
 
 		internal OleDbDataReader(SqliteDataReader reader, SqliteCommand command, OleDbConnection closeConnection)
 		{
@@ -22,12 +23,34 @@ namespace System.Data.OleDb
 			ReadTypes();
 		}
 
+		/// <summary>
+		/// The column types, and the names: as Jet does, a field name that comes twice (from two tables) is
+		/// given as Table.Field.
+		/// </summary>
 		private void ReadTypes()
 		{
-			_types = new Type[_reader.FieldCount];
-			for (int i = 0; i < _types.Length; i++)
+			int count = _reader.FieldCount;
+			_types = new Type[count];
+			_names = new string[count];
+			for (int i = 0; i < count; i++)
 			{
 				_types[i] = JetTypes.ClrType(_reader.GetDataTypeName(i), _reader.GetFieldType(i));
+				_names[i] = _reader.GetName(i);
+			}
+			string[] names = (string[])_names.Clone();
+			DataTable schema = null;
+			for (int i = 0; i < count; i++)
+			{
+				string name = names[i];
+				if (Array.FindAll(names, n => n.Equals(name, StringComparison.OrdinalIgnoreCase)).Length > 1)
+				{
+					schema = schema ?? _reader.GetSchemaTable();
+					string table = Convert.ToString(schema.Rows[i]["BaseTableName"]);
+					if (table.Length > 0)
+					{
+						_names[i] = table + "." + name;
+					}
+				}
 			}
 		}
 
@@ -103,12 +126,17 @@ namespace System.Data.OleDb
 
 		public override string GetName(int ordinal)
 		{
-			return _reader.GetName(ordinal);
+			return _names[ordinal];
 		}
 
 		public override int GetOrdinal(string name)
 		{
-			return _reader.GetOrdinal(name);
+			int ordinal = Array.FindIndex(_names, n => n.Equals(name, StringComparison.OrdinalIgnoreCase));
+			if (ordinal < 0)
+			{
+				throw new IndexOutOfRangeException(name);
+			}
+			return ordinal;
 		}
 
 		public override string GetDataTypeName(int ordinal)
