@@ -648,7 +648,7 @@ namespace WTDNCLib
         /// Reads "[Machine]"/"[Editor]" sections of key=value lines, applies them only when all of the
         /// text is well formed, and returns the settings types it touched.
         /// </summary>
-        private List<short> ApplySettingsText(string text)
+        private List<short> ApplySettingsText(string text, params short[] allowed)
         {
             var parsed = new List<KeyValuePair<short, KeyValuePair<string, string>>>();
             var touched = new List<short>();
@@ -664,8 +664,8 @@ namespace WTDNCLib
                     type = string.Equals(section, "Machine", StringComparison.OrdinalIgnoreCase) ? MachineSettings
                         : string.Equals(section, "Editor", StringComparison.OrdinalIgnoreCase) ? EditorSettings
                         : (short)0;
-                    if (type == 0)
-                        throw new FormatException("WTDNC settings: unknown section " + line + ".");
+                    if (type == 0 || (allowed.Length > 0 && Array.IndexOf(allowed, type) < 0))
+                        throw new FormatException("WTDNC settings: section " + line + " is unknown or not allowed here.");
                     if (!touched.Contains(type))
                         touched.Add(type);
                     continue;
@@ -760,8 +760,8 @@ namespace WTDNCLib
                 try
                 {
                     if (adminRights)
-                        ApplySettingsText(machineBox.Text);
-                    ApplySettingsText(editorBox.Text);
+                        ApplySettingsText(machineBox.Text, MachineSettings);
+                    ApplySettingsText(editorBox.Text, EditorSettings);
                 }
                 catch (FormatException ex)
                 {

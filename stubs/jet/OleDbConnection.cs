@@ -107,12 +107,6 @@ namespace System.Data.OleDb
 			{
 				sqlite.Open();
 				_sqlite = sqlite;
-				// Jet lets one connection write while another reads the file; SQLite does in WAL mode only
-				// (Mono.Data.Sqlite sets journal_mode=Delete on opening, so it is set here every time)
-				using (var cmd = new SqliteCommand("PRAGMA journal_mode=WAL", sqlite))
-				{
-					cmd.ExecuteNonQuery();
-				}
 				JetLinks.Attach(this);
 			}
 			catch (SqliteException ex)

@@ -815,7 +815,7 @@ namespace GalviDex.Base
         /// </summary>
         public virtual void Dispose()
         {
-            System.Runtime.InteropServices.Marshal.ReleaseComObject( Connection );
+            Marshal.ReleaseComObject( Connection );
             Connection = null;
         }
 

@@ -19,7 +19,7 @@ namespace GalviDex.Base
 
         ~WTDNC()
         {
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(winncx);
+            Marshal.ReleaseComObject(winncx);
         }
 
 

@@ -9,7 +9,7 @@ namespace GalviDex.Platform.WTEntities
     /// Entity class for the 'LocationPlaces' table
     /// </summary>
     [DBTable("LocationPlaces", "ID")]
-    public class LocationPlace : WTDataBoundWithNumNoAutoKey
+    public class LocationPlace : WTDataBoundWithNumNoAutoKey, IKey
     {
         private long _ID;
         /// <summary>

@@ -1,0 +1,885 @@
+-- WTData.mdb: the back-end file (SQLite stand-in for the Access/Jet back-end), reached from
+-- LanriNor.mde through its WTData link. Made by stubs/jet/makedb.sh:
+--     sqlite3 <dir>/WTData.mdb < 001_GalviDex/db/WTData.sql
+-- Only the tables the jobs J0-J21 (shared/JOBS.md) read or write, with the columns that the
+-- entities map ([DBField...] properties, src/Platform/WTEntities, src/Platform/Logistics) and
+-- that the list queries, facades and settings classes name.
+-- Types as Jet declares them: TEXT(n) Text, LONGTEXT Memo, INTEGER Long, SMALLINT Integer,
+-- REAL Single, DOUBLE Double, BIT Yes/No, DATETIME Date/Time, LONGBINARY OLE Object.
+-- Keys: "INTEGER PRIMARY KEY AUTOINCREMENT" where Jet has an AutoNumber (the entity leaves the key
+-- out of its INSERT: Autonumber=true on a WTDataBound key, or a WTEntity whose Nr is not
+-- selectable, then re-reads MAX(key)); "INTEGER PRIMARY KEY" where the code sets the key itself
+-- (MAX+1 of WTDataBoundWithNumNoAutoKey/ToolAndPartBase, MIN-1 of Materials, OwnerNr*65536+Nr of
+-- FKOwner, or the key is inserted by a WTDataBoundWithNoAutoKey descriptor).
+-- Booleans are stored 0/1 (the code tests them as =0 / <>0).
+
+-- ======================================================================================
+-- Version
+-- ======================================================================================
+
+-- WTDataProvider.GetVersionDateAndLanguage (Base/GalviDex.Base.cs:238):
+--   SELECT MainVersion, Version, Release, [Language] FROM WTData; entity WTData (Extensions.cs:608).
+-- MainVersion must stay INTEGER: DBMetaSchemaConfigReader.IsOracle (:88-101) is true only for Decimal.
+-- AppSettings/AppUserSettings build views "SELECT '...' AS X FROM WTData", so it keeps exactly one row.
+CREATE TABLE WTData (
+    MainVersion            INTEGER,
+    Version                INTEGER,
+    Release                DATETIME,
+    [Language]             TEXT(10)
+);
+
+INSERT INTO WTData (MainVersion, Version, Release, [Language]) VALUES (1, 0, '2024-01-01 00:00:00', 'en-US');
+
+-- ======================================================================================
+-- Users, roles, rights, sites, licences (J0-J4, J10, J14)
+-- ======================================================================================
+
+-- Entity AppUser (AppUserId Autonumber, Name, PHash); AppUsers.cs:12, AppUserRoleUsers.cs:12.
+CREATE TABLE AppUsers (
+    AppUserId              INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name                   TEXT(50),
+    PHash                  TEXT(50)
+);
+
+-- Entity AppUserRole (UserRoleId Autonumber, UserRole); AppRoles.cs:12, SiteRoles.cs:11.
+CREATE TABLE AppUserRoles (
+    UserRoleId             INTEGER PRIMARY KEY AUTOINCREMENT,
+    UserRole               TEXT(50)
+);
+
+-- Users in roles: AppUserRoles.cs:17-30, AppUserRoleUsers.cs:17-28; cascade of AppUser/AppUserRole.
+CREATE TABLE AppUserRoleLinks (
+    AppUserId              INTEGER NOT NULL,
+    UserRoleId             INTEGER NOT NULL,
+    PRIMARY KEY (AppUserId, UserRoleId)
+);
+
+-- Entity AppUserRight (AppRightId Autonumber, Name, Description); GetRightByName (AppUserRight.cs:35).
+CREATE TABLE AppUserRights (
+    AppRightId             INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name                   TEXT(50),
+    Description            TEXT(255)
+);
+
+-- Rights of roles: AppUserRights.cs:10-33, AppRoles.cs:16, AppUser.GetRight.
+CREATE TABLE AppRoleRightLinks (
+    UserRoleId             INTEGER NOT NULL,
+    AppRightId             INTEGER NOT NULL,
+    PRIMARY KEY (UserRoleId, AppRightId)
+);
+
+-- Entity Site (WTDataBoundWithNumNoAutoKey: Nr = MAX+1); Site.cs:16-212.
+CREATE TABLE Sites (
+    Nr                     INTEGER PRIMARY KEY,
+    Name                   TEXT(50)
+);
+
+-- Roles of sites: SiteRoles.cs, NoSiteRoles.cs, RoleSites.cs; cascade of AppUserRole.
+CREATE TABLE SiteUserRoleLinks (
+    UserRoleId             INTEGER NOT NULL,
+    SiteNr                 INTEGER NOT NULL,
+    PRIMARY KEY (UserRoleId, SiteNr)
+);
+
+-- Entity Licenses (NumNoAutoKey) and ModuleLicense.refresh (ModuleLicense.cs:267). Stays empty:
+-- no licence is registered.
+CREATE TABLE Licenses (
+    Nr                     INTEGER PRIMARY KEY,
+    DisplayName            TEXT(255),
+    Lic                    TEXT(255),
+    HLID                   TEXT(8),
+    ECLic                  LONGBINARY,
+    V                      INTEGER
+);
+
+-- ======================================================================================
+-- Settings (Base/WTSettings.cs, AppSettings.cs, AppUserSettings.cs, AppUserSelections.cs)
+-- ======================================================================================
+
+-- SELECT [ValC|ValB|ValL] AS X FROM [AppSettings] WHERE Setting='X'; UPDATE ... SET ValX=@SettingVal;
+-- INSERT INTO AppSettings ([Setting], ValX) VALUES('X', @SettingVal).
+CREATE TABLE AppSettings (
+    Setting                TEXT(50) NOT NULL,
+    ValC                   TEXT(255),
+    ValB                   BIT,
+    ValL                   INTEGER,
+    PRIMARY KEY (Setting)
+);
+
+-- User-dependent settings (WTSettings with AppUserId); emptied by DBRemoveAll / the AppUser cascade.
+CREATE TABLE AppUserSettings (
+    AppUserId              INTEGER NOT NULL,
+    Setting                TEXT(50) NOT NULL,
+    ValC                   TEXT(255),
+    ValB                   BIT,
+    ValL                   INTEGER,
+    PRIMARY KEY (AppUserId, Setting)
+);
+
+-- User selections (Mode = Selection); emptied by DBRemoveAll / the AppUser cascade.
+CREATE TABLE AppUserSelections (
+    AppUserId              INTEGER NOT NULL,
+    Selection              TEXT(50) NOT NULL,
+    ValC                   TEXT(255),
+    ValB                   BIT,
+    ValL                   INTEGER,
+    PRIMARY KEY (AppUserId, Selection)
+);
+
+-- ======================================================================================
+-- Per-session ID lists (Platform/WTEntities/WTID.cs): print/report (J13), export (J15)
+-- ======================================================================================
+
+-- Entity WTDIDListEntry: ID is the listed item's key, so it repeats across sessions (WTGUID): no PK.
+CREATE TABLE WTDIDList (
+    ID                     INTEGER,
+    AppUserId              INTEGER,
+    Param1                 TEXT(255),
+    Param2                 TEXT(255),
+    Param3                 TEXT(255),
+    WTGUID                 TEXT(50),
+    PTS                    DATETIME
+);
+
+-- Entity WTDNCTextFileEntry: Nr = MAX(Nr)+1 per WTGUID, so no PK. Cleared with WTDIDList per session.
+CREATE TABLE WTDNCTextFile (
+    Nr                     INTEGER,
+    TextLine               TEXT(255),
+    WTGUID                 TEXT(50),
+    PTS                    DATETIME
+);
+
+-- ======================================================================================
+-- Logistics: accounts, actions, stock (J15 logistics setup, J16 accounts and actions)
+-- ======================================================================================
+
+-- Entity Account (WTEntity, identity Nr).
+CREATE TABLE Accounts (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    AccountTypeNr          INTEGER,
+    Caption                TEXT(50),
+    SiteNr                 INTEGER
+);
+
+-- Entity ActionType; Nr = WTActionTypes 1..12 (WTEntitySettings.cs:161), Color an OLE colour.
+CREATE TABLE ActionTypes (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    Caption                TEXT(50),
+    Color                  INTEGER
+);
+
+-- Entity ActionBase/Action (Action.cs:9-180); the other properties of Action, TransactionItem and
+-- AvailablePart (Caption, UNr, Descript, Amount, ...) are joined or aliased, not columns.
+CREATE TABLE Actions (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    TID                    INTEGER,
+    ActionTypeNr           INTEGER,
+    AccountNrFrom          INTEGER,
+    AccountNrTo            INTEGER,
+    PartID                 INTEGER,
+    DateStart              DATETIME,
+    DateEnd                DATETIME,
+    UserName               TEXT(50),
+    State                  SMALLINT,
+    [Text]                 TEXT(255),
+    AddressNr              INTEGER,
+    CommissionNr           INTEGER,
+    MID                    TEXT(50),
+    [Value]                INTEGER,
+    Debit                  INTEGER,
+    Price                  REAL
+);
+
+-- Entity AddressType.
+CREATE TABLE Addresses (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    Caption                TEXT(50),
+    Address                TEXT(255),
+    Tel                    TEXT(50),
+    Fax                    TEXT(50),
+    EMail                  TEXT(100),
+    [Text]                 LONGTEXT,
+    Rem                    TEXT(255)
+);
+
+-- Entity Commission; Caption's size is read back through FieldProperties (Commission.cs:36).
+CREATE TABLE Commissions (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    Caption                TEXT(50),
+    Subject                TEXT(255),
+    AddressNr              INTEGER,
+    [Text]                 LONGTEXT,
+    DateStart              DATETIME,
+    DateEnd                DATETIME,
+    State                  SMALLINT
+);
+
+-- Entity RoleActionAccount; cascade of AppUserRole.
+CREATE TABLE RoleActionAccounts (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    ActionTypeNr           INTEGER,
+    UserRoleId             INTEGER,
+    AccountNrFrom          INTEGER,
+    AccountNrTo            INTEGER,
+    Caption                TEXT(50)
+);
+
+-- Entity SitePart (compound key SiteNr, PartID); DSpan holds seconds (DBFieldTimeSpan).
+CREATE TABLE SiteParts (
+    SiteNr                 INTEGER NOT NULL,
+    PartID                 INTEGER NOT NULL,
+    OrderMin               SMALLINT,
+    OrderMax               SMALLINT,
+    OrderQuant             SMALLINT,
+    Stock                  SMALLINT,
+    Available              SMALLINT,
+    Place                  TEXT(50),
+    Price                  REAL,
+    DSpan                  REAL,
+    Preferred              BIT,
+    PSUsed                 BIT,
+    PRIMARY KEY (SiteNr, PartID)
+);
+
+-- ======================================================================================
+-- Parts (components): stock (J15, J16), catalog import (J17)
+-- ======================================================================================
+
+-- Union of the Parts entities (Part, ToolAndPartBase, PartData, PartPrice, PartCutter, ...).
+-- ID is set by the code (ToolAndPartBase MAX+1, FKOwner OwnerNr*65536+Nr).
+CREATE TABLE Parts (
+    ID                     INTEGER PRIMARY KEY,
+    OwnerNr                SMALLINT,
+    Nr                     INTEGER,
+    GroupID                INTEGER,
+    PartPicID              INTEGER,
+    MaskNr                 SMALLINT,
+    MasksSubNr             SMALLINT,
+    UNr                    INTEGER,
+    UClass                 INTEGER,
+    MID                    TEXT(50),
+    UID                    TEXT(50),
+    Descript               TEXT(255),
+    Design                 TEXT(50),
+    Sort                   TEXT(50),
+    KeyWord                TEXT(255),
+    Adapt                  TEXT(50),
+    NonMetric              BIT,
+    DMC                    REAL,
+    Teeth                  SMALLINT,
+    CWidth                 REAL,
+    ZMin                   REAL,
+    OPrice                 REAL,
+    OStock                 TEXT(50),
+    DINNorm                TEXT(50),
+    Rem1                   TEXT(255),
+    Rem2                   TEXT(255),
+    OStandard              BIT,
+    OUnit                  TEXT(20),
+    OQuant                 SMALLINT,
+    OText                  TEXT(255),
+    URem                   TEXT(255),
+    UActiv                 BIT,
+    Standard               BIT,
+    AddOn                  BIT,
+    NameGiving             BIT,
+    Adapter                BIT,
+    Clutch                 BIT,
+    MultiC                 BIT,
+    MatchC1                INTEGER,
+    MatchCMode1            SMALLINT,
+    MatchCMin1             REAL,
+    MatchCMax1             REAL,
+    MatchC2                INTEGER,
+    MatchCMode2            SMALLINT,
+    MatchCMin2             REAL,
+    MatchCMax2             REAL,
+    MatchC3                INTEGER,
+    MatchCMode3            SMALLINT,
+    MatchCMin3             REAL,
+    MatchCMax3             REAL,
+    Following              SMALLINT,
+    MatchM1                INTEGER,
+    MatchMMode1            SMALLINT,
+    MatchSize1             REAL,
+    ISONorm                TEXT(50),
+    How                    TEXT(255),
+    AdjDM                  BIT,
+    DMChange               BIT,
+    DMMin                  REAL,
+    DMMax                  REAL,
+    Length                 REAL,
+    ZInfluence             REAL,
+    AdjZ                   BIT,
+    ZMax                   REAL,
+    XInfluence             REAL,
+    AdjArc                 BIT,
+    CMainArc               REAL,
+    CFreeArc               REAL,
+    CArc                   REAL,
+    ArcInfluence           SMALLINT,
+    DMConflict             REAL,
+    ZConflict              REAL,
+    DMNose                 REAL,
+    ZNose                  REAL,
+    Weight                 REAL,
+    Sense                  SMALLINT,
+    Coolent                BIT,
+    CenterCut              BIT,
+    U1                     TEXT(255),
+    U2                     TEXT(255),
+    U3                     TEXT(255),
+    U4                     TEXT(255),
+    U5                     TEXT(255),
+    U6                     TEXT(255),
+    U7                     TEXT(255),
+    U8                     TEXT(255),
+    U9                     TEXT(255),
+    O1                     REAL,
+    O2                     REAL,
+    O3                     REAL,
+    O4                     REAL,
+    O5                     REAL,
+    O6                     TEXT(255),
+    O7                     TEXT(255),
+    O8                     TEXT(255),
+    O9                     TEXT(255),
+    GDate                  DATETIME,
+    GSign                  TEXT(50),
+    Cutter                 BIT,
+    UMDate                 DATETIME,
+    USign                  TEXT(50),
+    MeasurePoint           BIT,
+    SpinArc                REAL,
+    SpinDir                SMALLINT,
+    NeckDia                REAL,
+    UseLength              REAL,
+    InfoLink1              TEXT(255),
+    InfoLink2              TEXT(255),
+    InfoLink3              TEXT(255),
+    WearPart               SMALLINT,
+    PackageSize            SMALLINT,
+    IsUnique               BIT,
+    YInfluence             REAL,
+    ArcInfluenceX          SMALLINT,
+    ArcInfluenceZ          SMALLINT,
+    InfoLink               TEXT(255),
+    CLength                REAL,
+    CRadius                REAL
+);
+
+-- ======================================================================================
+-- Materials (J8, J9), material classification and the class picker (J9, J12 ClassSearch)
+-- ======================================================================================
+
+-- MatGroupsDGV (LanriNorForms.cs:198); catalog import keeps Nr.
+CREATE TABLE MatGroups1 (
+    Nr                     INTEGER PRIMARY KEY,
+    Pos                    SMALLINT,
+    Description            TEXT(50)
+);
+
+-- MatGroups2DGV (LanriNorForms.cs:209).
+CREATE TABLE MatGroups2 (
+    Nr                     INTEGER PRIMARY KEY,
+    Pos                    SMALLINT,
+    Description            TEXT(50),
+    MatGroup1Nr            INTEGER
+);
+
+-- Entity MatClass (WTEntity, identity Nr) + MatGroup2Nr, Pos of MatClassesDGV (LanriNorForms.cs:222).
+-- DMC = Pos of group 1, group 2 and class, one character each (MaterialForm.cs:222-232).
+CREATE TABLE MatClasses (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    MatGroup2Nr            INTEGER,
+    Pos                    SMALLINT,
+    Description            TEXT(50),
+    Quality                TEXT(50),
+    DMC                    TEXT(10)
+);
+
+-- Entity Material/MaterialBase; Nr set by the code (MIN-1 for the master owner, else MAX+1).
+-- Lengths as EditMaterialForm caps them (EditMaterialForm.cs:61-75).
+CREATE TABLE Materials (
+    Nr                     INTEGER PRIMARY KEY,
+    MatClassNr             INTEGER,
+    Description            TEXT(30),
+    Quality                TEXT(30),
+    StNr                   TEXT(20),
+    DIN                    TEXT(20),
+    AFNOR                  TEXT(20),
+    BS                     TEXT(20),
+    UNI                    TEXT(20),
+    JIS                    TEXT(20),
+    SS                     TEXT(20),
+    GOST                   TEXT(20),
+    UNS                    TEXT(20),
+    USA                    TEXT(20),
+    [User]                 TEXT(20)
+);
+
+-- Entity ClassGroup1; ClassGroup1.cs:52.
+CREATE TABLE ClassGroups1 (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name                   TEXT(50)
+);
+
+-- Entity ClassGroup2; ClassGroups2List (ClassGroup1.cs:63).
+CREATE TABLE ClassGroups2 (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name                   TEXT(50),
+    ClassGroup1Nr          INTEGER
+);
+
+-- Entity Class; ClassesList.cs:13,26, WTClassesDataGridView.cs:17.
+CREATE TABLE Classes (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name                   TEXT(50),
+    Comment                TEXT(255),
+    ClassGroup2Nr          INTEGER
+);
+
+-- ======================================================================================
+-- Catalog data: owners, groups, pictures, match codes, masks, part defaults
+-- (J7 experts, J11 part defaults, J12 pickers, J17 catalog import, J18 pictures)
+-- ======================================================================================
+
+-- Entity Owner/OwnerBase (NoAutoKey: Nr inserted, 1 = the maker); experts: Owner.Expert<>0
+-- (WTGenericQueryProvider.cs:512); OwnersForCatalogs (SelectOwnerForm) joins Groups.
+CREATE TABLE Owner (
+    Nr                     INTEGER PRIMARY KEY,
+    Description            TEXT(50),
+    OName                  TEXT(50),
+    ODate                  DATETIME,
+    DName                  TEXT(50),
+    OAddr1                 TEXT(255),
+    OAddr2                 TEXT(255),
+    OAddr3                 TEXT(255),
+    OAddr4                 TEXT(255),
+    OTel                   TEXT(50),
+    OFax                   TEXT(50),
+    DAddr1                 TEXT(255),
+    DAddr2                 TEXT(255),
+    DAddr3                 TEXT(255),
+    DAddr4                 TEXT(255),
+    DTel                   TEXT(50),
+    DFax                   TEXT(50),
+    DCond                  TEXT(255),
+    PriceDate              DATETIME,
+    [Currency]             TEXT(10),
+    Expert                 BIT,
+    URL                    TEXT(255),
+    OEmail                 TEXT(100)
+);
+
+-- Entity Group/GroupBase (FKOwner: ID = OwnerNr*65536+Nr; GroupID NULL = upper group).
+-- Pos is read as Int16 (Group.cs:229), OwnerNr feeds a short property.
+CREATE TABLE Groups (
+    ID                     INTEGER PRIMARY KEY,
+    OwnerNr                SMALLINT,
+    Nr                     INTEGER,
+    GroupID                INTEGER,
+    Pos                    SMALLINT,
+    Name1                  TEXT(100),
+    Name2                  TEXT(100),
+    Rem1                   TEXT(255),
+    Rem2                   TEXT(255),
+    Active                 BIT,
+    UpperGroup             BIT,
+    Pic                    LONGBINARY
+);
+
+-- Entity PartPic/PartPicBase (FKOwner key).
+CREATE TABLE PartPics (
+    ID                     INTEGER PRIMARY KEY,
+    OwnerNr                SMALLINT,
+    Nr                     INTEGER,
+    Name1                  TEXT(100),
+    Name2                  TEXT(100),
+    DXFFullFileName        TEXT(255),
+    MDate                  DATETIME,
+    PicDetail              LONGBINARY,
+    PicDraft1              LONGBINARY,
+    PicDraft2              LONGBINARY,
+    PartShape              LONGBINARY,
+    Ref1X                  REAL,
+    Ref1Z                  REAL,
+    Size1X                 REAL,
+    Size1Z                 REAL,
+    Ref2X                  REAL,
+    Ref2Z                  REAL,
+    Size2X                 REAL,
+    Size2Z                 REAL,
+    RefLength1             REAL,
+    RefLength2             REAL
+);
+
+-- Entity MatchCode (FKOwner key).
+CREATE TABLE MatchCodes (
+    ID                     INTEGER PRIMARY KEY,
+    OwnerNr                SMALLINT,
+    Nr                     INTEGER,
+    Code                   TEXT(50),
+    [Text]                 TEXT(255)
+);
+
+-- Entity Mask/MaskBase (NoAutoKey: Nr inserted); the ...Cmt columns are field captions.
+CREATE TABLE Masks (
+    Nr                     INTEGER PRIMARY KEY,
+    Code                   TEXT(20),
+    [Text]                 TEXT(100),
+    AdaptCmt               TEXT(255),
+    AdapterCmt             TEXT(255),
+    AddOnCmt               TEXT(255),
+    AdjArcCmt              TEXT(255),
+    AdjDMCmt               TEXT(255),
+    AdjZCmt                TEXT(255),
+    ArcInfluenceCmt        TEXT(255),
+    CArcCmt                TEXT(255),
+    CFreeArcCmt            TEXT(255),
+    CLengthCmt             TEXT(255),
+    ClutchCmt              TEXT(255),
+    CMainArcCmt            TEXT(255),
+    CoolentCmt             TEXT(255),
+    CRadiusCmt             TEXT(255),
+    CutterCmt              TEXT(255),
+    CWidthCmt              TEXT(255),
+    DesignCmt              TEXT(255),
+    DMCCmt                 TEXT(255),
+    DMChangeCmt            TEXT(255),
+    DMConflictCmt          TEXT(255),
+    DMMaxCmt               TEXT(255),
+    DMMinCmt               TEXT(255),
+    DMNoseCmt              TEXT(255),
+    KeyWordCmt             TEXT(255),
+    LengthCmt              TEXT(255),
+    MatchCCmt              TEXT(255),
+    MIDCmt                 TEXT(255),
+    MultiCCmt              TEXT(255),
+    NameGivingCmt          TEXT(255),
+    NeckDiaCmt             TEXT(255),
+    SenseCmt               TEXT(255),
+    SortCmt                TEXT(255),
+    SpinArcCmt             TEXT(255),
+    SpinDirCmt             TEXT(255),
+    StandardCmt            TEXT(255),
+    TeethCmt               TEXT(255),
+    U1Cmt                  TEXT(255),
+    U2Cmt                  TEXT(255),
+    U3Cmt                  TEXT(255),
+    U4Cmt                  TEXT(255),
+    U5Cmt                  TEXT(255),
+    U6Cmt                  TEXT(255),
+    U7Cmt                  TEXT(255),
+    U8Cmt                  TEXT(255),
+    U9Cmt                  TEXT(255),
+    UseLengthCmt           TEXT(255),
+    XInfluenceCmt          TEXT(255),
+    ZConflictCmt           TEXT(255),
+    ZInfluenceCmt          TEXT(255),
+    ZMaxCmt                TEXT(255),
+    ZMinCmt                TEXT(255),
+    ZNoseCmt               TEXT(255)
+);
+
+-- Entity MasksSub (NoAutoKey: Nr inserted); MaskSubSelectForm.cs:51, MaskSelectForm.cs:70.
+CREATE TABLE MasksSub (
+    Nr                     SMALLINT PRIMARY KEY,
+    MaskNr                 SMALLINT,
+    MasksSubCode           TEXT(20),
+    MasksSubPic            LONGBINARY
+);
+
+-- Entity PartsDefaults (NoAutoKey: Nr inserted).
+CREATE TABLE PartsDefaults (
+    Nr                     INTEGER PRIMARY KEY,
+    FieldName              TEXT(50),
+    MaskNr                 SMALLINT,
+    MasksSubNr             SMALLINT,
+    ValC                   TEXT(255),
+    ValL                   INTEGER,
+    ValF                   REAL,
+    ValB                   BIT
+);
+
+-- Entity PartsValidation (WTEntity, identity Nr); imported with the catalog.
+CREATE TABLE PartsValidation (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    MaskNr                 SMALLINT,
+    MasksSubNr             SMALLINT,
+    VRule                  LONGTEXT,
+    VMessage               LONGTEXT,
+    InheritValues          BIT
+);
+
+-- Entity PartsDimming (compound key FieldName, MasksSubNr); imported with the catalog.
+CREATE TABLE PartsDimming (
+    FieldName              TEXT(50),
+    MasksSubNr             SMALLINT,
+    PRIMARY KEY (FieldName, MasksSubNr)
+);
+
+-- ======================================================================================
+-- Presetting (J12: WTPresetting.Start reads the tool list and its machine's PresetFileDef)
+-- ======================================================================================
+
+-- Tool-list headers (entity ToolListBase/ToolList not in the first commit): Ident, Descript,
+-- MachineNr (_Jobs.cs:131-134), IsJobToolList (ToolListToolExt.cs:278), Nr joined by many queries.
+CREATE TABLE ToolLists (
+    Nr                     INTEGER PRIMARY KEY,
+    Ident                  TEXT(50),
+    Descript               TEXT(255),
+    MachineNr              INTEGER,
+    IsJobToolList          BIT
+);
+
+-- Entity Machine/MachineBase (WTEntity, identity Nr); PresetFileDef names WTPS-<def>.xml.
+CREATE TABLE Machines (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name                   TEXT(50),
+    Rem                    TEXT(255),
+    DisableTools           BIT,
+    DisableToolLists       BIT,
+    FMax                   REAL,
+    SMax                   REAL,
+    PMax                   REAL,
+    Stability              REAL,
+    ToolsNrPrefix          INTEGER,
+    TDigits                SMALLINT,
+    Places                 INTEGER,
+    PresetAdapter          TEXT(50),
+    PresetPP               TEXT(50),
+    C1Cmt                  TEXT(255),
+    C2Cmt                  TEXT(255),
+    C3Cmt                  TEXT(255),
+    C4Cmt                  TEXT(255),
+    C5Cmt                  TEXT(255),
+    C6Cmt                  TEXT(255),
+    C7Cmt                  TEXT(255),
+    C8Cmt                  TEXT(255),
+    C9Cmt                  TEXT(255),
+    C10Cmt                 TEXT(255),
+    C11Cmt                 TEXT(255),
+    C12Cmt                 TEXT(255),
+    C13Cmt                 TEXT(255),
+    C14Cmt                 TEXT(255),
+    C15Cmt                 TEXT(255),
+    TRelation              BIT,
+    Chip                   BIT,
+    ShowFS                 BIT,
+    RotTool                BIT,
+    OriginL                BIT,
+    MatchC                 INTEGER,
+    Clutch                 INTEGER,
+    PresetFileDef          TEXT(50),
+    FSSynchro              BIT
+);
+
+-- ======================================================================================
+-- NC object types: their icons (J18, NCObjectTypeBase.cs:303)
+-- ======================================================================================
+
+-- Entity NCObjectTypeBase (Nr Autonumber).
+CREATE TABLE NCObjectTypes (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    Caption                TEXT(50),
+    Descript               TEXT(255),
+    ServerAppType          INTEGER,
+    ServerAppName          TEXT(255),
+    InternalServerType     INTEGER,
+    FileExtension          TEXT(20),
+    FileNameType           INTEGER,
+    FileNameTypeFixed      BIT,
+    FileNameLengthMax      INTEGER,
+    FileNameLengthFixed    BIT,
+    FileFormat             INTEGER,
+    EnableRCTool           BIT,
+    FileIcon               LONGBINARY,
+    UseOnCopy              BIT,
+    UseFile                BIT
+);
+
+-- ======================================================================================
+-- Cutting data (J21: the TopSolid CAM data store lists the program's cut data)
+-- ======================================================================================
+
+-- Entity CutData/PartCutData/ToolCutData (WTEntity, identity Nr); [Time] holds seconds.
+CREATE TABLE CutData (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    ToolNr                 INTEGER,
+    PartId                 INTEGER,
+    MaterialNr             INTEGER,
+    MatClassNr             INTEGER,
+    CoolentType            INTEGER,
+    TypeOfCut              INTEGER,
+    Vc                     REAL,
+    ap                     REAL,
+    ae                     REAL,
+    DM                     REAL,
+    fz                     REAL,
+    P                      REAL,
+    L                      REAL,
+    tc                     REAL,
+    F                      REAL,
+    Teeth                  INTEGER,
+    S                      INTEGER,
+    Metric                 BIT,
+    [Time]                 REAL,
+    Rem                    TEXT(255)
+);
+
+-- Entity CoolentType (lookup of CutData.CoolentType).
+CREATE TABLE CoolentTypes (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    CoolentType            TEXT(50)
+);
+
+-- Entity TypeOfCut (lookup of CutData.TypeOfCut).
+CREATE TABLE TypeOfCut (
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    TypeOfCut              TEXT(50)
+);
+
+-- ======================================================================================
+-- Seed rows
+-- ======================================================================================
+
+-- The user Admin without a password. AppUser.CreatePasswordHash(pw) is
+-- Hashing.ComputeMD5ForString(pw ?? "") (Platform/WTEntities/AppUser.cs), so the empty password
+-- hashes to MD5("") in upper-case hex. ("#NOLOGIN#" would be a no-login user; Admin may not be one.)
+INSERT INTO AppUsers (AppUserId, Name, PHash) VALUES (1, 'Admin', 'D41D8CD98F00B204E9800998ECF8427E');
+
+-- The role Admins (RoleFacade/frmRoles refuse to delete it or to take Admin out of it).
+INSERT INTO AppUserRoles (UserRoleId, UserRole) VALUES (1, 'Admins');
+INSERT INTO AppUserRoleLinks (AppUserId, UserRoleId) VALUES (1, 1);
+
+-- One right per bool property of Models/RoleRightModel.cs (RoleFacade.Refresh sets the property
+-- named like the right; AddRemoveRoleRight looks the right up by that name). Descriptions after
+-- the labels of frmRoleRights.
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (1, 'Administration', 'Administration');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (2, 'QLanriNorLic', 'Query LanriNor licence');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (3, 'ChangePWD', 'Change own password');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (4, 'QCNCLic', 'Query CNC licence');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (5, 'Parts_R', 'Components: read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (6, 'Parts_W', 'Components: write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (7, 'Parts_ND', 'Components: new/delete');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (8, 'Tools_R', 'Tool assemblies: read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (9, 'Tools_W', 'Tool assemblies: write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (10, 'Tools_ND', 'Tool assemblies: new/delete');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (11, 'ToolPartsCatalog', 'Assemble from catalog');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (12, 'Lists_R', 'Tool lists: read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (13, 'Lists_W', 'Tool lists: write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (14, 'Lists_ND', 'Tool lists: new/delete');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (15, 'Pics_R', 'Drawings: read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (16, 'Pics_W', 'Drawings: write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (17, 'Pics_ND', 'Drawings: new/delete');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (18, 'CutData_R', 'Feeds and speeds: read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (19, 'CutData_W', 'Feeds and speeds: write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (20, 'CutData_ND', 'Feeds and speeds: new/delete');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (21, 'CAMs', 'CAMs');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (22, 'Catalogs', 'Catalogs');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (23, 'Classes', 'Classes');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (24, 'DXFConfig', 'Drawing configuration');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (25, 'Groups', 'Groups');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (26, 'Machines', 'Machines');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (27, 'Masks', 'Masks');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (28, 'MatchCodes', 'Match codes');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (29, 'Materials', 'Materials');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (30, 'RptDesigner', 'Report designer');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (31, 'PCS_JobToolLists_R', 'Process: job tool lists, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (32, 'PCS_Reset_R', 'Process: reset, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (33, 'PCS_JobMaster_R', 'Process: job master, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (34, 'PCS_Duplos_R', 'Process: duplos, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (35, 'PCS_Locations_R', 'Process: locations, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (36, 'PCS_JobToolLists_W', 'Process: job tool lists, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (37, 'PCS_Reset_W', 'Process: reset, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (38, 'PCS_JobMaster_W', 'Process: job master, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (39, 'PCS_Duplos_W', 'Process: duplos, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (40, 'PCS_Locations_W', 'Process: locations, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (41, 'PCS_UnrestrictedNetListEdit', 'Process: unrestricted net list edit');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (42, 'PCS_JC40_W', 'Process: job status 40, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (43, 'PCS_JC30_W', 'Process: job status 30, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (44, 'PCS_JC20_W', 'Process: job status 20, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (45, 'PCS_JC10_W', 'Process: job status 10, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (46, 'PCS_JC00_W', 'Process: job status 00, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (47, 'PCS_JC40_R', 'Process: job status 40, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (48, 'PCS_JC30_R', 'Process: job status 30, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (49, 'PCS_JC20_R', 'Process: job status 20, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (50, 'PCS_JC10_R', 'Process: job status 10, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (51, 'PCS_JC00_R', 'Process: job status 00, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (52, 'PCS_JC80_W', 'Process: job status 80, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (53, 'PCS_JC70_W', 'Process: job status 70, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (54, 'PCS_JC60_W', 'Process: job status 60, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (55, 'PCS_JC50_W', 'Process: job status 50, write');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (56, 'PCS_JC80_R', 'Process: job status 80, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (57, 'PCS_JC70_R', 'Process: job status 70, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (58, 'PCS_JC60_R', 'Process: job status 60, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (59, 'PCS_JC50_R', 'Process: job status 50, read');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (60, 'NCFolder_R', 'NC folders: open');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (61, 'NCFolder_W', 'NC folders: change');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (62, 'NCFolder_ID', 'NC folders: change identification');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (63, 'NCFolder_CST', 'NC folders: change state');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (64, 'NCFolder_N', 'NC folders: new/copy');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (65, 'NCFolder_D', 'NC folders: delete');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (66, 'NCFolder_S', 'NC folders: special function');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (67, 'NCOFiles_RE', 'NC files: view editable');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (68, 'NCOFiles_RF', 'NC files: view released');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (69, 'NCOFiles_RG', 'NC files: view locked');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (70, 'NCOFiles_RA', 'NC files: view archived');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (71, 'Addresses', 'Addresses');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (72, 'PriceList', 'Price list');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (73, 'LogisticsSetup', 'Logistics setup');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (74, 'rc_cascade', 'Revision control: cascade changes');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (75, 'rc_tracking', 'Revision control: change state');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (76, 'rc_settings', 'Revision control: settings');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (77, 'Presetting', 'Presetting');
+INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (78, 'MEM', 'Measurement equipment manager');
+
+-- Admins holds every right (Administration at least, frmRoleRights.cs:221-231).
+INSERT INTO AppRoleRightLinks (UserRoleId, AppRightId) SELECT 1, AppRightId FROM AppUserRights;
+
+-- One site, with the Admins role assigned to it (as Site.AssignAllRoles would do).
+INSERT INTO Sites (Nr, Name) VALUES (1, 'Main site');
+INSERT INTO SiteUserRoleLinks (UserRoleId, SiteNr) VALUES (1, 1);
+
+-- AppSettings: one row per property of Base/AppSettings.cs, with the defaults its getters use.
+-- ValL for int, ValB for bool, ValC for string (WTSettings.GetTypeChar). The NC header captions are
+-- stored so that their getters need not fall back to the language entries NC/NCFolder/cmt...
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('TrackMode', NULL, NULL, 1);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('TrackMethod', NULL, NULL, 0);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('TrackParts', NULL, 0, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('TrackTools', NULL, 0, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('TrackToolLists', NULL, 0, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('WTPlus', NULL, 1, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('ProductiveDB', NULL, 0, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('DimmingSetupEnabled', NULL, 0, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('RuleTesting', NULL, 0, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('NCFNameH', 'Name', NULL, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('NCFDescript1H', 'Description 1', NULL, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('NCFDescript2H', 'Description 2', NULL, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('NCFDescript3H', 'Description 3', NULL, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('NCFInfo1H', 'Info 1', NULL, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('NCFInfo2H', 'Info 2', NULL, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('NCFInfo3H', 'Info 3', NULL, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('NCFInfo4H', 'Info 4', NULL, NULL);
+
+-- The action types are the values of WTActionTypes (WTEntitySettings.cs:161); the role-action-account
+-- list inner-joins ActionTypes (RoleActionAccount.cs:125). Color is an OLE colour (0x00BBGGRR).
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (1, 'Issue', 255);
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (2, 'Return', 32768);
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (3, 'Purchase', 16711680);
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (4, 'Receive', 8421376);
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (5, 'Increase inventory', 65280);
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (6, 'Reduce inventory', 33023);
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (7, 'Cancel', 8421504);
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (8, 'Extra', 8388736);
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (9, 'Transfer', 16776960);
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (10, 'Pass', 12632256);
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (11, 'Scrap', 128);
+INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (12, 'Service', 32896);
+
+-- One material class with its two groups: a new material takes MatClass.GetMinNr()
+-- (EditMaterialForm.cs:90), which throws when MatClasses is empty. DMC '111' = the Pos path.
+INSERT INTO MatGroups1 (Nr, Pos, Description) VALUES (1, 1, 'Steel');
+INSERT INTO MatGroups2 (Nr, Pos, Description, MatGroup1Nr) VALUES (1, 1, 'Unalloyed steel', 1);
+INSERT INTO MatClasses (Nr, MatGroup2Nr, Pos, Description, Quality, DMC) VALUES (1, 1, 1, 'Unalloyed steel', 'C < 0.25 %', '111');
