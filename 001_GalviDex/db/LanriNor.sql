@@ -1,6 +1,7 @@
 -- LanriNor.mde: the front-end file (SQLite stand-in for the Access/Jet front-end).
 -- Made by stubs/jet/makedb.sh:  sqlite3 <dir>/LanriNor.mde < 001_GalviDex/db/LanriNor.sql
 -- Column types are written the way Jet declares them; the Jet stand-in maps them to OleDb types.
+-- Yes/No True is stored as -1 (as Jet does); text compares without regard to case (COLLATE NOCASE).
 
 -- Version row: WTDataProvider.SetWTVersion (Base/GalviDex.Base.cs:294) and the LanriNorWTData
 -- entity (Platform/WTEntities/Extensions.cs:662) read "SELECT MainVersion, Version FROM LanriNor".
@@ -16,7 +17,7 @@ CREATE TABLE LanriNor (
     Menu3Collapsed            BIT,
     Menu4Collapsed            BIT,
     Menu5Collapsed            BIT,
-    PreviousUser              TEXT(50),
+    PreviousUser              TEXT(50) COLLATE NOCASE,
     UseWinLogon               BIT,
     UseAutoLogon              BIT,
     NoDispSSlow               BIT,
@@ -26,16 +27,16 @@ CREATE TABLE LanriNor (
     SkipStockCheck            BIT,
     SiteNr                    INTEGER,
     BatchRebuild              BIT,
-    LogisticsHistory          TEXT(255),
-    ToolExec                  TEXT(255),
-    ToolExecHint              TEXT(255),
-    JobExec                   TEXT(255),
-    JobExecHint               TEXT(255),
-    DuploMoveExec             TEXT(255),
-    CutDataExec               TEXT(255),
-    CutDataExecHint           TEXT(255),
-    WorkstationName           TEXT(50),
-    SQLConnectionTimeout      TEXT(10),
+    LogisticsHistory          TEXT(255) COLLATE NOCASE,
+    ToolExec                  TEXT(255) COLLATE NOCASE,
+    ToolExecHint              TEXT(255) COLLATE NOCASE,
+    JobExec                   TEXT(255) COLLATE NOCASE,
+    JobExecHint               TEXT(255) COLLATE NOCASE,
+    DuploMoveExec             TEXT(255) COLLATE NOCASE,
+    CutDataExec               TEXT(255) COLLATE NOCASE,
+    CutDataExecHint           TEXT(255) COLLATE NOCASE,
+    WorkstationName           TEXT(50) COLLATE NOCASE,
+    SQLConnectionTimeout      TEXT(10) COLLATE NOCASE,
     SkipCatalogUpdate         BIT,
     Use3DHardwareAcceleration BIT,
     StarterPackage            BIT
@@ -50,11 +51,11 @@ INSERT INTO LanriNor (MainVersion, Version, WTInitialized, Menu1Collapsed, Menu2
     CutDataExecHint, WorkstationName, SQLConnectionTimeout, SkipCatalogUpdate,
     Use3DHardwareAcceleration, StarterPackage)
 VALUES (1, 0, 0, 0, 0,
-    0, 0, 0, 'Admin', 0, 1,
+    0, 0, 0, 'Admin', 0, -1,
     0, 0, 0, 0, 0, 1, 0,
     NULL, NULL, NULL, NULL, NULL, NULL, NULL,
     NULL, NULL, NULL, 0,
-    1, 0);
+    -1, 0);
 
 -- Linked tables of the front-end (what Jet keeps as "Jet OLEDB:Link Datasource" etc.).
 -- GetInstanceForLink("WTData") / GetTableLink follow the row named WTData to the back-end;

@@ -11,7 +11,8 @@
 -- selectable, then re-reads MAX(key)); "INTEGER PRIMARY KEY" where the code sets the key itself
 -- (MAX+1 of WTDataBoundWithNumNoAutoKey/ToolAndPartBase, MIN-1 of Materials, OwnerNr*65536+Nr of
 -- FKOwner, or the key is inserted by a WTDataBoundWithNoAutoKey descriptor).
--- Booleans are stored 0/1 (the code tests them as =0 / <>0).
+-- Yes/No values are stored as Jet stores them, True -1 and False 0 (the code tests =0 / <>0).
+-- Text columns compare without regard to case (COLLATE NOCASE), as Jet's do.
 
 -- ======================================================================================
 -- Version
@@ -25,7 +26,7 @@ CREATE TABLE WTData (
     MainVersion            INTEGER,
     Version                INTEGER,
     Release                DATETIME,
-    [Language]             TEXT(10)
+    [Language]             TEXT(10) COLLATE NOCASE
 );
 
 INSERT INTO WTData (MainVersion, Version, Release, [Language]) VALUES (1, 0, '2024-01-01 00:00:00', 'en-US');
@@ -37,14 +38,14 @@ INSERT INTO WTData (MainVersion, Version, Release, [Language]) VALUES (1, 0, '20
 -- Entity AppUser (AppUserId Autonumber, Name, PHash); AppUsers.cs:12, AppUserRoleUsers.cs:12.
 CREATE TABLE AppUsers (
     AppUserId              INTEGER PRIMARY KEY AUTOINCREMENT,
-    Name                   TEXT(50),
-    PHash                  TEXT(50)
+    Name                   TEXT(50) COLLATE NOCASE,
+    PHash                  TEXT(50) COLLATE NOCASE
 );
 
 -- Entity AppUserRole (UserRoleId Autonumber, UserRole); AppRoles.cs:12, SiteRoles.cs:11.
 CREATE TABLE AppUserRoles (
     UserRoleId             INTEGER PRIMARY KEY AUTOINCREMENT,
-    UserRole               TEXT(50)
+    UserRole               TEXT(50) COLLATE NOCASE
 );
 
 -- Users in roles: AppUserRoles.cs:17-30, AppUserRoleUsers.cs:17-28; cascade of AppUser/AppUserRole.
@@ -57,8 +58,8 @@ CREATE TABLE AppUserRoleLinks (
 -- Entity AppUserRight (AppRightId Autonumber, Name, Description); GetRightByName (AppUserRight.cs:35).
 CREATE TABLE AppUserRights (
     AppRightId             INTEGER PRIMARY KEY AUTOINCREMENT,
-    Name                   TEXT(50),
-    Description            TEXT(255)
+    Name                   TEXT(50) COLLATE NOCASE,
+    Description            TEXT(255) COLLATE NOCASE
 );
 
 -- Rights of roles: AppUserRights.cs:10-33, AppRoles.cs:16, AppUser.GetRight.
@@ -71,7 +72,7 @@ CREATE TABLE AppRoleRightLinks (
 -- Entity Site (WTDataBoundWithNumNoAutoKey: Nr = MAX+1); Site.cs:16-212.
 CREATE TABLE Sites (
     Nr                     INTEGER PRIMARY KEY,
-    Name                   TEXT(50)
+    Name                   TEXT(50) COLLATE NOCASE
 );
 
 -- Roles of sites: SiteRoles.cs, NoSiteRoles.cs, RoleSites.cs; cascade of AppUserRole.
@@ -85,9 +86,9 @@ CREATE TABLE SiteUserRoleLinks (
 -- no licence is registered.
 CREATE TABLE Licenses (
     Nr                     INTEGER PRIMARY KEY,
-    DisplayName            TEXT(255),
-    Lic                    TEXT(255),
-    HLID                   TEXT(8),
+    DisplayName            TEXT(255) COLLATE NOCASE,
+    Lic                    TEXT(255) COLLATE NOCASE,
+    HLID                   TEXT(8) COLLATE NOCASE,
     ECLic                  LONGBINARY,
     V                      INTEGER
 );
@@ -99,8 +100,8 @@ CREATE TABLE Licenses (
 -- SELECT [ValC|ValB|ValL] AS X FROM [AppSettings] WHERE Setting='X'; UPDATE ... SET ValX=@SettingVal;
 -- INSERT INTO AppSettings ([Setting], ValX) VALUES('X', @SettingVal).
 CREATE TABLE AppSettings (
-    Setting                TEXT(50) NOT NULL,
-    ValC                   TEXT(255),
+    Setting                TEXT(50) COLLATE NOCASE NOT NULL,
+    ValC                   TEXT(255) COLLATE NOCASE,
     ValB                   BIT,
     ValL                   INTEGER,
     PRIMARY KEY (Setting)
@@ -109,8 +110,8 @@ CREATE TABLE AppSettings (
 -- User-dependent settings (WTSettings with AppUserId); emptied by DBRemoveAll / the AppUser cascade.
 CREATE TABLE AppUserSettings (
     AppUserId              INTEGER NOT NULL,
-    Setting                TEXT(50) NOT NULL,
-    ValC                   TEXT(255),
+    Setting                TEXT(50) COLLATE NOCASE NOT NULL,
+    ValC                   TEXT(255) COLLATE NOCASE,
     ValB                   BIT,
     ValL                   INTEGER,
     PRIMARY KEY (AppUserId, Setting)
@@ -119,8 +120,8 @@ CREATE TABLE AppUserSettings (
 -- User selections (Mode = Selection); emptied by DBRemoveAll / the AppUser cascade.
 CREATE TABLE AppUserSelections (
     AppUserId              INTEGER NOT NULL,
-    Selection              TEXT(50) NOT NULL,
-    ValC                   TEXT(255),
+    Selection              TEXT(50) COLLATE NOCASE NOT NULL,
+    ValC                   TEXT(255) COLLATE NOCASE,
     ValB                   BIT,
     ValL                   INTEGER,
     PRIMARY KEY (AppUserId, Selection)
@@ -134,18 +135,18 @@ CREATE TABLE AppUserSelections (
 CREATE TABLE WTDIDList (
     ID                     INTEGER,
     AppUserId              INTEGER,
-    Param1                 TEXT(255),
-    Param2                 TEXT(255),
-    Param3                 TEXT(255),
-    WTGUID                 TEXT(50),
+    Param1                 TEXT(255) COLLATE NOCASE,
+    Param2                 TEXT(255) COLLATE NOCASE,
+    Param3                 TEXT(255) COLLATE NOCASE,
+    WTGUID                 TEXT(50) COLLATE NOCASE,
     PTS                    DATETIME
 );
 
 -- Entity WTDNCTextFileEntry: Nr = MAX(Nr)+1 per WTGUID, so no PK. Cleared with WTDIDList per session.
 CREATE TABLE WTDNCTextFile (
     Nr                     INTEGER,
-    TextLine               TEXT(255),
-    WTGUID                 TEXT(50),
+    TextLine               TEXT(255) COLLATE NOCASE,
+    WTGUID                 TEXT(50) COLLATE NOCASE,
     PTS                    DATETIME
 );
 
@@ -157,14 +158,14 @@ CREATE TABLE WTDNCTextFile (
 CREATE TABLE Accounts (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
     AccountTypeNr          INTEGER,
-    Caption                TEXT(50),
+    Caption                TEXT(50) COLLATE NOCASE,
     SiteNr                 INTEGER
 );
 
 -- Entity ActionType; Nr = WTActionTypes 1..12 (WTEntitySettings.cs:161), Color an OLE colour.
 CREATE TABLE ActionTypes (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
-    Caption                TEXT(50),
+    Caption                TEXT(50) COLLATE NOCASE,
     Color                  INTEGER
 );
 
@@ -179,12 +180,12 @@ CREATE TABLE Actions (
     PartID                 INTEGER,
     DateStart              DATETIME,
     DateEnd                DATETIME,
-    UserName               TEXT(50),
+    UserName               TEXT(50) COLLATE NOCASE,
     State                  SMALLINT,
-    [Text]                 TEXT(255),
+    [Text]                 TEXT(255) COLLATE NOCASE,
     AddressNr              INTEGER,
     CommissionNr           INTEGER,
-    MID                    TEXT(50),
+    MID                    TEXT(50) COLLATE NOCASE,
     [Value]                INTEGER,
     Debit                  INTEGER,
     Price                  REAL
@@ -193,22 +194,22 @@ CREATE TABLE Actions (
 -- Entity AddressType.
 CREATE TABLE Addresses (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
-    Caption                TEXT(50),
-    Address                TEXT(255),
-    Tel                    TEXT(50),
-    Fax                    TEXT(50),
-    EMail                  TEXT(100),
-    [Text]                 LONGTEXT,
-    Rem                    TEXT(255)
+    Caption                TEXT(50) COLLATE NOCASE,
+    Address                TEXT(255) COLLATE NOCASE,
+    Tel                    TEXT(50) COLLATE NOCASE,
+    Fax                    TEXT(50) COLLATE NOCASE,
+    EMail                  TEXT(100) COLLATE NOCASE,
+    [Text]                 LONGTEXT COLLATE NOCASE,
+    Rem                    TEXT(255) COLLATE NOCASE
 );
 
 -- Entity Commission; Caption's size is read back through FieldProperties (Commission.cs:36).
 CREATE TABLE Commissions (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
-    Caption                TEXT(50),
-    Subject                TEXT(255),
+    Caption                TEXT(50) COLLATE NOCASE,
+    Subject                TEXT(255) COLLATE NOCASE,
     AddressNr              INTEGER,
-    [Text]                 LONGTEXT,
+    [Text]                 LONGTEXT COLLATE NOCASE,
     DateStart              DATETIME,
     DateEnd                DATETIME,
     State                  SMALLINT
@@ -221,7 +222,7 @@ CREATE TABLE RoleActionAccounts (
     UserRoleId             INTEGER,
     AccountNrFrom          INTEGER,
     AccountNrTo            INTEGER,
-    Caption                TEXT(50)
+    Caption                TEXT(50) COLLATE NOCASE
 );
 
 -- Entity SitePart (compound key SiteNr, PartID); DSpan holds seconds (DBFieldTimeSpan).
@@ -233,7 +234,7 @@ CREATE TABLE SiteParts (
     OrderQuant             SMALLINT,
     Stock                  SMALLINT,
     Available              SMALLINT,
-    Place                  TEXT(50),
+    Place                  TEXT(50) COLLATE NOCASE,
     Price                  REAL,
     DSpan                  REAL,
     Preferred              BIT,
@@ -257,28 +258,28 @@ CREATE TABLE Parts (
     MasksSubNr             SMALLINT,
     UNr                    INTEGER,
     UClass                 INTEGER,
-    MID                    TEXT(50),
-    UID                    TEXT(50),
-    Descript               TEXT(255),
-    Design                 TEXT(50),
-    Sort                   TEXT(50),
-    KeyWord                TEXT(255),
-    Adapt                  TEXT(50),
+    MID                    TEXT(50) COLLATE NOCASE,
+    UID                    TEXT(50) COLLATE NOCASE,
+    Descript               TEXT(255) COLLATE NOCASE,
+    Design                 TEXT(50) COLLATE NOCASE,
+    Sort                   TEXT(50) COLLATE NOCASE,
+    KeyWord                TEXT(255) COLLATE NOCASE,
+    Adapt                  TEXT(50) COLLATE NOCASE,
     NonMetric              BIT,
     DMC                    REAL,
     Teeth                  SMALLINT,
     CWidth                 REAL,
     ZMin                   REAL,
     OPrice                 REAL,
-    OStock                 TEXT(50),
-    DINNorm                TEXT(50),
-    Rem1                   TEXT(255),
-    Rem2                   TEXT(255),
+    OStock                 TEXT(50) COLLATE NOCASE,
+    DINNorm                TEXT(50) COLLATE NOCASE,
+    Rem1                   TEXT(255) COLLATE NOCASE,
+    Rem2                   TEXT(255) COLLATE NOCASE,
     OStandard              BIT,
-    OUnit                  TEXT(20),
+    OUnit                  TEXT(20) COLLATE NOCASE,
     OQuant                 SMALLINT,
-    OText                  TEXT(255),
-    URem                   TEXT(255),
+    OText                  TEXT(255) COLLATE NOCASE,
+    URem                   TEXT(255) COLLATE NOCASE,
     UActiv                 BIT,
     Standard               BIT,
     AddOn                  BIT,
@@ -302,8 +303,8 @@ CREATE TABLE Parts (
     MatchM1                INTEGER,
     MatchMMode1            SMALLINT,
     MatchSize1             REAL,
-    ISONorm                TEXT(50),
-    How                    TEXT(255),
+    ISONorm                TEXT(50) COLLATE NOCASE,
+    How                    TEXT(255) COLLATE NOCASE,
     AdjDM                  BIT,
     DMChange               BIT,
     DMMin                  REAL,
@@ -326,44 +327,44 @@ CREATE TABLE Parts (
     Sense                  SMALLINT,
     Coolent                BIT,
     CenterCut              BIT,
-    U1                     TEXT(255),
-    U2                     TEXT(255),
-    U3                     TEXT(255),
-    U4                     TEXT(255),
-    U5                     TEXT(255),
-    U6                     TEXT(255),
-    U7                     TEXT(255),
-    U8                     TEXT(255),
-    U9                     TEXT(255),
+    U1                     TEXT(255) COLLATE NOCASE,
+    U2                     TEXT(255) COLLATE NOCASE,
+    U3                     TEXT(255) COLLATE NOCASE,
+    U4                     TEXT(255) COLLATE NOCASE,
+    U5                     TEXT(255) COLLATE NOCASE,
+    U6                     TEXT(255) COLLATE NOCASE,
+    U7                     TEXT(255) COLLATE NOCASE,
+    U8                     TEXT(255) COLLATE NOCASE,
+    U9                     TEXT(255) COLLATE NOCASE,
     O1                     REAL,
     O2                     REAL,
     O3                     REAL,
     O4                     REAL,
     O5                     REAL,
-    O6                     TEXT(255),
-    O7                     TEXT(255),
-    O8                     TEXT(255),
-    O9                     TEXT(255),
+    O6                     TEXT(255) COLLATE NOCASE,
+    O7                     TEXT(255) COLLATE NOCASE,
+    O8                     TEXT(255) COLLATE NOCASE,
+    O9                     TEXT(255) COLLATE NOCASE,
     GDate                  DATETIME,
-    GSign                  TEXT(50),
+    GSign                  TEXT(50) COLLATE NOCASE,
     Cutter                 BIT,
     UMDate                 DATETIME,
-    USign                  TEXT(50),
+    USign                  TEXT(50) COLLATE NOCASE,
     MeasurePoint           BIT,
     SpinArc                REAL,
     SpinDir                SMALLINT,
     NeckDia                REAL,
     UseLength              REAL,
-    InfoLink1              TEXT(255),
-    InfoLink2              TEXT(255),
-    InfoLink3              TEXT(255),
+    InfoLink1              TEXT(255) COLLATE NOCASE,
+    InfoLink2              TEXT(255) COLLATE NOCASE,
+    InfoLink3              TEXT(255) COLLATE NOCASE,
     WearPart               SMALLINT,
     PackageSize            SMALLINT,
     IsUnique               BIT,
     YInfluence             REAL,
     ArcInfluenceX          SMALLINT,
     ArcInfluenceZ          SMALLINT,
-    InfoLink               TEXT(255),
+    InfoLink               TEXT(255) COLLATE NOCASE,
     CLength                REAL,
     CRadius                REAL
 );
@@ -376,14 +377,14 @@ CREATE TABLE Parts (
 CREATE TABLE MatGroups1 (
     Nr                     INTEGER PRIMARY KEY,
     Pos                    SMALLINT,
-    Description            TEXT(50)
+    Description            TEXT(50) COLLATE NOCASE
 );
 
 -- MatGroups2DGV (LanriNorForms.cs:209).
 CREATE TABLE MatGroups2 (
     Nr                     INTEGER PRIMARY KEY,
     Pos                    SMALLINT,
-    Description            TEXT(50),
+    Description            TEXT(50) COLLATE NOCASE,
     MatGroup1Nr            INTEGER
 );
 
@@ -393,9 +394,9 @@ CREATE TABLE MatClasses (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
     MatGroup2Nr            INTEGER,
     Pos                    SMALLINT,
-    Description            TEXT(50),
-    Quality                TEXT(50),
-    DMC                    TEXT(10)
+    Description            TEXT(50) COLLATE NOCASE,
+    Quality                TEXT(50) COLLATE NOCASE,
+    DMC                    TEXT(10) COLLATE NOCASE
 );
 
 -- Entity Material/MaterialBase; Nr set by the code (MIN-1 for the master owner, else MAX+1).
@@ -403,39 +404,39 @@ CREATE TABLE MatClasses (
 CREATE TABLE Materials (
     Nr                     INTEGER PRIMARY KEY,
     MatClassNr             INTEGER,
-    Description            TEXT(30),
-    Quality                TEXT(30),
-    StNr                   TEXT(20),
-    DIN                    TEXT(20),
-    AFNOR                  TEXT(20),
-    BS                     TEXT(20),
-    UNI                    TEXT(20),
-    JIS                    TEXT(20),
-    SS                     TEXT(20),
-    GOST                   TEXT(20),
-    UNS                    TEXT(20),
-    USA                    TEXT(20),
-    [User]                 TEXT(20)
+    Description            TEXT(30) COLLATE NOCASE,
+    Quality                TEXT(30) COLLATE NOCASE,
+    StNr                   TEXT(20) COLLATE NOCASE,
+    DIN                    TEXT(20) COLLATE NOCASE,
+    AFNOR                  TEXT(20) COLLATE NOCASE,
+    BS                     TEXT(20) COLLATE NOCASE,
+    UNI                    TEXT(20) COLLATE NOCASE,
+    JIS                    TEXT(20) COLLATE NOCASE,
+    SS                     TEXT(20) COLLATE NOCASE,
+    GOST                   TEXT(20) COLLATE NOCASE,
+    UNS                    TEXT(20) COLLATE NOCASE,
+    USA                    TEXT(20) COLLATE NOCASE,
+    [User]                 TEXT(20) COLLATE NOCASE
 );
 
 -- Entity ClassGroup1; ClassGroup1.cs:52.
 CREATE TABLE ClassGroups1 (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
-    Name                   TEXT(50)
+    Name                   TEXT(50) COLLATE NOCASE
 );
 
 -- Entity ClassGroup2; ClassGroups2List (ClassGroup1.cs:63).
 CREATE TABLE ClassGroups2 (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
-    Name                   TEXT(50),
+    Name                   TEXT(50) COLLATE NOCASE,
     ClassGroup1Nr          INTEGER
 );
 
 -- Entity Class; ClassesList.cs:13,26, WTClassesDataGridView.cs:17.
 CREATE TABLE Classes (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
-    Name                   TEXT(50),
-    Comment                TEXT(255),
+    Name                   TEXT(50) COLLATE NOCASE,
+    Comment                TEXT(255) COLLATE NOCASE,
     ClassGroup2Nr          INTEGER
 );
 
@@ -448,28 +449,28 @@ CREATE TABLE Classes (
 -- (WTGenericQueryProvider.cs:512); OwnersForCatalogs (SelectOwnerForm) joins Groups.
 CREATE TABLE Owner (
     Nr                     INTEGER PRIMARY KEY,
-    Description            TEXT(50),
-    OName                  TEXT(50),
+    Description            TEXT(50) COLLATE NOCASE,
+    OName                  TEXT(50) COLLATE NOCASE,
     ODate                  DATETIME,
-    DName                  TEXT(50),
-    OAddr1                 TEXT(255),
-    OAddr2                 TEXT(255),
-    OAddr3                 TEXT(255),
-    OAddr4                 TEXT(255),
-    OTel                   TEXT(50),
-    OFax                   TEXT(50),
-    DAddr1                 TEXT(255),
-    DAddr2                 TEXT(255),
-    DAddr3                 TEXT(255),
-    DAddr4                 TEXT(255),
-    DTel                   TEXT(50),
-    DFax                   TEXT(50),
-    DCond                  TEXT(255),
+    DName                  TEXT(50) COLLATE NOCASE,
+    OAddr1                 TEXT(255) COLLATE NOCASE,
+    OAddr2                 TEXT(255) COLLATE NOCASE,
+    OAddr3                 TEXT(255) COLLATE NOCASE,
+    OAddr4                 TEXT(255) COLLATE NOCASE,
+    OTel                   TEXT(50) COLLATE NOCASE,
+    OFax                   TEXT(50) COLLATE NOCASE,
+    DAddr1                 TEXT(255) COLLATE NOCASE,
+    DAddr2                 TEXT(255) COLLATE NOCASE,
+    DAddr3                 TEXT(255) COLLATE NOCASE,
+    DAddr4                 TEXT(255) COLLATE NOCASE,
+    DTel                   TEXT(50) COLLATE NOCASE,
+    DFax                   TEXT(50) COLLATE NOCASE,
+    DCond                  TEXT(255) COLLATE NOCASE,
     PriceDate              DATETIME,
-    [Currency]             TEXT(10),
+    [Currency]             TEXT(10) COLLATE NOCASE,
     Expert                 BIT,
-    URL                    TEXT(255),
-    OEmail                 TEXT(100)
+    URL                    TEXT(255) COLLATE NOCASE,
+    OEmail                 TEXT(100) COLLATE NOCASE
 );
 
 -- Entity Group/GroupBase (FKOwner: ID = OwnerNr*65536+Nr; GroupID NULL = upper group).
@@ -480,10 +481,10 @@ CREATE TABLE Groups (
     Nr                     INTEGER,
     GroupID                INTEGER,
     Pos                    SMALLINT,
-    Name1                  TEXT(100),
-    Name2                  TEXT(100),
-    Rem1                   TEXT(255),
-    Rem2                   TEXT(255),
+    Name1                  TEXT(100) COLLATE NOCASE,
+    Name2                  TEXT(100) COLLATE NOCASE,
+    Rem1                   TEXT(255) COLLATE NOCASE,
+    Rem2                   TEXT(255) COLLATE NOCASE,
     Active                 BIT,
     UpperGroup             BIT,
     Pic                    LONGBINARY
@@ -494,9 +495,9 @@ CREATE TABLE PartPics (
     ID                     INTEGER PRIMARY KEY,
     OwnerNr                SMALLINT,
     Nr                     INTEGER,
-    Name1                  TEXT(100),
-    Name2                  TEXT(100),
-    DXFFullFileName        TEXT(255),
+    Name1                  TEXT(100) COLLATE NOCASE,
+    Name2                  TEXT(100) COLLATE NOCASE,
+    DXFFullFileName        TEXT(255) COLLATE NOCASE,
     MDate                  DATETIME,
     PicDetail              LONGBINARY,
     PicDraft1              LONGBINARY,
@@ -519,86 +520,86 @@ CREATE TABLE MatchCodes (
     ID                     INTEGER PRIMARY KEY,
     OwnerNr                SMALLINT,
     Nr                     INTEGER,
-    Code                   TEXT(50),
-    [Text]                 TEXT(255)
+    Code                   TEXT(50) COLLATE NOCASE,
+    [Text]                 TEXT(255) COLLATE NOCASE
 );
 
 -- Entity Mask/MaskBase (NoAutoKey: Nr inserted); the ...Cmt columns are field captions.
 CREATE TABLE Masks (
     Nr                     INTEGER PRIMARY KEY,
-    Code                   TEXT(20),
-    [Text]                 TEXT(100),
-    AdaptCmt               TEXT(255),
-    AdapterCmt             TEXT(255),
-    AddOnCmt               TEXT(255),
-    AdjArcCmt              TEXT(255),
-    AdjDMCmt               TEXT(255),
-    AdjZCmt                TEXT(255),
-    ArcInfluenceCmt        TEXT(255),
-    CArcCmt                TEXT(255),
-    CFreeArcCmt            TEXT(255),
-    CLengthCmt             TEXT(255),
-    ClutchCmt              TEXT(255),
-    CMainArcCmt            TEXT(255),
-    CoolentCmt             TEXT(255),
-    CRadiusCmt             TEXT(255),
-    CutterCmt              TEXT(255),
-    CWidthCmt              TEXT(255),
-    DesignCmt              TEXT(255),
-    DMCCmt                 TEXT(255),
-    DMChangeCmt            TEXT(255),
-    DMConflictCmt          TEXT(255),
-    DMMaxCmt               TEXT(255),
-    DMMinCmt               TEXT(255),
-    DMNoseCmt              TEXT(255),
-    KeyWordCmt             TEXT(255),
-    LengthCmt              TEXT(255),
-    MatchCCmt              TEXT(255),
-    MIDCmt                 TEXT(255),
-    MultiCCmt              TEXT(255),
-    NameGivingCmt          TEXT(255),
-    NeckDiaCmt             TEXT(255),
-    SenseCmt               TEXT(255),
-    SortCmt                TEXT(255),
-    SpinArcCmt             TEXT(255),
-    SpinDirCmt             TEXT(255),
-    StandardCmt            TEXT(255),
-    TeethCmt               TEXT(255),
-    U1Cmt                  TEXT(255),
-    U2Cmt                  TEXT(255),
-    U3Cmt                  TEXT(255),
-    U4Cmt                  TEXT(255),
-    U5Cmt                  TEXT(255),
-    U6Cmt                  TEXT(255),
-    U7Cmt                  TEXT(255),
-    U8Cmt                  TEXT(255),
-    U9Cmt                  TEXT(255),
-    UseLengthCmt           TEXT(255),
-    XInfluenceCmt          TEXT(255),
-    ZConflictCmt           TEXT(255),
-    ZInfluenceCmt          TEXT(255),
-    ZMaxCmt                TEXT(255),
-    ZMinCmt                TEXT(255),
-    ZNoseCmt               TEXT(255)
+    Code                   TEXT(20) COLLATE NOCASE,
+    [Text]                 TEXT(100) COLLATE NOCASE,
+    AdaptCmt               TEXT(255) COLLATE NOCASE,
+    AdapterCmt             TEXT(255) COLLATE NOCASE,
+    AddOnCmt               TEXT(255) COLLATE NOCASE,
+    AdjArcCmt              TEXT(255) COLLATE NOCASE,
+    AdjDMCmt               TEXT(255) COLLATE NOCASE,
+    AdjZCmt                TEXT(255) COLLATE NOCASE,
+    ArcInfluenceCmt        TEXT(255) COLLATE NOCASE,
+    CArcCmt                TEXT(255) COLLATE NOCASE,
+    CFreeArcCmt            TEXT(255) COLLATE NOCASE,
+    CLengthCmt             TEXT(255) COLLATE NOCASE,
+    ClutchCmt              TEXT(255) COLLATE NOCASE,
+    CMainArcCmt            TEXT(255) COLLATE NOCASE,
+    CoolentCmt             TEXT(255) COLLATE NOCASE,
+    CRadiusCmt             TEXT(255) COLLATE NOCASE,
+    CutterCmt              TEXT(255) COLLATE NOCASE,
+    CWidthCmt              TEXT(255) COLLATE NOCASE,
+    DesignCmt              TEXT(255) COLLATE NOCASE,
+    DMCCmt                 TEXT(255) COLLATE NOCASE,
+    DMChangeCmt            TEXT(255) COLLATE NOCASE,
+    DMConflictCmt          TEXT(255) COLLATE NOCASE,
+    DMMaxCmt               TEXT(255) COLLATE NOCASE,
+    DMMinCmt               TEXT(255) COLLATE NOCASE,
+    DMNoseCmt              TEXT(255) COLLATE NOCASE,
+    KeyWordCmt             TEXT(255) COLLATE NOCASE,
+    LengthCmt              TEXT(255) COLLATE NOCASE,
+    MatchCCmt              TEXT(255) COLLATE NOCASE,
+    MIDCmt                 TEXT(255) COLLATE NOCASE,
+    MultiCCmt              TEXT(255) COLLATE NOCASE,
+    NameGivingCmt          TEXT(255) COLLATE NOCASE,
+    NeckDiaCmt             TEXT(255) COLLATE NOCASE,
+    SenseCmt               TEXT(255) COLLATE NOCASE,
+    SortCmt                TEXT(255) COLLATE NOCASE,
+    SpinArcCmt             TEXT(255) COLLATE NOCASE,
+    SpinDirCmt             TEXT(255) COLLATE NOCASE,
+    StandardCmt            TEXT(255) COLLATE NOCASE,
+    TeethCmt               TEXT(255) COLLATE NOCASE,
+    U1Cmt                  TEXT(255) COLLATE NOCASE,
+    U2Cmt                  TEXT(255) COLLATE NOCASE,
+    U3Cmt                  TEXT(255) COLLATE NOCASE,
+    U4Cmt                  TEXT(255) COLLATE NOCASE,
+    U5Cmt                  TEXT(255) COLLATE NOCASE,
+    U6Cmt                  TEXT(255) COLLATE NOCASE,
+    U7Cmt                  TEXT(255) COLLATE NOCASE,
+    U8Cmt                  TEXT(255) COLLATE NOCASE,
+    U9Cmt                  TEXT(255) COLLATE NOCASE,
+    UseLengthCmt           TEXT(255) COLLATE NOCASE,
+    XInfluenceCmt          TEXT(255) COLLATE NOCASE,
+    ZConflictCmt           TEXT(255) COLLATE NOCASE,
+    ZInfluenceCmt          TEXT(255) COLLATE NOCASE,
+    ZMaxCmt                TEXT(255) COLLATE NOCASE,
+    ZMinCmt                TEXT(255) COLLATE NOCASE,
+    ZNoseCmt               TEXT(255) COLLATE NOCASE
 );
 
 -- Entity MasksSub (NoAutoKey: Nr inserted); MaskSubSelectForm.cs:51, MaskSelectForm.cs:70.
 CREATE TABLE MasksSub (
     Nr                     SMALLINT PRIMARY KEY,
     MaskNr                 SMALLINT,
-    MasksSubCode           TEXT(20),
+    MasksSubCode           TEXT(20) COLLATE NOCASE,
     MasksSubPic            LONGBINARY
 );
 
--- Entity PartsDefaults (NoAutoKey: Nr inserted).
+-- Entity PartsDefaults (NoAutoKey: Nr inserted); ValF feeds a double? property.
 CREATE TABLE PartsDefaults (
     Nr                     INTEGER PRIMARY KEY,
-    FieldName              TEXT(50),
+    FieldName              TEXT(50) COLLATE NOCASE,
     MaskNr                 SMALLINT,
     MasksSubNr             SMALLINT,
-    ValC                   TEXT(255),
+    ValC                   TEXT(255) COLLATE NOCASE,
     ValL                   INTEGER,
-    ValF                   REAL,
+    ValF                   DOUBLE,
     ValB                   BIT
 );
 
@@ -607,14 +608,14 @@ CREATE TABLE PartsValidation (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
     MaskNr                 SMALLINT,
     MasksSubNr             SMALLINT,
-    VRule                  LONGTEXT,
-    VMessage               LONGTEXT,
+    VRule                  LONGTEXT COLLATE NOCASE,
+    VMessage               LONGTEXT COLLATE NOCASE,
     InheritValues          BIT
 );
 
 -- Entity PartsDimming (compound key FieldName, MasksSubNr); imported with the catalog.
 CREATE TABLE PartsDimming (
-    FieldName              TEXT(50),
+    FieldName              TEXT(50) COLLATE NOCASE,
     MasksSubNr             SMALLINT,
     PRIMARY KEY (FieldName, MasksSubNr)
 );
@@ -623,21 +624,20 @@ CREATE TABLE PartsDimming (
 -- Presetting (J12: WTPresetting.Start reads the tool list and its machine's PresetFileDef)
 -- ======================================================================================
 
--- Tool-list headers (entity ToolListBase/ToolList not in the first commit): Ident, Descript,
--- MachineNr (_Jobs.cs:131-134), IsJobToolList (ToolListToolExt.cs:278), Nr joined by many queries.
+-- Entity ToolListBase (Platform/WTEntities/ToolList.cs: WTEntity, identity Nr; Ident, Descript,
+-- MachineNr); its PresetFileDef is Machines.PresetFileDef of MachineNr.
 CREATE TABLE ToolLists (
-    Nr                     INTEGER PRIMARY KEY,
-    Ident                  TEXT(50),
-    Descript               TEXT(255),
-    MachineNr              INTEGER,
-    IsJobToolList          BIT
+    Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
+    Ident                  TEXT(50) COLLATE NOCASE,
+    Descript               TEXT(255) COLLATE NOCASE,
+    MachineNr              INTEGER
 );
 
 -- Entity Machine/MachineBase (WTEntity, identity Nr); PresetFileDef names WTPS-<def>.xml.
 CREATE TABLE Machines (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
-    Name                   TEXT(50),
-    Rem                    TEXT(255),
+    Name                   TEXT(50) COLLATE NOCASE,
+    Rem                    TEXT(255) COLLATE NOCASE,
     DisableTools           BIT,
     DisableToolLists       BIT,
     FMax                   REAL,
@@ -647,23 +647,23 @@ CREATE TABLE Machines (
     ToolsNrPrefix          INTEGER,
     TDigits                SMALLINT,
     Places                 INTEGER,
-    PresetAdapter          TEXT(50),
-    PresetPP               TEXT(50),
-    C1Cmt                  TEXT(255),
-    C2Cmt                  TEXT(255),
-    C3Cmt                  TEXT(255),
-    C4Cmt                  TEXT(255),
-    C5Cmt                  TEXT(255),
-    C6Cmt                  TEXT(255),
-    C7Cmt                  TEXT(255),
-    C8Cmt                  TEXT(255),
-    C9Cmt                  TEXT(255),
-    C10Cmt                 TEXT(255),
-    C11Cmt                 TEXT(255),
-    C12Cmt                 TEXT(255),
-    C13Cmt                 TEXT(255),
-    C14Cmt                 TEXT(255),
-    C15Cmt                 TEXT(255),
+    PresetAdapter          TEXT(50) COLLATE NOCASE,
+    PresetPP               TEXT(50) COLLATE NOCASE,
+    C1Cmt                  TEXT(255) COLLATE NOCASE,
+    C2Cmt                  TEXT(255) COLLATE NOCASE,
+    C3Cmt                  TEXT(255) COLLATE NOCASE,
+    C4Cmt                  TEXT(255) COLLATE NOCASE,
+    C5Cmt                  TEXT(255) COLLATE NOCASE,
+    C6Cmt                  TEXT(255) COLLATE NOCASE,
+    C7Cmt                  TEXT(255) COLLATE NOCASE,
+    C8Cmt                  TEXT(255) COLLATE NOCASE,
+    C9Cmt                  TEXT(255) COLLATE NOCASE,
+    C10Cmt                 TEXT(255) COLLATE NOCASE,
+    C11Cmt                 TEXT(255) COLLATE NOCASE,
+    C12Cmt                 TEXT(255) COLLATE NOCASE,
+    C13Cmt                 TEXT(255) COLLATE NOCASE,
+    C14Cmt                 TEXT(255) COLLATE NOCASE,
+    C15Cmt                 TEXT(255) COLLATE NOCASE,
     TRelation              BIT,
     Chip                   BIT,
     ShowFS                 BIT,
@@ -671,7 +671,7 @@ CREATE TABLE Machines (
     OriginL                BIT,
     MatchC                 INTEGER,
     Clutch                 INTEGER,
-    PresetFileDef          TEXT(50),
+    PresetFileDef          TEXT(50) COLLATE NOCASE,
     FSSynchro              BIT
 );
 
@@ -682,12 +682,12 @@ CREATE TABLE Machines (
 -- Entity NCObjectTypeBase (Nr Autonumber).
 CREATE TABLE NCObjectTypes (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
-    Caption                TEXT(50),
-    Descript               TEXT(255),
+    Caption                TEXT(50) COLLATE NOCASE,
+    Descript               TEXT(255) COLLATE NOCASE,
     ServerAppType          INTEGER,
-    ServerAppName          TEXT(255),
+    ServerAppName          TEXT(255) COLLATE NOCASE,
     InternalServerType     INTEGER,
-    FileExtension          TEXT(20),
+    FileExtension          TEXT(20) COLLATE NOCASE,
     FileNameType           INTEGER,
     FileNameTypeFixed      BIT,
     FileNameLengthMax      INTEGER,
@@ -725,19 +725,19 @@ CREATE TABLE CutData (
     S                      INTEGER,
     Metric                 BIT,
     [Time]                 REAL,
-    Rem                    TEXT(255)
+    Rem                    TEXT(255) COLLATE NOCASE
 );
 
 -- Entity CoolentType (lookup of CutData.CoolentType).
 CREATE TABLE CoolentTypes (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
-    CoolentType            TEXT(50)
+    CoolentType            TEXT(50) COLLATE NOCASE
 );
 
 -- Entity TypeOfCut (lookup of CutData.TypeOfCut).
 CREATE TABLE TypeOfCut (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
-    TypeOfCut              TEXT(50)
+    TypeOfCut              TEXT(50) COLLATE NOCASE
 );
 
 -- ======================================================================================
@@ -850,7 +850,7 @@ INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('TrackMethod', NULL,
 INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('TrackParts', NULL, 0, NULL);
 INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('TrackTools', NULL, 0, NULL);
 INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('TrackToolLists', NULL, 0, NULL);
-INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('WTPlus', NULL, 1, NULL);
+INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('WTPlus', NULL, -1, NULL);
 INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('ProductiveDB', NULL, 0, NULL);
 INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('DimmingSetupEnabled', NULL, 0, NULL);
 INSERT INTO AppSettings (Setting, ValC, ValB, ValL) VALUES ('RuleTesting', NULL, 0, NULL);
@@ -878,8 +878,10 @@ INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (10, 'Pass', 12632256);
 INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (11, 'Scrap', 128);
 INSERT INTO ActionTypes (Nr, Caption, Color) VALUES (12, 'Service', 32896);
 
--- One material class with its two groups: a new material takes MatClass.GetMinNr()
--- (EditMaterialForm.cs:90), which throws when MatClasses is empty. DMC '111' = the Pos path.
+-- One material class with its two groups and one material: a new material takes
+-- MatClass.GetMinNr() (EditMaterialForm.cs:90) and Nr = MAX(Nr)+1 (MaterialBase.DBInsert), and
+-- both throw WTRecordNotFoundException on an empty table. DMC '111' = the Pos path of the class.
 INSERT INTO MatGroups1 (Nr, Pos, Description) VALUES (1, 1, 'Steel');
 INSERT INTO MatGroups2 (Nr, Pos, Description, MatGroup1Nr) VALUES (1, 1, 'Unalloyed steel', 1);
 INSERT INTO MatClasses (Nr, MatGroup2Nr, Pos, Description, Quality, DMC) VALUES (1, 1, 1, 'Unalloyed steel', 'C < 0.25 %', '111');
+INSERT INTO Materials (Nr, MatClassNr, Description, Quality, StNr, DIN) VALUES (1, 1, 'Case-hardening steel', 'C15', '1.0401', 'C15');

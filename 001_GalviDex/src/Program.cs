@@ -1,12 +1,75 @@
 using System;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using GalviDex.Base;
+using GalviDex.Platform;
+using GalviDex.Platform.WTEntities;
+using Ninject;
+using Ninject.Modules;
 
 namespace GalviDex
 {
+    /// <summary>
+    /// The start: reads the arguments the launchers pass (/dbpath:"…" /culture:… /user:…), opens the
+    /// data and language, logs the user on, builds the kernel and runs the main window.
+    /// </summary>
     internal static class Program
     {
+        private static readonly Logger log = LogManager.GetLogger(typeof(Program));
+
         [STAThread]
-        private static void Main(string[] args)
+        private static int Main(string[] args)
         {
+            Application.EnableVisualStyles();
+            try
+            {
+                Start(string.Join(" ", args));
+            }
+            catch (Exception ex)
+            {
+                log.Error("Start failed: {0}", ex);
+                WTForms.ErrorMsgBoxW(WTDebug.GetInnerExceptionsMessages(ex), "GalviDex");
+                return 1;
+            }
+            Application.Run((Form)WTForms.MainAppForm);
+            return 0;
+        }
+
+        /// <summary>The value of /name: (quoted or not), or null.</summary>
+        internal static string GetArgument(string commandLine, string name)
+        {
+            Match m = Regex.Match(commandLine, $@"[/-]{name}:(""(?<v>[^""]*)""|(?<v>\S*))", RegexOptions.IgnoreCase);
+            return m.Success ? m.Groups["v"].Value : null;
+        }
+
+        internal static void Start(string commandLine)
+        {
+            string dbPath = GetArgument(commandLine, "dbpath");
+            if (!string.IsNullOrEmpty(dbPath)) WTIO.LanriNorMDEPath = dbPath;
+            WTApplication.culture = GetArgument(commandLine, "culture") ?? "";
+
+            WTApplication.InitializeSynchronous("LanriNor", "WTT", true);
+
+            var localSettings = LocalSettings.GetInstance();
+            WTApplication.UserId = GetArgument(commandLine, "user") ?? GetArgument(commandLine, "u")
+                ?? (localSettings.UseAutoLogon ? localSettings.PreviousUser : null);
+            AppUser user = string.IsNullOrEmpty(WTApplication.UserId) ? null : AppUser.GetUserByName(WTApplication.WTDP, WTApplication.UserId);
+            if (user == null || user.PHash == user.CreateNoLoginHash())
+                throw new WTApplicationException("User '{0}' cannot log on.", WTApplication.UserId);
+            WTTechApplication.appUser = user;
+            localSettings.PreviousUser = user.Name;
+
+            LanriNorApp.InitNinject(new MainModule());
+            WTForms.MainAppForm = LanriNorApp.GetInstance<MainForm>();
+        }
+
+        private class MainModule : NinjectModule
+        {
+            public override void Load()
+            {
+                Bind<MainForm>().ToSelf().InSingletonScope();
+                Bind<IWTMainForm>().ToMethod(c => c.Kernel.Get<MainForm>());
+            }
         }
     }
 }

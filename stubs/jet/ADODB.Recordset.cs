@@ -1,5 +1,5 @@
 // Stand-in for ADODB.Recordset (ADO is COM; Mono has no COM): the rows a Connection.Execute returned,
-// on its first row; the code reads EOF and Fields.
+// read at once; it stays on the first row, since the code reads only EOF and Fields.
 using System.Data;
 using System.Data.Common;
 
@@ -25,7 +25,7 @@ namespace ADODB
 
 		internal DataTable Table { get; private set; }
 
-		/// <summary>The recordset stays on its first row (the code reads no other).</summary>
+		/// <summary>True when the result has no row.</summary>
 		public bool EOF
 		{
 			get { return Table.Rows.Count == 0; }

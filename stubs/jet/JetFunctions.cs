@@ -1,7 +1,7 @@
 // Part of the stand-in for the Jet OLE DB provider (System.Data.OleDb over SQLite): the Jet functions.
-// The Jet expression functions that SQLite lacks, registered as SQLite functions, and jetadd and
-// jetconcat, Jet's '+' and '&' (JetSql rewrites the operators into them). IIf, Replace, Trim, LTrim,
-// RTrim, Abs, Max, Min, Count, Sum and Avg are SQLite's own and behave as Jet's.
+// The Jet functions that the code's SQL uses and SQLite lacks (Len, Mid, Left, Right, UCase, IsNumeric, Val,
+// CLng, Rnd), registered as SQLite functions, and jetadd and jetconcat, Jet's '+' and '&' (JetSql rewrites
+// the operators into them). IIf, Max, Min, Count and Sum are SQLite's own and behave as Jet's.
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -10,25 +10,12 @@ namespace System.Data.OleDb
 {
 	internal static class JetFunctions
 	{
-		private static bool registered;
-
-		/// <summary>Registers the functions for every SQLite connection opened afterwards.</summary>
+		/// <summary>Registers the functions for every SQLite connection opened afterwards (once, from OleDbConnection).</summary>
 		internal static void Register()
 		{
-			lock (typeof(JetFunctions))
+			foreach (Type t in typeof(JetFunctions).GetNestedTypes(Reflection.BindingFlags.NonPublic))
 			{
-				if (registered)
-				{
-					return;
-				}
-				foreach (Type t in typeof(JetFunctions).GetNestedTypes(Reflection.BindingFlags.NonPublic))
-				{
-					if (t.IsSubclassOf(typeof(SqliteFunction)))
-					{
-						SqliteFunction.RegisterFunction(t);
-					}
-				}
-				registered = true;
+				SqliteFunction.RegisterFunction(t);
 			}
 		}
 
@@ -154,35 +141,6 @@ namespace System.Data.OleDb
 			}
 		}
 
-		[SqliteFunction(Name = "lcase", Arguments = 1, FuncType = FunctionType.Scalar)]
-		private sealed class LCase : SqliteFunction
-		{
-			public override object Invoke(object[] args)
-			{
-				return IsNull(args[0]) ? (object)DBNull.Value : Str(args[0]).ToLower(CultureInfo.CurrentCulture);
-			}
-		}
-
-		/// <summary>Nz(value [, valueIfNull]); without the second argument Null gives "".</summary>
-		[SqliteFunction(Name = "nz", Arguments = -1, FuncType = FunctionType.Scalar)]
-		private sealed class Nz : SqliteFunction
-		{
-			public override object Invoke(object[] args)
-			{
-				return !IsNull(args[0]) ? args[0] : args.Length > 1 ? args[1] : "";
-			}
-		}
-
-		/// <summary>IsNull(value): True (-1) or False (0).</summary>
-		[SqliteFunction(Name = "jet_isnull", Arguments = 1, FuncType = FunctionType.Scalar)]
-		private sealed class JetIsNull : SqliteFunction
-		{
-			public override object Invoke(object[] args)
-			{
-				return IsNull(args[0]) ? -1L : 0L;
-			}
-		}
-
 		[SqliteFunction(Name = "isnumeric", Arguments = 1, FuncType = FunctionType.Scalar)]
 		private sealed class IsNumeric : SqliteFunction
 		{
@@ -205,59 +163,13 @@ namespace System.Data.OleDb
 			}
 		}
 
-		[SqliteFunction(Name = "cstr", Arguments = 1, FuncType = FunctionType.Scalar)]
-		private sealed class CStr : SqliteFunction
-		{
-			public override object Invoke(object[] args)
-			{
-				return IsNull(args[0]) ? (object)DBNull.Value : Str(args[0]);
-			}
-		}
-
-		/// <summary>CInt and CLng round half to even, as Jet does.</summary>
-		[SqliteFunction(Name = "cint", Arguments = 1, FuncType = FunctionType.Scalar)]
-		private sealed class CInt : SqliteFunction
-		{
-			public override object Invoke(object[] args)
-			{
-				return IsNull(args[0]) ? (object)DBNull.Value : (long)Convert.ToInt16(args[0], CultureInfo.InvariantCulture);
-			}
-		}
-
+		/// <summary>CLng rounds half to even, as Jet does.</summary>
 		[SqliteFunction(Name = "clng", Arguments = 1, FuncType = FunctionType.Scalar)]
 		private sealed class CLng : SqliteFunction
 		{
 			public override object Invoke(object[] args)
 			{
 				return IsNull(args[0]) ? (object)DBNull.Value : (long)Convert.ToInt32(args[0], CultureInfo.InvariantCulture);
-			}
-		}
-
-		[SqliteFunction(Name = "cdbl", Arguments = 1, FuncType = FunctionType.Scalar)]
-		private sealed class CDbl : SqliteFunction
-		{
-			public override object Invoke(object[] args)
-			{
-				return IsNull(args[0]) ? (object)DBNull.Value : Convert.ToDouble(args[0], CultureInfo.InvariantCulture);
-			}
-		}
-
-		[SqliteFunction(Name = "now", Arguments = 0, FuncType = FunctionType.Scalar)]
-		private sealed class Now : SqliteFunction
-		{
-			public override object Invoke(object[] args)
-			{
-				return DateTime.Now;
-			}
-		}
-
-		/// <summary>Date() with no argument is Jet's (today, local time); SQLite's date(...) with arguments stays.</summary>
-		[SqliteFunction(Name = "date", Arguments = 0, FuncType = FunctionType.Scalar)]
-		private sealed class Today : SqliteFunction
-		{
-			public override object Invoke(object[] args)
-			{
-				return DateTime.Today;
 			}
 		}
 

@@ -1,8 +1,7 @@
 // Part of the stand-in for the Jet OLE DB provider (System.Data.OleDb over SQLite): the Jet SQL dialect.
 // Rewrites the Jet SQL that SQLite does not take: SELECT TOP n, '+' and '&' on strings, UPDATE over a join,
-// the parameter markers (bound by position, as OLE DB does), True/False, "..." strings, @@IDENTITY, and the
-// Jet functions whose names are SQLite keywords (Left, Right, IsNull). The other Jet functions are
-// registered in JetFunctions.
+// the parameter markers (bound by position, as OLE DB does), True/False, and the Jet functions whose names
+// are SQLite keywords (Left, Right). The other Jet functions the code uses are registered in JetFunctions.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -30,7 +29,7 @@ namespace System.Data.OleDb
 		private static readonly HashSet<string> Breakers = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
 		{
 			"SELECT", "FROM", "WHERE", "AND", "OR", "NOT", "AS", "ON", "JOIN", "INNER", "LEFT", "RIGHT", "OUTER", "FULL", "CROSS",
-			"NATURAL", "GROUP", "BY", "ORDER", "HAVING", "UNION", "INTERSECT", "EXCEPT", "ALL", "DISTINCT", "DISTINCTROW", "TOP",
+			"NATURAL", "GROUP", "BY", "ORDER", "HAVING", "UNION", "INTERSECT", "EXCEPT", "ALL", "DISTINCT", "TOP",
 			"LIMIT", "OFFSET", "IN", "IS", "LIKE", "GLOB", "BETWEEN", "CASE", "WHEN", "THEN", "ELSE", "END", "ASC", "DESC", "INTO",
 			"VALUES", "SET", "UPDATE", "DELETE", "INSERT", "EXISTS", "CREATE", "DROP", "VIEW", "TABLE", "ESCAPE", "COLLATE", "TEMP"
 		};
@@ -38,7 +37,7 @@ namespace System.Data.OleDb
 		/// <summary>Jet functions whose names SQLite parses as keywords, and the names they are registered under.</summary>
 		private static readonly Dictionary<string, string> KeywordFunctions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
 		{
-			{ "Left", "jet_left" }, { "Right", "jet_right" }, { "IsNull", "jet_isnull" }
+			{ "Left", "jet_left" }, { "Right", "jet_right" }
 		};
 
 		/// <summary>
@@ -50,7 +49,7 @@ namespace System.Data.OleDb
 		internal static string Translate(string sql, bool tempViews, out int parameterCount)
 		{
 			int pos = 0;
-			List<Node> nodes = Parse(sql ?? "", ref pos);
+			List<Node> nodes = Parse(sql ?? "", ref pos, true);
 			var parameters = new List<string>();
 			Rewrite(nodes, parameters, tempViews);
 			RewriteUpdateJoin(nodes);
@@ -62,14 +61,15 @@ namespace System.Data.OleDb
 
 		#region Parsing
 
-		private static List<Node> Parse(string sql, ref int pos)
+		/// <summary>The nodes up to the ')' that closes the group (or the end); a stray ')' at the top stays a symbol.</summary>
+		private static List<Node> Parse(string sql, ref int pos, bool top)
 		{
 			var nodes = new List<Node>();
 			while (pos < sql.Length)
 			{
 				char c = sql[pos];
 				int start = pos;
-				if (c == ')')
+				if (c == ')' && !top)
 				{
 					pos++;
 					return nodes;
@@ -77,7 +77,7 @@ namespace System.Data.OleDb
 				if (c == '(')
 				{
 					pos++;
-					nodes.Add(new Node(Kind.Group, null) { Children = Parse(sql, ref pos) });
+					nodes.Add(new Node(Kind.Group, null) { Children = Parse(sql, ref pos, false) });
 					continue;
 				}
 				if (char.IsWhiteSpace(c))
@@ -111,9 +111,9 @@ namespace System.Data.OleDb
 					}
 					nodes.Add(new Node(Kind.Number, sql.Substring(start, pos - start)));
 				}
-				else if (char.IsLetter(c) || c == '_' || (c == '@' && pos + 1 < sql.Length && sql[pos + 1] == '@'))
+				else if (char.IsLetter(c) || c == '_')
 				{
-					pos += c == '@' ? 2 : 1;
+					pos++;
 					while (pos < sql.Length && (char.IsLetterOrDigit(sql[pos]) || sql[pos] == '_')) pos++;
 					nodes.Add(new Node(Kind.Word, sql.Substring(start, pos - start)));
 				}
@@ -174,14 +174,6 @@ namespace System.Data.OleDb
 					case Kind.Group:
 						Rewrite(n.Children, parameters, tempViews);
 						break;
-					case Kind.Quoted:
-						if (n.Text[0] == '"')
-						{
-							// Jet reads "..." as a string literal, SQLite as a name
-							n.Kind = Kind.String;
-							n.Text = "'" + n.Text.Trim('"').Replace("'", "''") + "'";
-						}
-						break;
 					case Kind.Param:
 						string key = n.Text == "?" ? "?" + parameters.Count : n.Text.ToUpperInvariant();
 						int index = parameters.IndexOf(key);
@@ -201,10 +193,6 @@ namespace System.Data.OleDb
 						else if (upper == "FALSE")
 						{
 							n.Text = "0";
-						}
-						else if (upper == "@@IDENTITY")
-						{
-							n.Text = "last_insert_rowid()";
 						}
 						else if (KeywordFunctions.ContainsKey(n.Text) && NextKind(nodes, i) == Kind.Group)
 						{
@@ -250,12 +238,8 @@ namespace System.Data.OleDb
 		{
 			int i = NextIndex(nodes, select);
 			string word = NextWord(nodes, select);
-			if (word == "DISTINCT" || word == "ALL" || word == "DISTINCTROW")
+			if (word == "DISTINCT" || word == "ALL")
 			{
-				if (word == "DISTINCTROW")
-				{
-					nodes[i].Text = "DISTINCT";
-				}
 				word = NextWord(nodes, i);
 				i = NextIndex(nodes, i);
 			}

@@ -33,11 +33,6 @@ namespace System.Data.OleDb
 			set { _connectionString = value ?? ""; }
 		}
 
-		public string Provider
-		{
-			get { return new OleDbConnectionStringBuilder(ConnectionString).Provider; }
-		}
-
 		/// <summary>The database file, as a full local path.</summary>
 		public override string DataSource
 		{
@@ -139,10 +134,10 @@ namespace System.Data.OleDb
 
 		public new OleDbTransaction BeginTransaction()
 		{
-			return BeginTransaction(IsolationLevel.ReadCommitted);
+			return (OleDbTransaction)BeginDbTransaction(IsolationLevel.ReadCommitted);
 		}
 
-		public new OleDbTransaction BeginTransaction(IsolationLevel isolationLevel)
+		protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
 		{
 			if (ActiveTransaction != null)
 			{
@@ -152,19 +147,9 @@ namespace System.Data.OleDb
 			return ActiveTransaction;
 		}
 
-		protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
-		{
-			return BeginTransaction(isolationLevel);
-		}
-
-		public new OleDbCommand CreateCommand()
-		{
-			return new OleDbCommand(null, this);
-		}
-
 		protected override DbCommand CreateDbCommand()
 		{
-			return CreateCommand();
+			return new OleDbCommand(null, this);
 		}
 
 		public override DataTable GetSchema(string collectionName)

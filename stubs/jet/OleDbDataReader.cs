@@ -35,7 +35,7 @@ namespace System.Data.OleDb
 			for (int i = 0; i < count; i++)
 			{
 				_types[i] = JetTypes.ClrType(_reader.GetDataTypeName(i), _reader.GetFieldType(i));
-				_names[i] = _reader.GetName(i);
+				_names[i] = System.Text.RegularExpressions.Regex.Replace(_reader.GetName(i), ":[0-9]+$", ""); // SQLite numbers repeated names
 			}
 			string[] names = (string[])_names.Clone();
 			DataTable schema = null;

@@ -28,7 +28,7 @@ namespace GalviDex.Base
         /// Returns the exit code only when the process has already exited, so without waiting it is
         /// usually 0. Start and wait failures are rethrown as WTApplicationException.
         /// </summary>
-        public static int Launch(string appPath, string cmdLine, bool waitForExit, bool runAsAccessApp)
+        public static int Launch(string appPath, string cmdLine, bool waitForExit = true, bool runAsAccessApp = false)
         {
             using (Process myProcess = new Process())
             {

@@ -210,7 +210,7 @@ namespace GalviDex.Base
             return new String(chr, times);
         }
 
-        public static string DebugStr(this bool b, string trueStr, string falseStr)
+        public static string DebugStr(this bool b, string trueStr, string falseStr = "")
         {
             return b ? trueStr : falseStr;
         }

@@ -59,7 +59,7 @@ namespace GalviDex.Platform
 
             BindingFormats = new BindingFormat[] {
                 new BindingFormat("Nr", this.txt_Nr),
-                new BindingFormat("MatClassNrAsInt", this.cboClassNr, format:"G", nullValue:2),
+                new BindingFormat("MatClassNrAsInt", this.cboClassNr, fmt:"G", defaultValue:2),
                 new BindingFormat("Description", this.txt_Description, 30),
                 new BindingFormat("Quality", this.txt_Quality, 30),
                 new BindingFormat("StNr", this.txt_StNr, 20),
@@ -357,7 +357,7 @@ namespace GalviDex.Platform
             this.btnSearchMaterials.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(66)))), ((int)(((byte)(66)))));
             this.btnSearchMaterials.Format = GalviDex.Base.UI.Controls.IconButton.IconButtonFormat.Vertical;
             this.btnSearchMaterials.HighlightOnHover = true;
-            this.btnSearchMaterials.Image = global::GalviDex.Platform.PlatformRes.ReadingGlass_48x48;
+            this.btnSearchMaterials.Image = global::GalviDex.Platform.cmono.ReadingGlass_48x48;
             this.btnSearchMaterials.Location = new System.Drawing.Point(3, 3);
             this.btnSearchMaterials.Name = "btnSearchMaterials";
             this.btnSearchMaterials.Size = new System.Drawing.Size(58, 64);

@@ -130,7 +130,7 @@ namespace GalviDex.Platform
             log.Info("Loading Material form");
             try
             {
-                tabMatClass.SelectedTab = (AppUserSelections.SelMatFormMode == SelectMaterialFormMode.Materials) ? tabMaterialsPage : tabClassificationPage;
+                tabMatClass.SelectedTab = (AppUserSelections.SelMatFormMode == SelectMaterialFormMode.SelectMaterial) ? tabMaterialsPage : tabClassificationPage;
                 // Attached after the stored tab is applied, so only later tab changes update
                 // SelMatFormMode.
                 tabMatClass.Selected += tabMatClass_Selected;
@@ -145,7 +145,7 @@ namespace GalviDex.Platform
 
         private void tabMatClass_Selected(object sender, TabControlEventArgs e)
         {
-            AppUserSelections.SelMatFormMode = e.TabPage == tabMaterialsPage ? SelectMaterialFormMode.Materials : SelectMaterialFormMode.Classification;
+            AppUserSelections.SelMatFormMode = e.TabPage == tabMaterialsPage ? SelectMaterialFormMode.SelectMaterial : SelectMaterialFormMode.SelectClassification;
         }
 
         /// <summary>

@@ -160,7 +160,7 @@ namespace GalviDex.Platform
             this.dgv_Owners.ShowCellToolTips = false;
             this.dgv_Owners.Size = new System.Drawing.Size(343, 122);
             this.dgv_Owners.TabIndex = 0;
-            this.dgv_Owners.ValueMember = (object)null;
+            this.dgv_Owners.ValueMember = null;
             this._Desription.DataPropertyName = "Description";
             this._Desription.FillWeight = 98.83041f;
             this._Desription.HeaderText = "Description";

@@ -47,11 +47,11 @@ namespace GalviDex.Platform
 			if (this.txtSiteName.Text != "") {
 				string _siteName = this.txtSiteName.Text.Trim();
 				if (this.site == null) {
-					this.site = Site.GetSiteByName(this.WTDP, _siteName);
+					this.site = WTEntities.Site.GetSiteByName(this.WTDP, _siteName);
 					if (this.site == null) {
 						// A new site is inserted only while the current count is below the
 						// licensed count.
-						if (Site.NumberOfSites(this.WTDP) < ModuleLicense.NumberOfLicensedSites()) {
+						if (WTEntities.Site.NumberOfSites(this.WTDP) < ModuleLicense.NumberOfLicensedSites()) {
 							this.site = new Site(this.WTDP, 0, _siteName);
 							this.site.DBInsert();
 							this.ChangeData();
@@ -71,7 +71,7 @@ namespace GalviDex.Platform
 					// Names that differ only in letter case count as unchanged, so nothing is
 					// written and the dialog stays open.
 					if (!string.Equals(this.site.Name, _siteName, StringComparison.InvariantCultureIgnoreCase)) {
-						if (Site.GetSiteByName(this.WTDP, _siteName) == null) {
+						if (WTEntities.Site.GetSiteByName(this.WTDP, _siteName) == null) {
 							this.site.Name = _siteName;
 							this.site.DBUpdate();
 							this.ChangeData();

@@ -305,7 +305,7 @@ namespace GalviDex.Platform.Catalog
         }
             finally //switch on 'Set Unique Positions' again; for sake of sanity.
             {
-                Group.GetAllAvailablePositions(setUniquePosition : true);
+                Group.GetAllAvailablePositions(refreshFromDB : true);
             }
 
             return recsAffected;

@@ -1,15 +1,9 @@
-using WTData.Master.Data;
-using WTWindowsSetupApp;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using GalviDex.Base;
 using GalviDex.Base.UI.Components;
-using WTData.Abstract;
-using WTData.Interfaces;
 using GalviDex.Platform.Common.Services;
-using WTData.Master.Abstract;
-using Visibility = WTData.Common.Enums.Visibility;
 
 namespace GalviDex.Platform.Catalog
 {

@@ -26,7 +26,7 @@ namespace GalviDex.Platform.Controls
         public override void LoadData(WTDataProvider wtdp)
         {
             DisplayMember = nameof(OwnerBase.Description);
-            ValueMember = nameof(OwnerBase.NrAsInt);
+            ValueMember = nameof(OwnerBase.Nr);
             DataSource = new OwnersForCatalogs(wtdp).LoadData().ToList();
         }
     }

@@ -9,7 +9,7 @@ using GalviDex.Platform.WTEntities;
 using GalviDex.Platform.WTProcess;
 using static GalviDex.Base.WTDataProvider;
 
-namespace GalviDex.Platform.Controls
+namespace GalviDex.Platform.Controls.WTProcess
 {
     public class ToolDuploUsagesDataGridView : WTDGVMultiQueryDataGridView
     {
@@ -62,7 +62,7 @@ namespace GalviDex.Platform.Controls
             foreach (DataRow row in DT.Rows)
             {
                 int jobtype = GetFieldValue<int>(row, "JobType");
-                row["Status"] = WTProcess.Base.GetStatusText(
+                row["Status"] = Platform.WTProcess.Base.GetStatusText(
                     (JTNr)(Enum.IsDefined(typeof(JTNr), jobtype) ? jobtype : 1),
                     Convert.ToInt32(row["Status"].ToString().Substring(1, 2)),
                     COMPLETION.Done);

@@ -18,7 +18,7 @@ namespace GalviDex.Platform.Logistics
         }
         public static int PartsAvailableInAccount(int AccountNr, int PartID)
         {
-            AvailablePartList lst = new PartsAvailableInAccountByInOutList(AccountNr, PartID);
+            var lst = new PartsAvailableInAccountByInOutList(AccountNr, PartID);
             lst.Load();
 
             return lst.Any() ? lst[0].Amount : 0;

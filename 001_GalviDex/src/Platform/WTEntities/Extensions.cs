@@ -344,7 +344,7 @@ namespace GalviDex.Platform.WTEntities
         public ToolPartList(WTDataProvider wtdp)
             : base(wtdp) { }
 
-        public ToolPartList(WTDataProvider wtdp, int toolNr) : base(wtdp)
+        public ToolPartList(WTDataProvider wtdp = null, int toolNr = 0) : base(wtdp)
         {
             this.toolNr = toolNr;
         }
@@ -769,7 +769,7 @@ namespace GalviDex.Platform.WTEntities
             {
                 res = WTDP.ExecuteNonQuery(InsertCommand, conn, trans);
                 Changed = res > 0;
-                newNr = GetLastKey(true, conn, trans);   // Nr is a regular field, so no autokey should be asked
+                newNr = GetLastKey(true, conn, trans, true);   // Nr is a regular field, so no autokey should be asked
             }
             catch (Exception)
             {

@@ -329,7 +329,7 @@ namespace GalviDex.Platform.WTEntities
                 else
                 {
                     NCMachinePath _result = new NCMachinePath(wtdp, ds.GetFieldValue<int>("Nr"));
-                    _result.FillData(useEmptyValues: true);
+                    _result.FillData(beQuiet: true);
                     return _result;
                 }
 

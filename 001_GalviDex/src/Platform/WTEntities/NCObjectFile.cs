@@ -351,7 +351,7 @@ namespace GalviDex.Platform.WTEntities
 
         public bool IsFilePathStringCorrect(string newFilename)
         {
-            if (!newFilename.IsWithinDirectory(DefaultFileDir))
+            if (!WTIO.IsWithinDirectory(newFilename, DefaultFileDir))
                 return false;
 
             return true;

@@ -349,7 +349,7 @@ namespace GalviDex.Platform.WTEntities {
                 if (!AppSettings.GetInstance().WTPlus) {
                     return CurrentSitePart;
                 } else {
-                    SitePartAD currentSitePartAD = new SitePartAD(WTDP, currentCopyIsAD: true);
+                    SitePartAD currentSitePartAD = new SitePartAD(WTDP);
                     currentSitePartAD.CopyFrom(CurrentSitePart, true, false, true);
                     return currentSitePartAD;
                 }

@@ -62,7 +62,7 @@ namespace GalviDex.Platform.WTEntities
 
     public string SettingName()
     {
-      return nameof(AppLocalSettings.ActiveToolListEntryNr);
+      return nameof(TempSettings.ActiveToolListEntryNr);
     }
   }
 }

@@ -57,7 +57,7 @@ namespace GalviDex.Base.UI.Forms
 			this.Controls.SetChildIndex(this.StatusColoredDivider, 1);
 			this.Controls.SetChildIndex(this.wtMasterDataHeader, 2);
 		}
-		protected void SetupHeaderPanelsLayout(Control[] headerPanels)
+		protected void SetupHeaderPanelsLayout(params Control[] headerPanels)
 		{
 			// Gives headerPanels[0] the highest index so it docks first, at the far left. Example:
 			// three panels get indices 2, 1, 0 and appear left to right in array order. An empty

@@ -30,7 +30,7 @@ namespace GalviDex.Platform.Business.BusinessFacade
                     || wtpart.LoadUID(model.FilterText))
                 {
                     string accountsQuery = "SELECT Accounts.Nr FROM Accounts WHERE (AccountTypeNr=" + 2 + " OR AccountTypeNr=" + 1 + ") "
-                        + Site.CurrentSiteSQLWhere(andPrefixed: true)
+                        + Site.CurrentSiteSQLWhere(nextWhereInExpression: true)
                         + " Order by Accounts.Caption";
 
                     DataTable accountsTable = dataProvider.OpenDataTable(accountsQuery);
@@ -198,7 +198,7 @@ namespace GalviDex.Platform.Business.BusinessFacade
             if (action.CommissionNr != null)
             {
                 commission = new Commission();
-                commission.FillData(action.CommissionNr.Value);
+                commission.FillData(action.CommissionNr.Value, false);
                 model.CommissionCaption = commission.Caption;
             }
 
@@ -289,8 +289,8 @@ namespace GalviDex.Platform.Business.BusinessFacade
 
         public void UpdateDebitOnPlannedPurchase(ActionModel model)
         {
-            if (model.WTActionType == (int)ActionType.Eingang && //set debt on PURCHASE
-                model.WTActionState == (int)ActionState.Planned)
+            if (model.WTActionType == (int)WTActionTypes.Purchase && //set debt on PURCHASE
+                model.WTActionState == (int)WTActionStates.Planned)
                 model.Debit = model.Value;
         }
 

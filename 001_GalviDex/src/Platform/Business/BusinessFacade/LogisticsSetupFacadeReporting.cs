@@ -39,7 +39,7 @@ namespace GalviDex.Platform.Business.BusinessFacade
             var appParameterTyp = $@"/direct:""{path}"" /nodisplay:true /export:""{exportFilePath}""";
 
             var wtra = new WTReportingAppLauncher();
-            wtra.LaunchWTApp(@" /id:IDList /location:root\6-Stock " + appParameterTyp, "Admin", WTLanguage.GetInstance().culture);
+            wtra.LaunchWTApp(@" /id:IDList /location:root\6-Stock " + appParameterTyp, "Admin", WTLanguage.GetDefaultInstance().culture);
             
             WTDataExchange.SetRegistry(@"HKEY_CURRENT_USER\Software\LanriNor\LanriNor", "LogisticsExportFile", exportFilePath);
             WTDataExchange.SetRegistry(@"HKEY_CURRENT_USER\Software\LanriNor\LanriNor", "LogisticsExportFrom", _from.HasValue ? _from.Value.ToShortDateString() : "");

@@ -1,0 +1,89 @@
+using System;
+using System.Windows.Forms;
+using GalviDex.Base;
+using GalviDex.Platform;
+using GalviDex.Platform.Controls;
+using GalviDex.Platform.WTEntities;
+using GalviDex.Platform.WTProcess;
+using Ninject.Parameters;
+
+namespace GalviDex
+{
+    /// <summary>
+    /// The main window: a menu that opens the program's entry forms.
+    /// </summary>
+    public class MainForm : Form, IWTMainForm
+    {
+        private readonly MenuStrip menu = new MenuStrip { Name = "menu" };
+
+        public MainForm()
+        {
+            Name = "MainForm";
+            Text = $"GalviDex - {WTTechApplication.appUser?.Name}{LanriNorApp.CurrentSiteDisplayString}";
+            Width = 900;
+            Height = 600;
+            Icon = resdata.img.LANRINOR;
+            AddMenu("Administration",
+                ("Users and roles", () => new frmAppUsers().Show()),
+                ("Change password", () => LanriNorApp.GetInstance<ChangePassword>().ShowDialog()),
+                ("Licence server", () => LanriNorApp.GetInstance<SetSentinelServer>().ShowDialog()),
+                ("Revision control", () => LanriNorApp.GetInstance<RCSettingsForm>().ShowDialog()));
+            AddMenu("Master data",
+                ("Materials", () => EditMaterialForm.GetInstance().Show()),
+                ("Find material", () => MaterialForm.GetInstance(MaterialFormPreviewMode.SelectAndPreview).Show()),
+                ("Classes", () => ClassSearch.GetInstance().Show()),
+                ("Part defaults", () => new PartsDefaultsForm().ShowDialog()),
+                ("Masks", () => new MaskSelectForm().ShowDialog()),
+                ("Sub-masks", () => new MaskSubSelectForm().ShowDialog()),
+                ("Owners", () => new SelectOwnerForm(WTApplication.WTDP).ShowDialog()));
+            AddMenu("Sites",
+                ("New site", () => new SiteForm().ShowDialog()),
+                ("Current site", () => new CurrentSiteSelect(WTApplication.WTDP, Platform.WTEntities.Site.CurrentNr).ShowDialog()));
+            AddMenu("Tools",
+                ("Experts", () => LanriNorApp.GetInstance<ExpertSelectForm>(new ConstructorArgument("entityName", "Tool")).Show()),
+                ("Presetting", () => WTPresetting.Start(AskNumber("Tool list"))));
+            Controls.Add(menu);
+            MainMenuStrip = menu;
+        }
+
+        private void AddMenu(string caption, params (string Caption, System.Action Open)[] entries)
+        {
+            var top = new ToolStripMenuItem(caption);
+            foreach (var entry in entries)
+            {
+                var open = entry.Open;
+                top.DropDownItems.Add(new ToolStripMenuItem(entry.Caption, null, (s, e) =>
+                {
+                    try { open(); }
+                    catch (System.Exception ex) { WTForms.ShowErrorMessageBox(WTDebug.GetInnerExceptionsMessages(ex)); }
+                }) { Name = "mnu" + entry.Caption.Replace(" ", "") });
+            }
+            menu.Items.Add(top);
+        }
+
+        /// <summary>A number the user types, or null on cancel.</summary>
+        private static long? AskNumber(string caption)
+        {
+            string answer = GalviDex.Base.UI.Forms.WTInputBoxForm.Show(caption, caption, Shared.UIConstants.SkinIds.Processes);
+            return long.TryParse(answer, out long nr) ? nr : (long?)null;
+        }
+
+        public bool MenuLocked
+        {
+            get { return !menu.Enabled; }
+            set { menu.Enabled = !value; }
+        }
+
+        public void CloseAllSubforms(Form except)
+        {
+            foreach (Form f in Application.OpenForms)
+                if (f != this && f != except && f.Visible) f.BeginInvoke((System.Action)f.Close);
+        }
+
+        public void SetBGImage()
+        {
+            BackgroundImage = resdata.img.wtbg;
+            BackgroundImageLayout = ImageLayout.Center;
+        }
+    }
+}
