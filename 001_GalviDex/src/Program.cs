@@ -32,6 +32,7 @@ namespace GalviDex
                 return 1;
             }
             Application.Run((Form)WTForms.MainAppForm);
+            LocalSettings.GetInstance().WriteToXml();
             return 0;
         }
 
@@ -51,6 +52,7 @@ namespace GalviDex
             WTApplication.InitializeSynchronous("LanriNor", "WTT", true);
 
             var localSettings = LocalSettings.GetInstance();
+            localSettings.ReReadFromXml();
             WTApplication.UserId = GetArgument(commandLine, "user") ?? GetArgument(commandLine, "u")
                 ?? (localSettings.UseAutoLogon ? localSettings.PreviousUser : null);
             AppUser user = string.IsNullOrEmpty(WTApplication.UserId) ? null : AppUser.GetUserByName(WTApplication.WTDP, WTApplication.UserId);
@@ -60,7 +62,21 @@ namespace GalviDex
             localSettings.PreviousUser = user.Name;
 
             LanriNorApp.InitNinject(new MainModule());
-            WTForms.MainAppForm = LanriNorApp.GetInstance<MainForm>();
+            var mainForm = LanriNorApp.GetInstance<MainForm>();
+            mainForm.Shown += (s, e) => ShowStartupWarnings(localSettings);
+            WTForms.MainAppForm = mainForm;
+        }
+
+        /// <summary>The warnings of the start, unless their "don't show again" flag is set.</summary>
+        private static void ShowStartupWarnings(LocalSettings localSettings)
+        {
+            if (!localSettings.NoDispSOld && !HardwareProtection.SentinelDriverVersion(out _))
+                SOMessageBox.GetSOldInstance().Show();
+            float size = 0, limit = 0;
+            string[] targets = null;
+            var dbInfo = new DataSourceDBInfo(WTApplication.WTDP);
+            if (!localSettings.NoDispDBSize && dbInfo.SizeInfo(ref size, ref limit, ref targets) && size > limit)
+                new DBSizeCheckSOMessageBox(dbInfo.Type().ToString(), limit, targets).Show();
         }
 
         private class MainModule : NinjectModule
