@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using GalviDex.Base;
@@ -6,6 +7,8 @@ using GalviDex.Platform;
 using GalviDex.Platform.WTEntities;
 using Ninject;
 using Ninject.Modules;
+
+[assembly: InternalsVisibleTo("GalviDex.Tests")]
 
 namespace GalviDex
 {
