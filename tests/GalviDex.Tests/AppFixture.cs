@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Xunit;
 
 namespace GalviDex.Tests
@@ -31,9 +32,9 @@ namespace GalviDex.Tests
             return dir;
         }
 
-        private static string FindRepoRoot()
+        private static string FindRepoRoot([CallerFilePath] string sourceFile = "")
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string dir = Path.GetDirectoryName(sourceFile);
             while (!File.Exists(Path.Combine(dir, "stubs", "jet", "makedb.sh"))) dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
             return dir;
         }
