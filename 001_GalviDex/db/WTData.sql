@@ -419,6 +419,12 @@ CREATE TABLE Materials (
     [User]                 TEXT(20) COLLATE NOCASE
 );
 
+-- Entity NoteTools (NoteBase: Nr = the tool's Nr, NoteText), written by WTEntityForm.EditNote (J8).
+CREATE TABLE NoteTools (
+    Nr                     INTEGER PRIMARY KEY,
+    NoteText               LONGTEXT COLLATE NOCASE
+);
+
 -- Entity ClassGroup1; ClassGroup1.cs:52.
 CREATE TABLE ClassGroups1 (
     Nr                     INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -885,3 +891,48 @@ INSERT INTO MatGroups1 (Nr, Pos, Description) VALUES (1, 1, 'Steel');
 INSERT INTO MatGroups2 (Nr, Pos, Description, MatGroup1Nr) VALUES (1, 1, 'Unalloyed steel', 1);
 INSERT INTO MatClasses (Nr, MatGroup2Nr, Pos, Description, Quality, DMC) VALUES (1, 1, 1, 'Unalloyed steel', 'C < 0.25 %', '111');
 INSERT INTO Materials (Nr, MatClassNr, Description, Quality, StNr, DIN) VALUES (1, 1, 'Case-hardening steel', 'C15', '1.0401', 'C15');
+-- A second group 2 and class (DMC '121') for the class combo and the classification browse, a material
+-- with a User entry for "mine only" (J8, J9), and the classification that ClassSearch browses
+-- (ClassGroups1 -> ClassGroups2 -> Classes, J9).
+INSERT INTO MatGroups2 (Nr, Pos, Description, MatGroup1Nr) VALUES (2, 2, 'Alloyed steel', 1);
+INSERT INTO MatClasses (Nr, MatGroup2Nr, Pos, Description, Quality, DMC) VALUES (2, 2, 1, 'Tempering steel', '42CrMo4', '121');
+INSERT INTO Materials (Nr, MatClassNr, Description, Quality, StNr, DIN, [User]) VALUES (2, 2, 'Tempering steel', '42CrMo4', '1.7225', '42CrMo4', 'Admin');
+INSERT INTO ClassGroups1 (Nr, Name) VALUES (1, 'Cutting tools');
+INSERT INTO ClassGroups2 (Nr, Name, ClassGroup1Nr) VALUES (1, 'Drills', 1);
+INSERT INTO ClassGroups2 (Nr, Name, ClassGroup1Nr) VALUES (2, 'Milling cutters', 1);
+INSERT INTO Classes (Nr, Name, Comment, ClassGroup2Nr) VALUES (1, 'Twist drills', 'HSS and carbide', 1);
+INSERT INTO Classes (Nr, Name, Comment, ClassGroup2Nr) VALUES (2, 'End mills', NULL, 2);
+
+-- Two tool suppliers with an expert (Expert<>0, ExpertFacade: Experts/<OName>.exe in the program
+-- folder): DemoSupplier's program is built there (stubs/Expert), OtherSupplier's is not installed.
+INSERT INTO Owner (Nr, Description, OName, Expert) VALUES (2, 'Demo tool supplier', 'DemoSupplier', -1);
+INSERT INTO Owner (Nr, Description, OName, Expert) VALUES (3, 'Other tool supplier', 'OtherSupplier', -1);
+
+-- Cut data for J21 (the TopSolid CAM plug-in lists them): metric (Metric 0), of the material class
+-- and material above; S = Vc*1000/(pi*DM), F = fz*Teeth*S, as CutData.Calc makes them.
+INSERT INTO CoolentTypes (Nr, CoolentType) VALUES (1, 'Emulsion');
+INSERT INTO CoolentTypes (Nr, CoolentType) VALUES (2, 'Compressed air');
+INSERT INTO TypeOfCut (Nr, TypeOfCut) VALUES (1, 'Roughing');
+INSERT INTO TypeOfCut (Nr, TypeOfCut) VALUES (2, 'Finishing');
+INSERT INTO CutData (Nr, MaterialNr, MatClassNr, CoolentType, TypeOfCut, Vc, ap, ae, DM, fz, Teeth, S, F, P, L, tc, Metric, [Time], Rem)
+    VALUES (1, 1, 1, 1, 1, 180, 10, 5, 20, 0.1, 4, 2865, 1146, 0, 0, 0, 0, 0, 'End mill D20 roughing');
+INSERT INTO CutData (Nr, MaterialNr, MatClassNr, CoolentType, TypeOfCut, Vc, ap, ae, DM, fz, Teeth, S, F, P, L, tc, Metric, [Time], Rem)
+    VALUES (2, 1, 1, 0, 2, 220, 0.5, 10, 10, 0.05, 3, 7003, 1050.45, 0, 0, 0, 0, 0, 'End mill D10 finishing');
+INSERT INTO CutData (Nr, MaterialNr, MatClassNr, CoolentType, TypeOfCut, Vc, ap, ae, DM, fz, Teeth, S, F, P, L, tc, Metric, [Time], Rem)
+    VALUES (3, 1, 1, 2, 1, 250, 2, 40, 50, 0.15, 5, 1592, 1194, 0, 0, 0, 0, 0, 'Face mill D50');
+
+-- Masks and sub-masks (J11 part defaults, J12 MaskSelectForm/MaskSubSelectForm). Sub-mask '00' of a
+-- mask is the mask itself: its picture stands for the mask (MaskSelectForm.cs:70). The pictures are
+-- PNG files, as the CAD component's stand-in (stubs/com) shows them.
+INSERT INTO Masks (Nr, Code, [Text]) VALUES (1, 'DRL', 'Drills');
+INSERT INTO Masks (Nr, Code, [Text]) VALUES (2, 'MIL', 'Milling cutters');
+INSERT INTO MasksSub (Nr, MaskNr, MasksSubCode, MasksSubPic) VALUES (1, 1, '00', X'89504e470d0a1a0a0000000d49484452000000780000003c08030000009a738e9a0000003c504c5445ffffffe2e2e26f6f6f626262303030979797dadadaf6f6f6000000111111686868ababab5c5c5c2828280e0e0ed3d3d3ccccccb4b4b48d8d8d565656a7786cc6000000804944415458c3edd6370e803014045130c9e474ffbb82e89068581bbe04f31a9723cb3149000000f003a9d3657951566ad8f94075d34a75e73b59ef07bdbe874755efbb695e56ad1e183e46a91e232cd5a385efd6e3866fd41f085fd4d3f7c2e7bafbf68c2dd6d862575b9c638b9b2be8aeb67a9d8cde63b31f080000009eb201499f4da9c292920d0000000049454e44ae426082');
+INSERT INTO MasksSub (Nr, MaskNr, MasksSubCode, MasksSubPic) VALUES (2, 1, '01', X'89504e470d0a1a0a0000000d49484452000000780000003c08030000009a738e9a00000036504c5445ffffffe2e2e26f6f6f626262303030a0a0a0e8e8e8fefefe000000636363b5b5b54b5e6421292cadd8e69dc5d27b99a343545aacd7e57cab30af0000006b4944415458c3edd4bb0e80200c4051a92f14f0f1ff3f2ba371a1439168ee19586f1aa05d07000000c08e135bfd304eb3262cbe82652dc7c50753511bcfe16429fab0ed87225e219ccfb31caf134e8fb87b337c8fcbef276e73c7ea57ddea1f37da5ccd7635000000f079177ed03089bb59c61e0000000049454e44ae426082');
+INSERT INTO MasksSub (Nr, MaskNr, MasksSubCode, MasksSubPic) VALUES (3, 1, '02', X'89504e470d0a1a0a0000000d49484452000000780000003c08030000009a738e9a0000003c504c5445ffffffe2e2e26f6f6f626262303030979797dadadaf6f6f6000000101110686868ababab3f683f1b2d1b09100990ee908be68b7bcc7b609f603a613a8f6dbd780000008d4944415458c3edd6370e80301044516c92c9e9fe7705d121d16c8091605ee3f2cb32d89b65444444443f14a2545e94556d0fc7a4d2b49db11e532f34a4d1a37e84279921f5f3b26ed6ba2a7caec6ba3e6cac1bc3faba475855770b4bebbe6141fd81f04d3dbc17bed6e3b7778c3863c4578df88f113717e2ae46bc4e4eef316a0201cd5cb02993888888e82d3b09f85b43cfef81b20000000049454e44ae426082');
+INSERT INTO MasksSub (Nr, MaskNr, MasksSubCode, MasksSubPic) VALUES (4, 2, '00', X'89504e470d0a1a0a0000000d49484452000000780000003c08030000009a738e9a00000018504c5445ffffffe2e2e26f6f6f0000005c5c5cd3d3d33030302828282d5ea8c50000006d4944415458c3edd73b0ec0200c0451707ef7bf315542bb918c36907907602acbb81400005652435573c3b1a9223bbc6b06840f05e1af84f5e1b89d39617d38baa4b0381c8f2b2d2c3dd311264c9830e13f855ddbc9b48f6d3f90f766ffec1196c2aedbc9742ddaee6300c0e21a56a3288fc93daa7f0000000049454e44ae426082');
+INSERT INTO MasksSub (Nr, MaskNr, MasksSubCode, MasksSubPic) VALUES (5, 2, '01', X'89504e470d0a1a0a0000000d49484452000000780000003c08030000009a738e9a0000007e504c5445fffffff9f9f9dbdbdbb5b5b59191917878786f6f6ff3f3f3aeaeae3e3e3d000000ebebeb060604403d255f5b3768643dfbfbfb726d42c3bb71e7dd86f0e68cdfdfdf1d1c1caaa363ebe189c1c1c1948e56ede38a13120bd2c97a1c1c1ce2e2e26a6a6a69643d66613bf8f8f85a56344a472b3b3922312f1c2d2c1ae7dd87b1fa523c000001774944415458c3ed987d6f8230108751de7f0202ad80023ae7defcfe5f70d52d735bb42d8e7a66e9f31721973eb9b4bdb6e738168bc572074ca6aee707bee74e2737b486518c137114de463bf38fbe24cde6599a1cbffd99796dee1d4c45c9f807ac2c0e3fbcdcb07751895ceb867fa7a945ded5c2a87729925bb5fc37ed4afc5f1af4ba40d7f373f41de09acc3765fc3c2c3597f342781b7e894698cdcc73be46c7f8655887756e422cf651cf65f4625719f0cec47ae672c4da5654924d309c0724ad42dc26f0e5e200d750731535102ac4dba10871a3143740a4122b07f98910171a6105e291c58f40a9115602bb71c54f00d30863c0745cf13312adb8445eb1878b5f906ac5a5f21a325cfc8a4c2b2e93efe4e1e237ccb5e2b608fe49c664734cb6aac9f63159e51aaf56539d4e44e731d90de41a46b9735d05d52dd3c92be5bdbaca4d88c95e12746f27bad722ddfb58d211589bed089c7a20fb4febfe463d1087aceb7380a8cf7564f7d5d9dbfd7d308bc572ffbc033900afa4ddc3656d0000000049454e44ae426082');
+
+-- A catalog owner with one group (J12 SelectOwnerForm: OwnersForCatalogs lists owners that have groups;
+-- Groups.ID = OwnerNr*65536+Nr).
+INSERT INTO Owner (Nr, Description, OName, ODate) VALUES (10, 'Demo catalog', 'DemoCatalog', '2024-01-01 00:00:00');
+INSERT INTO Groups (ID, OwnerNr, Nr, GroupID, Pos, Name1, Active, UpperGroup) VALUES (655361, 10, 1, NULL, 1, 'Drills', -1, -1);

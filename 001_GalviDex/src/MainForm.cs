@@ -34,14 +34,31 @@ namespace GalviDex
                 ("Classes", () => ClassSearch.GetInstance().Show()),
                 ("Part defaults", () => new PartsDefaultsForm().ShowDialog()),
                 ("Masks", () => new MaskSelectForm().ShowDialog()),
-                ("Sub-masks", () => new MaskSubSelectForm().ShowDialog()),
+                ("Sub-masks", () => { short? mask = new MaskSelectForm().GetMaskNr(); if (mask.HasValue) new MaskSubSelectForm().GetMaskNr(mask.Value); }),
                 ("Owners", () => new SelectOwnerForm(WTApplication.WTDP).ShowDialog()));
             AddMenu("Sites",
                 ("New site", () => new SiteForm().ShowDialog()),
-                ("Current site", () => new CurrentSiteSelect(WTApplication.WTDP, Platform.WTEntities.Site.CurrentNr).ShowDialog()));
+                ("Rename site", () => new SiteForm(new Platform.WTEntities.Site(WTApplication.WTDP, Platform.WTEntities.Site.CurrentNr).FillData() as Platform.WTEntities.Site).ShowDialog()),
+                ("Current site", () =>
+                {
+                    var select = new CurrentSiteSelect(WTApplication.WTDP, Platform.WTEntities.Site.CurrentNr);
+                    select.SiteChanged += (s, e) => Platform.WTEntities.Site.CurrentNr = e.Value;
+                    select.ShowDialog();
+                }));
             AddMenu("Tools",
                 ("Experts", () => LanriNorApp.GetInstance<ExpertSelectForm>(new ConstructorArgument("entityName", "Tool")).Show()),
-                ("Presetting", () => WTPresetting.Start(AskNumber("Tool list"))));
+                ("Presetting", () => WTPresetting.Start(AskNumber("Tool list"))),
+                ("Catalog import", () =>
+                {
+                    var ofd = new OpenFileDialog { Filter = "Catalog (*.mdb;*.mde)|*.mdb;*.mde" };
+                    if (ofd.ShowDialog() != DialogResult.OK) return;
+                    var owners = new SelectOwnerForm(WTDataProvider.GetInstance(ofd.FileName));
+                    int? owner = null;
+                    owners.DataChanged += (s, e) => owner = e.ValueAsInt;
+                    if (owners.ShowDialog() == DialogResult.OK && owner.HasValue)
+                        Platform.Catalog.CatalogFactory.GetCatalog(WTApplication.WTDP, owner.Value).Import(ofd.FileName, new System.Collections.Generic.List<string>
+                            { "Owner", "MatchCodes", "MatGroups1", "MatGroups2", "MatClasses", "Groups", "PartPics", "Masks", "MasksSub", "PartsDefaults", "PartsValidation", "PartsDimming", "Parts" });
+                }));
             Controls.Add(menu);
             MainMenuStrip = menu;
         }

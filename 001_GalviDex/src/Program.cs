@@ -56,6 +56,7 @@ namespace GalviDex
 
             var localSettings = LocalSettings.GetInstance();
             localSettings.ReReadFromXml();
+            Site.FixSavedSiteNr(); // a saved site that does not exist (0 on a new machine) becomes the first licensed site
             WTApplication.UserId = GetArgument(commandLine, "user") ?? GetArgument(commandLine, "u")
                 ?? (localSettings.UseAutoLogon ? localSettings.PreviousUser : null);
             AppUser user = string.IsNullOrEmpty(WTApplication.UserId) ? null : AppUser.GetUserByName(WTApplication.WTDP, WTApplication.UserId);

@@ -39,13 +39,21 @@ namespace GalviDex.WTTopSolidCAM.Plugin.CuttingConditions
         {
             try
             {
-                return true;
+                // The program's cut data, in the columns GetIndex maps (CutDataSource).
+                return MakeCuttingConditionsDataStore(CutDataSource.Load());
             }
             catch (Exception exception)
             {
                 MessageBox.Show(exception.Message, "Plugin CuttingCondition Method SelectCuttingConditions");
                 return false;
             }
+        }
+
+        /// <summary>A store of the given cut data (LanrinorCuttingConditions maps the chosen row through it).</summary>
+        internal bool MakeCuttingConditionsDataStore(System.Collections.Generic.IEnumerable<GalviDex.Platform.WTEntities.CutData> cutData)
+        {
+            dataTable = CutDataSource.MakeTable(cutData);
+            return true;
         }
 
         public override System.Collections.Generic.IEnumerable<ObjectDictionary> CuttingConditions

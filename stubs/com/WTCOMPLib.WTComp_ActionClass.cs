@@ -214,6 +214,8 @@ namespace WTCOMPLib
 
         private Bitmap RenderPicture(WTCompClass comp, Color background)
         {
+            if (comp.Blob == null) // an empty component (new byte[0], as designers set it) renders blank
+                using (var empty = new Bitmap(1, 1)) return WTCompPicture.Render(empty, Math.Max(1, OwnInt("Width", 0)), Math.Max(1, OwnInt("Height", 0)), background);
             using (Image img = WTCompPicture.Decode(RequirePicture(comp)))
                 return WTCompPicture.Render(img, OwnInt("Width", 0), OwnInt("Height", 0), background);
         }

@@ -19,7 +19,7 @@ namespace GalviDex.Tests
             var entries = ((Form)main).MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).Select(i => i.Text).ToList();
             Assert.Contains("Users and roles", entries);
             Assert.Contains("Materials", entries);
-            Assert.Equal(15, entries.Count);
+            Assert.Equal(17, entries.Count);
         }
 
         [Fact]

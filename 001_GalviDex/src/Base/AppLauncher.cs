@@ -39,7 +39,8 @@ namespace GalviDex.Base
                     myProcess.StartInfo.UseShellExecute = true;
                     myProcess.StartInfo.CreateNoWindow = false;
                     myProcess.StartInfo.FileName = appPath;
-                    myProcess.StartInfo.Arguments = cmdLine;
+                    // Mono splits the arguments as a shell does, taking \ for an escape: doubled, a \ arrives as written.
+                    myProcess.StartInfo.Arguments = NativeMethods.IsMono ? cmdLine?.Replace("\\", "\\\\") : cmdLine;
                     myProcess.StartInfo.WorkingDirectory = Path.GetDirectoryName(appPath);
                     if (runAsAccessApp)
                     {
@@ -335,7 +336,7 @@ namespace GalviDex.Base
 
     public class WTReportingAppLauncher : WTAppLauncher
     {
-        public WTReportingAppLauncher() : base(Path.Combine(WTIO.WTApplicationRootDirectory, "OBRETIX-Reporting\\OBRETIX-Reporting.exe"), null)
+        public WTReportingAppLauncher() : base(Path.Combine(WTIO.WTApplicationRootDirectory, "OBRETIX-Reporting", "OBRETIX-Reporting.exe"), null)
         {}
 
         public override int LaunchWTApp(string cmdLineBase, string userId, string culture)

@@ -96,6 +96,14 @@ namespace GalviDex.Base
                     WTDebug.Exception2Console(new WTWrongArgumentsException($"An error when binding {bf.Ctrl} to {bf.FieldName} has happened!", ex), true, "");
                 }
             }
+            // Mono's PropertyManager follows only <Property>Changed events, not INotifyPropertyChanged as .NET does:
+            // a model's change notice is passed on to the controls bound to that property here (not back into the
+            // text the user is typing, as .NET does not either).
+            if (NativeMethods.IsMono && bindingSource is System.ComponentModel.INotifyPropertyChanged model)
+            {
+                var ctrls = ConvertAll(bf => bf.Ctrl);
+                model.PropertyChanged += (s, e) => ctrls.ForEach(c => { foreach (Binding b in c.DataBindings) if (b.DataSource == s && b.BindingMemberInfo.BindingField == e.PropertyName && !(c.Focused && b.PropertyName == "Text")) b.ReadValue(); });
+            }
         }
 
         public void UnBind()

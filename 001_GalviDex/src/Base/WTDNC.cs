@@ -12,6 +12,9 @@ namespace GalviDex.Base
         private WTDNC()
         {
             BufferList = new Dictionary<long, DNCBuffer>();
+            var device = (WTDNCLib.WTDNCDevice)(winncx = new WTDNCLib.WTDNC());
+            device.OnDone += winncx_OnDone; device.OnError += winncx_OnError; device.OnTimer += winncx_OnTimer;
+            device.OnAbort += winncx_OnAbort; device.OnEditor += winncx_OnEditor;
         }
 
 

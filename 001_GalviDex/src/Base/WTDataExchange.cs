@@ -20,15 +20,25 @@ namespace GalviDex.Base
 
         public static string LanriNorRegistryRootBackcompat => GalviDexRegistryRootExists ? @"HKEY_CURRENT_USER\Software\LanriNor\LanriNor" : @"HKEY_CURRENT_USER\Software\Datos\LanriNor";
 
-        /// <summary>The value, or defaultValue (null unless given) when the key or value is absent.</summary>
-        public static object GetRegistry(string keyName, string valueName, object defaultValue = null) =>
-            Registry.GetValue(keyName, valueName, defaultValue) ?? defaultValue;
+        /// <summary>
+        /// The value, or defaultValue (null unless given) when the key or value is absent. The key is
+        /// closed again: on Mono an open key keeps its values cached (Registry.GetValue leaves it open),
+        /// so a value another program wrote since, such as OBRETIX-SetSentinelServer, would not be seen.
+        /// </summary>
+        public static object GetRegistry(string keyName, string valueName, object defaultValue = null)
+        {
+            keyName = keyName.TrimEnd('\\'); // Mono's OpenSubKey finds no values under a name ending in a backslash (Selections of an empty user name)
+            int sep = keyName.IndexOf('\\');
+            using (var key = RegistryHiveRoot(sep < 0 ? keyName : keyName.Substring(0, sep)).OpenSubKey(sep < 0 ? "" : keyName.Substring(sep + 1)))
+                return key?.GetValue(valueName, defaultValue) ?? defaultValue;
+        }
 
         public static void SetRegistry(string keyName, string valueName, object value) =>
             Registry.SetValue(keyName, valueName, value);
 
         public static void RemoveRegistryValue(string keyName, string valueName)
         {
+            keyName = keyName.TrimEnd('\\'); // as in GetRegistry
             int sep = keyName.IndexOf('\\');
             RegistryKey root = RegistryHiveRoot(sep < 0 ? keyName : keyName.Substring(0, sep));
             using (var key = root.OpenSubKey(sep < 0 ? "" : keyName.Substring(sep + 1), true))

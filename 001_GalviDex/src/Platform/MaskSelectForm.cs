@@ -104,8 +104,8 @@ namespace GalviDex.Platform
 			}
 			finally
 			{
-				// If no form is active, this block is skipped and the panel stays hidden.
-				Form.ActiveForm?.Invoke(new Action(() => 
+				// Back on the form's own thread (Form.ActiveForm is null when the dialog has no focus).
+				this.Invoke(new Action(() => 
 				{ 
 					this.flpMasks.ResumeLayout();
 					this.flpMasks.PerformLayout();

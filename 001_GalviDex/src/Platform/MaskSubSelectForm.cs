@@ -75,8 +75,8 @@ namespace GalviDex.Platform
 					secID += 1;
 				}
 			} finally {
-				// If no form is active, this block is skipped and the panel stays hidden.
-				Form.ActiveForm?.Invoke(new Action(() => { 
+				// Back on the form's own thread (Form.ActiveForm is null when the dialog has no focus).
+				this.Invoke(new Action(() => { 
 					this.flpSubMasks.ResumeLayout();
 					this.flpSubMasks.PerformLayout();
 					this.flpSubMasks.Visible = true;

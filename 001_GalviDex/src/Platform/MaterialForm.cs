@@ -422,7 +422,7 @@ namespace GalviDex.Platform
         private static void UpdateDataRow(int matNr, WTDVDataGridView dgv, WTEntity entity)
         {
             // Rows.Find needs a primary key on DT. A material not loaded in this grid is ignored.
-            DataRow updRow = dgv.DT.Rows.Find(matNr);
+            DataRow updRow = dgv.DT?.Rows.Find(matNr);
             if (updRow != null)
             {
                 UpdateDataRowFromSource(entity, updRow);
@@ -452,7 +452,7 @@ namespace GalviDex.Platform
 
         private static void DeleteDataRow(int matNr, WTDVDataGridView dgv)
         {
-            DataRow deletedRow = dgv.DT.Rows.Find(matNr);
+            DataRow deletedRow = dgv.DT?.Rows.Find(matNr);
             // A material missing from this grid is a no-op.
             deletedRow?.Delete();
             dgv.Refresh();
@@ -461,6 +461,7 @@ namespace GalviDex.Platform
         private static DataRow AddDataRow(int matNr, WTDVDataGridView dgv, WTEntity entity)
         {
             DataTable destDT = dgv.DT;
+            if (destDT == null) return null; // a grid not loaded yet (no class chosen) has no rows to keep in step
             DataRow newRow = destDT.NewRow();
             // The key is set before the copy so the row has a value for Rows.Find even when the
             // entity has no Nr property.

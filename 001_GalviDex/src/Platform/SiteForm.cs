@@ -47,8 +47,8 @@ namespace GalviDex.Platform
 			if (this.txtSiteName.Text != "") {
 				string _siteName = this.txtSiteName.Text.Trim();
 				if (this.site == null) {
-					this.site = WTEntities.Site.GetSiteByName(this.WTDP, _siteName);
-					if (this.site == null) {
+					// Looked up apart from this.site: after a duplicate name the dialog stays in create mode.
+					if (WTEntities.Site.GetSiteByName(this.WTDP, _siteName) == null) {
 						// A new site is inserted only while the current count is below the
 						// licensed count.
 						if (WTEntities.Site.NumberOfSites(this.WTDP) < ModuleLicense.NumberOfLicensedSites()) {

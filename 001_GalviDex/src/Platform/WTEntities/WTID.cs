@@ -11,12 +11,12 @@ namespace GalviDex.Platform.WTEntities
         protected WTID()
             : base(null)
         {
-            WTGUID = TempSettings.GetInstance().WTGUID;
+            WTGUID = TempSettings.GetInstance().WTGUID ?? ""; // no session GUID is '', as DBDeleteAllByGUID and the IDList view take it
         }
         public WTID(WTDataProvider wtdp) : base(wtdp)
 
         {
-            WTGUID = TempSettings.GetInstance().WTGUID;
+            WTGUID = TempSettings.GetInstance().WTGUID ?? "";
         }
         [DBFieldString()]
         public string WTGUID { get; set; }

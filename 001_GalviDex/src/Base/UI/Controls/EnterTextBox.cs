@@ -51,6 +51,7 @@ namespace GalviDex.Base.UI.Controls
             if (m.Msg.IsOneOf(133, 15, 5, 20) && BorderStyle == BorderStyle.FixedSingle)
             {
                 IntPtr windowDC = NativeMethods.GetWindowDC(Handle);
+                if (windowDC == IntPtr.Zero) return; // no window DC (Mono): the default border stays
                 using (Graphics graphics = Graphics.FromHdc(windowDC))
                 {
                     CustomDrawProc(graphics);

@@ -34,7 +34,7 @@ namespace GalviDex.Base.UI.Controls
             set { base.DroppedDown = value; }
         }
 
-        /// <summary>A read-only combo keeps its value: the user can neither type nor drop down.</summary>
+        /// <summary>A read-only combo takes no typing; its list still drops down (the designers set it on every picker).</summary>
         public bool ReadOnly
         {
             get { return readOnly; }
@@ -73,11 +73,6 @@ namespace GalviDex.Base.UI.Controls
 
         protected override void OnDropDown(EventArgs e)
         {
-            if (readOnly)
-            {
-                BeginInvoke((Action)(() => base.DroppedDown = false));
-                return;
-            }
             base.OnDropDown(e);
             DroppedDown?.Invoke(this, e);
         }
@@ -98,7 +93,29 @@ namespace GalviDex.Base.UI.Controls
     /// <summary>ListBox of the program.</summary>
     public class WTListBox : ListBox
     {
+        private bool listChanged;
+
         public bool IsItemSelected => SelectedIndex >= 0;
+
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            if (DataSource is System.Collections.Specialized.INotifyCollectionChanged list)
+                list.CollectionChanged += (s, a) => listChanged |= s == DataSource;
+            base.OnDataSourceChanged(e);
+        }
+
+        /// <summary>Also rereads a DataSource collection that changed since: the forms refill theirs, then call Refresh.</summary>
+        public override void Refresh()
+        {
+            if (listChanged)
+            {
+                listChanged = false;
+                DataManager?.Refresh();
+                // As on .NET, the reread list selects the current position (Mono leaves it unselected when that did not move).
+                if (DataManager?.Count > 0 && SelectedIndex < 0) SelectedIndex = DataManager.Position;
+            }
+            base.Refresh();
+        }
     }
 
     /// <summary>The ListBox twin of OwnerDrawnWTComboBox: variable-height items drawn after a DropDownItemStyle.</summary>

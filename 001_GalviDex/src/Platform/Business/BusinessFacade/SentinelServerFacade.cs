@@ -75,7 +75,7 @@ namespace GalviDex.Platform.Business.BusinessFacade
             if (_model.CurrentServer != _model.ServerName)
             {
                 AppLauncher.Launch($@"{Path.Combine(WTIO.WTApplicationRootDirectory, "OBRETIX-SetSentinelServer.exe")}", _model.CurrentServer);
-                _model.CurrentServer = (Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\Datos", "LicenseServer", _model.NoSentinelServer) ?? _model.NoSentinelServer).ToString();
+                _model.CurrentServer = WTDataExchange.GetRegistry(@"HKEY_LOCAL_MACHINE\Software\Datos", "LicenseServer", _model.NoSentinelServer).ToString();
                 
                 return _model.CurrentServer != _model.ServerName ? ResultEnum.OK : ResultEnum.None;
             }
