@@ -63,6 +63,7 @@ namespace GalviDex
             if (user == null || user.PHash == user.CreateNoLoginHash())
                 throw new WTApplicationException("User '{0}' cannot log on.", WTApplication.UserId);
             WTTechApplication.appUser = user;
+            TempSettings.GetInstance().UserName = user.Name;
             localSettings.PreviousUser = user.Name;
 
             LanriNorApp.InitNinject(new MainModule());
