@@ -121,6 +121,8 @@ INSERT INTO Translations VALUES ('WTT', 'Msg', '095', 'You already have the maxi
 -- J12 owner list of SelectOwnerForm (OwnerBase.cs:50-52)
 INSERT INTO Translations VALUES ('WTT', 'Msg', '140', 'Symbol only', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '141', 'Release:', '', NULL);
+INSERT INTO Translations VALUES ('WTT', 'SelectOwnerForm', 'btnOK', 'OK', '', NULL);
+INSERT INTO Translations VALUES ('WTT', 'SelectOwnerForm', 'btnEsc', 'Cancel', '', NULL);
 
 -- J16 accounts and actions (WTPart.cs:22, Account/Address/RoleActionAccount default captions,
 -- AccountFacade.cs:55, Action.cs:265)

@@ -63,7 +63,7 @@ namespace GalviDex.Base.UI.Controls
       RowHeadersVisible = false;
       RowsDefaultCellStyle = new WTDataGridViewCellStyle();
       RowTemplate.Height = 16;
-      if (NativeMethods.IsMono) RowTemplate.MinimumHeight = 17; // Mono draws no cell text in a row of 16 pixels, which the designers set
+      if (NativeMethods.IsMono) RowTemplate.MinimumHeight = 18; // Mono draws no cell text in rows lower than 18 pixels; the designers set 16
       RowTemplate.Resizable = DataGridViewTriState.False;
       SelectionMode = DataGridViewSelectionMode.FullRowSelect;
       ShowCellToolTips = false;
