@@ -315,7 +315,7 @@ namespace GalviDex.Base
             }
 
             List<String> SettingList = GetSettingNames(readWriteOnly: true);
-            foreach (XElement SettingElem in SettingsXml.Descendants("LocalSettings").Descendants().Where(xmlElem => xmlElem != null))
+            foreach (XElement SettingElem in SettingsXml.Descendants("LocalSettings").Descendants().Where(xmlElem => xmlElem != null).ToList())
             {
                 if(SettingList.Contains(SettingElem.Name.LocalName))
                 {
