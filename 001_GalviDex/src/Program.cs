@@ -64,6 +64,7 @@ namespace GalviDex
                 throw new WTApplicationException("User '{0}' cannot log on.", WTApplication.UserId);
             WTTechApplication.appUser = user;
             TempSettings.GetInstance().UserName = user.Name;
+            WTID.CreateCompatibilityViews(WTApplication.WTDP); // the session's ID lists, as the reporting program reads them (/id:IDList)
             localSettings.PreviousUser = user.Name;
 
             LanriNorApp.InitNinject(new MainModule());

@@ -1,22 +1,30 @@
-// Stands in for OBRETIX-Reporting.exe, the reporting program that WTPrint.LaunchWTReporting starts
-// (WTReportingAppLauncher) with
+// Stands in for OBRETIX-Reporting.exe, the reporting program that WTPrint.LaunchWTReporting and
+// LogisticsSetupFacade.ExportMovements start (WTReportingAppLauncher) with
 //     /id:IDList /location:root\<report folder> /dbpath:"<LanriNor.mde>" /culture:<c> /user:<name>
-// It reads the ID list it is pointed at from the database (the SQLite files that stand in for the
-// Access ones, stubs/jet): IDList is the program's view of WTDIDList for this session, i.e. the rows
-// of the user with the session's WTGUID (TempSettings, in the registry). The last part of the report
-// folder names the table reported ("8-Admin\Materials" -> Materials). It writes those rows as plain
-// text to OBRETIX-Reporting.txt beside itself.
+//     [/direct:"<report file>" /nodisplay:true /export:"<file>"]
+// It reads the ID list named by /id: from the database (the SQLite files that stand in for the
+// Access ones, stubs/jet): IDList is the view the program makes at its start (WTID.CreateCompatibilityViews),
+// the WTDIDList rows of the session's WTGUID. The report folder names the table those IDs key
+// (Tables below, the folders the program's print and export calls pass). It writes the listed rows
+// as plain text to OBRETIX-Reporting.txt beside itself and, with /export:, to that file too.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using Microsoft.Win32;
 using Mono.Data.Sqlite;
 
 static class Program
 {
+    // Report folder -> table keyed by the IDs of the list: EditMaterialForm.ReportTreeLocation and
+    // MaterialForm's print (materials), LogisticsSetupFacade.ExportMovements (movements: Actions).
+    static readonly Dictionary<string, string> Tables = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+    {
+        { @"8-Admin\Materials", "Materials" },
+        { "6-Stock", "Actions" },
+    };
+
     static string Arg(string line, string name)
     {
         Match m = Regex.Match(line, $@"[/-]{name}:(""(?<v>[^""]*)""|(?<v>\S*))", RegexOptions.IgnoreCase);
@@ -26,10 +34,13 @@ static class Program
     static int Main(string[] args)
     {
         string line = string.Join(" ", args.Select(a => a.Contains(" ") ? "\"" + a + "\"" : a));
-        string idList = Arg(line, "id"), location = Arg(line, "location") ?? "", dbPath = Arg(line, "dbpath"), user = Arg(line, "user");
-        string table = location.Split('\\', '/').Last();
-        string guid = (Registry.GetValue(@"HKEY_CURRENT_USER\Software\LanriNor\LanriNor\Settings\Temp", "WTGUID", null)
-                    ?? Registry.GetValue(@"HKEY_CURRENT_USER\Software\Datos\LanriNor\Settings\Temp", "WTGUID", null)) as string ?? "";
+        string idList = Arg(line, "id"), location = Arg(line, "location") ?? "", dbPath = Arg(line, "dbpath"), user = Arg(line, "user"), export = Arg(line, "export");
+        string folder = location.Substring(location.IndexOf('\\') + 1);
+        if (!Tables.TryGetValue(folder, out string table))
+        {
+            Console.Error.WriteLine($"No report in folder {location}");
+            return 1;
+        }
         var report = new StringBuilder();
         report.AppendLine($"Report {location}").AppendLine($"Database {dbPath}, user {user}, ID list {idList}");
 
@@ -47,13 +58,10 @@ static class Program
             string key = "Nr";
             using (var cmd = new SqliteCommand($"SELECT name FROM pragma_table_info('{table.Replace("'", "''")}') WHERE pk = 1", conn))
                 key = cmd.ExecuteScalar() as string ?? key;
-            string sql = $"SELECT t.* FROM [{table}] t INNER JOIN WTDIDList l ON l.ID = t.[{key}] " +
-                         $"WHERE IFNULL(l.WTGUID, '') = @guid AND l.AppUserId = (SELECT AppUserId FROM AppUsers WHERE Name = @user) ORDER BY t.[{key}]";
+            string sql = $"SELECT t.* FROM [{table}] t INNER JOIN [{idList}] l ON l.ID = t.[{key}] ORDER BY t.[{key}]";
             int rows = 0;
             using (var cmd = new SqliteCommand(sql, conn))
             {
-                cmd.Parameters.AddWithValue("@guid", guid);
-                cmd.Parameters.AddWithValue("@user", user ?? "");
                 using (var r = cmd.ExecuteReader())
                     for (; r.Read(); rows++)
                         report.AppendLine(string.Join("; ", Enumerable.Range(0, r.FieldCount).Select(c => $"{r.GetName(c)}={r.GetValue(c)}")));
@@ -61,6 +69,7 @@ static class Program
             report.AppendLine($"{rows} rows of {table}");
         }
         File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OBRETIX-Reporting.txt"), report.ToString());
+        if (!string.IsNullOrEmpty(export)) File.WriteAllText(export, report.ToString());
         return 0;
     }
 }

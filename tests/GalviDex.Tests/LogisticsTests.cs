@@ -140,13 +140,19 @@ namespace GalviDex.Tests
         [Fact]
         public void J15_ExportListsTheMovementsOfThePeriodForTheReportingProgram()
         {
-            SeedStock(1700, stock: 10, available: 5);
+            SeedStock(1700, stock: 10, available: 4);
             AddAction(1703, WTActionTypes.Issue, 1700, 1701, 1700, 1, WTActionStates.Done, new DateTime(2024, 6, 15, 14, 0, 0));
-            string file = Path.Combine(Path.GetTempPath(), "gdx-movements.csv");
+            AddAction(1704, WTActionTypes.Issue, 1700, 1701, 1700, 1, WTActionStates.Done, new DateTime(2024, 6, 16, 9, 0, 0));
+            string file = Path.Combine(Path.GetTempPath(), "gdx-" + Guid.NewGuid().ToString("N") + ".csv");
 
-            LanriNorApp.GetInstance<ILogisticsSetupService>().ExportMovements(file, @"Reports\Stock.rpt", new DateTime(2024, 6, 15), new DateTime(2024, 6, 15));
+            LanriNorApp.GetInstance<ILogisticsSetupService>().ExportMovements(file, @"Reports\Stock.rpt", new DateTime(2024, 6, 15), new DateTime(2024, 6, 16));
 
-            Assert.Equal(new[] { "1703" }, Rows("SELECT ID FROM WTDIDList"));
+            Assert.Equal(new[] { "1703", "1704" }, Rows("SELECT ID FROM WTDIDList"));
+            for (int i = 0; i < 200 && !File.Exists(file); i++) Thread.Sleep(100);
+            Thread.Sleep(300);
+            var exported = File.ReadAllLines(file);                 // the reporting program's export
+            Assert.Equal(new[] { "Nr=1703", "Nr=1704" }, exported.Where(l => l.StartsWith("Nr=")).Select(l => l.Split(';')[0]));
+            Assert.Contains("2 rows of Actions", exported);
             Assert.Equal(file, WTDataExchange.GetRegistry(@"HKEY_CURRENT_USER\Software\LanriNor\LanriNor", "LogisticsExportFile"));
         }
 

@@ -233,11 +233,15 @@ namespace GalviDex.Tests
             Assert.Contains("Description=Tempering steel", text);
             list.Hide();
 
-            // The edit form's title bar print: the current material only; the last list is gone.
+            // The edit form's title bar print by a second user: the current material only; the last list is gone.
+            DB.ExecuteNonQuery("INSERT INTO AppUsers (Name, PHash) VALUES ('j13printer', '')");
+            AppUser admin = WTTechApplication.appUser;
+            WTTechApplication.appUser = AppUser.GetUserByName(DB, "j13printer");
             var form = EditMaterialForm.GetInstance(2);
             form.Show();
-            text = Printed(() => Call(F<Control>(form, "Titlebar"), "OnPrintClicked", EventArgs.Empty));
-            Assert.Equal(new[] { 2L }, Ids("SELECT ID FROM WTDIDList"));
+            try { text = Printed(() => Call(F<Control>(form, "Titlebar"), "OnPrintClicked", EventArgs.Empty)); }
+            finally { WTTechApplication.appUser = admin; }
+            Assert.Equal(new[] { 2L }, Ids($"SELECT ID FROM WTDIDList WHERE AppUserId = {Scalar("SELECT AppUserId FROM AppUsers WHERE Name = 'j13printer'")}"));
             Assert.Contains("Description=Tempering steel", text);
             Assert.DoesNotContain("Case-hardening steel", text);
             form.Close();
