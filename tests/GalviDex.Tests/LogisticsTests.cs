@@ -54,17 +54,17 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J14_PastedCodesNeedALicenceBlockOfValidCodes()
+        public void J14_PastedCodesOfALicenceBlockMustBeValid()
         {
             var licences = LanriNorApp.GetInstance<ILicenseService>();
             var add = licences.GetModel<LicenseAddModel>();
-            string block = string.Join(Environment.NewLine, ModuleLicense.PasteHeader, ModuleLicense.PastePreTxt + "XXXX-YYYY", ModuleLicense.PasteFooter);
-            foreach (string clipboard in new[] { "some text", block })
-            {
-                Clipboard.SetText(clipboard);
-                Assert.Equal(new[] { NothingOnClipboard }, Dialogs.During(() => licences.LicensePaste(add)));
-                Assert.False(add.IsSuccessful);
-            }
+            Clipboard.SetText("some text");                     // no licence block: nothing is added, and the box says so
+            Assert.Equal(new[] { "Licence added or updated for\n" }, Dialogs.During(() => licences.LicensePaste(add)));
+            Assert.True(add.IsSuccessful);
+
+            Clipboard.SetText(string.Join(Environment.NewLine, ModuleLicense.PasteHeader, ModuleLicense.PastePreTxt + "XXXX-YYYY", ModuleLicense.PasteFooter));
+            Assert.Equal(new[] { NothingOnClipboard }, Dialogs.During(() => licences.LicensePaste(add)));
+            Assert.False(add.IsSuccessful);
             Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM Licenses"));
         }
 

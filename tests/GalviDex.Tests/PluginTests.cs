@@ -48,6 +48,7 @@ namespace GalviDex.Tests
             Assert.Equal(DialogResult.OK, Answer(ui, form =>
             {
                 form.Grid.SelectedValue = 3L;
+                Assert.Equal("Roughing", form.Grid.SelectedRows[0].Cells["TypeOfCut"].FormattedValue);
                 return (Button)form.AcceptButton;
             }));
             Assert.Equal(250.0, ui.SelectedCuttingConditions[PluginProperties.CuttingSpeed]);

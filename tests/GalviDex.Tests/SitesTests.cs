@@ -35,13 +35,15 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void LicenceAllowsOneSiteAndCaseOnlyRenameWritesNothing()
+        public void LicenceAllowsOneSiteAndCaseOnlyOrBlankRenameWritesNothing()
         {
             Assert.Equal(1, ModuleLicense.NumberOfLicensedSites());
             using (var rename = new SiteForm(Site.GetSiteByName(DB, "Main site")))
             {
                 rename.Show();
                 Type(rename, "MAIN SITE");
+                Assert.Equal(DialogResult.None, rename.DialogResult);
+                Type(rename, "   ");                          // spaces are no name
                 Assert.Equal(DialogResult.None, rename.DialogResult);
             }
             Assert.Equal(new[] { "Main site" }, SiteNames());

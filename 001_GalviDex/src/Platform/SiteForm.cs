@@ -44,7 +44,7 @@ namespace GalviDex.Platform
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			// An empty box leaves the dialog open and writes nothing.
-			if (this.txtSiteName.Text != "") {
+			if (this.txtSiteName.Text.Trim() != "") {
 				string _siteName = this.txtSiteName.Text.Trim();
 				if (this.site == null) {
 					// Looked up apart from this.site: after a duplicate name the dialog stays in create mode.

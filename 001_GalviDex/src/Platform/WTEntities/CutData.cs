@@ -618,6 +618,7 @@ namespace GalviDex.Platform.WTEntities
             PartId          = WTDataProvider.GetFieldValue<int>(dr, "PartId");
             ToolNr          = WTDataProvider.GetFieldValue<int>(dr, "ToolNr");
             CoolentType     = WTDataProvider.GetFieldValue<int>(dr, "CoolentType");
+            TypeOfCut       = WTDataProvider.GetFieldValue<int>(dr, "TypeOfCut");
         }
 
 

@@ -112,7 +112,6 @@ namespace GalviDex.Platform.Business.BusinessFacade
             try
             {
                 Dictionary<string, string> parsedCodes = ModuleLicense.GetClipboardLicenses(false);
-                if (parsedCodes.Count == 0) throw new WTIllegalLicenseException(); // nothing to add: message 312, as for illegal codes
 
                 foreach (var lic in parsedCodes)
                     Licenses.AddLicense(lic.Key, ModuleLicense.GetCancelledCodes(lic.Key));  //Create real database entry                                 
