@@ -52,7 +52,10 @@ namespace GalviDex
                 {
                     var ofd = new OpenFileDialog { Filter = "Catalog (*.mdb;*.mde)|*.mdb;*.mde" };
                     if (ofd.ShowDialog() != DialogResult.OK) return;
-                    var owners = new SelectOwnerForm(WTDataProvider.GetInstance(ofd.FileName));
+                    // opened and its owners read here, so a file that is no catalog database fails before the picker (whose Load would throw)
+                    var catalog = WTDataProvider.GetInstance(ofd.FileName, openConnectionImmediately: true);
+                    new OwnersForCatalogs(catalog).Load();
+                    var owners = new SelectOwnerForm(catalog);
                     int? owner = null;
                     owners.DataChanged += (s, e) => owner = e.ValueAsInt;
                     if (owners.ShowDialog() == DialogResult.OK && owner.HasValue)

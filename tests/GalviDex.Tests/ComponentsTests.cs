@@ -15,17 +15,41 @@ namespace GalviDex.Tests
     public class ComponentsTests
     {
         [Fact]
-        public void CatalogFileImportsIntoTheProgramDatabase()
+        public void CatalogImportTakesThePickedOwnerOnlyAndKeepsTheUsersRemark()
         {
             string cat = Path.Combine(AppFixture.MakeDatabase(), "WTData.mdb");
             var catDp = WTDataProvider.GetInstance(cat, openConnectionImmediately: true);
-            catDp.ExecuteNonQuery("INSERT INTO Owner (Nr, Description, OName) VALUES (7, 'Catalog owner', 'Cat')");
-            catDp.ExecuteNonQuery("INSERT INTO Groups (ID, OwnerNr, Nr, Name1) VALUES (458753, 7, 1, 'Catalog group')");
+            foreach (int o in new[] { 20, 21 })
+            {
+                catDp.ExecuteNonQuery($"INSERT INTO Owner (Nr, Description) VALUES ({o}, 'Owner {o}')");
+                catDp.ExecuteNonQuery($"INSERT INTO Groups (ID, OwnerNr, Nr, Pos, Name1, UpperGroup) VALUES ({o * 65536 + 1}, {o}, 1, 1, 'Group {o}', -1)");
+                catDp.ExecuteNonQuery($"INSERT INTO Parts (ID, OwnerNr, Nr, GroupID, Descript) VALUES ({o * 65536 + 1}, {o}, 1, {o * 65536 + 1}, 'Part {o}')");
+            }
+            var db = WTApplication.WTDP;
+            db.ExecuteNonQuery("INSERT INTO Parts (ID, OwnerNr, Nr, Descript, URem) VALUES (1310721, 20, 1, 'Old part', 'My remark')");
+            var tables = new List<string> { "Owner", "Groups", "Parts" };
 
-            CatalogFactory.GetCatalog(WTApplication.WTDP, 7, true).Import(cat, new List<string> { "Owner", "Groups" });
+            CatalogFactory.GetCatalog(db, 20, true).Import(cat, tables);
+            catDp.ExecuteNonQuery("UPDATE Parts SET Descript = 'Part 20 v2'");
+            CatalogFactory.GetCatalog(db, 20, true).Import(cat, tables);
 
-            Assert.Equal("Catalog owner", WTApplication.WTDP.ExecuteScalar("SELECT Description FROM Owner WHERE Nr = 7"));
-            Assert.Equal("Catalog group", WTApplication.WTDP.ExecuteScalar("SELECT Name1 FROM Groups WHERE ID = 458753"));
+            Assert.Equal("Part 20 v2 My remark", db.ExecuteScalar("SELECT Descript & ' ' & URem FROM Parts WHERE OwnerNr = 20"));
+            Assert.Equal("1 1 0", db.ExecuteScalar("SELECT (SELECT COUNT(*) FROM Parts WHERE OwnerNr = 20) & ' ' & (SELECT COUNT(*) FROM Groups WHERE OwnerNr = 20) & ' ' & " +
+                "((SELECT COUNT(*) FROM Owner WHERE Nr = 21) + (SELECT COUNT(*) FROM Groups WHERE OwnerNr = 21) + (SELECT COUNT(*) FROM Parts WHERE OwnerNr = 21))"));
+            Assert.True(Platform.WTEntities.Group.IsPosIntegrityOK(db));
+        }
+
+        [Fact]
+        public void CatalogMasksTakeTheCatalogTextButKeepTheUserCaptions()
+        {
+            string cat = Path.Combine(AppFixture.MakeDatabase(), "WTData.mdb");
+            WTDataProvider.GetInstance(cat, openConnectionImmediately: true).ExecuteNonQuery("UPDATE Masks SET [Text] = 'Mills', U1Cmt = 'Coating' WHERE Nr = 2");
+            var db = WTApplication.WTDP;
+            db.ExecuteNonQuery("UPDATE Masks SET U1Cmt = 'My shelf' WHERE Nr = 2");
+
+            CatalogFactory.GetCatalog(db, 1, true).Import(cat, new List<string> { "Masks" });
+
+            Assert.Equal("Mills My shelf", db.ExecuteScalar("SELECT [Text] & ' ' & U1Cmt FROM Masks WHERE Nr = 2"));
         }
 
         [Fact]

@@ -129,6 +129,25 @@ namespace GalviDex.Tests
         }
 
         [Fact]
+        public void CatalogImportOfAFileThatIsNoCatalogShowsTheErrorAndKeepsTheMainWindow()
+        {
+            string text = Path.GetTempFileName() + ".mdb";
+            File.WriteAllText(text, "no database");
+            var files = new[] { (text, "not a database"), (Path.Combine(AppFixture.MakeDatabase(), "WTLang.mde"), "no such table: Owner") };
+            foreach (var (file, error) in files)
+            {
+                var answers = Dialogs.During(() => Menu("mnuCatalogimport").PerformClick(), (Form f) =>
+                {
+                    var dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = file;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                });
+                Assert.Contains(error, Assert.Single(answers));
+                Assert.False(((Form)WTForms.MainAppForm).IsDisposed);
+            }
+        }
+
+        [Fact]
         public void PresettingStaysClosedWithoutItsLicence()
         {
             Assert.True(WTTechApplication.appUser.GetRight("Presetting"));

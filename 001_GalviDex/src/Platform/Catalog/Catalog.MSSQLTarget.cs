@@ -296,7 +296,7 @@ namespace GalviDex.Platform.Catalog
 
             try {
                 //Find Upper Groups
-                DataView dv = src.AsDataView();
+                DataView dv = new DataView(src); // not AsDataView: Mono throws PlatformNotSupportedException there
                 dv.RowFilter = "GroupID IS NULL";
                 foreach (DataRowView upperGroup in dv)
                 {
@@ -336,7 +336,7 @@ namespace GalviDex.Platform.Catalog
             DataRow dstDr = dst.Rows.Find(srcDr[0]);
 
             //Find Group of Level
-            DataView dv = src.AsDataView();
+            DataView dv = new DataView(src); // not AsDataView: Mono throws PlatformNotSupportedException there
             dv.RowFilter = string.Format("GroupID={0}", srcDr[0]);
 
             if (dstDr != null)

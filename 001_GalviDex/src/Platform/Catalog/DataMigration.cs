@@ -145,10 +145,11 @@ namespace GalviDex.Platform.Catalog
         /// <param name="customInsertQuery">the SELECT of the source rows instead; {0} takes the field list</param>
         /// <param name="updateTable">writes the rows instead of the row by row match</param>
         /// <param name="chunkSize">rows per read, or ALL_ROWS, or CHUNKS_BY_RECORD_SIZE</param>
+        /// <param name="parameters">the values of the parameters that filter or customInsertQuery name</param>
         /// <returns>the number of rows updated or inserted</returns>
         public ulong ImportTable(string tableName, string updateFields, string insertFields, string updateExcludeFields, string insertExcludeFields,
             MatchDataRows toBeUpdated, MatchDataRows toBeInserted, string keyField, string filter,
-            string customInsertQuery = "", UpdateTable updateTable = null, int chunkSize = ALL_ROWS)
+            string customInsertQuery = "", UpdateTable updateTable = null, int chunkSize = ALL_ROWS, IDictionary<string, object> parameters = null)
         {
             TableUpdating?.Invoke(this, new TableUpdateEventArgs());
             ulong recsAffected = 0;
@@ -174,6 +175,7 @@ namespace GalviDex.Platform.Catalog
                         ? srcDP.GetCommand(string.Format(customInsertQuery, csvColumns))
                         : new WTDataMigrationSQLCommandBuilder(srcDP, tableName, csvColumns, key).GetSelectCommand(filter);
                     DbCommand dstCmd = new WTDataMigrationSQLCommandBuilder(dstDP, tableName, csvColumns, key).GetSelectCommand("");
+                    AddParameters(srcCmd, parameters);
                     recsAffected = ImportRows(tableName, srcCmd, dstCmd, keys, uFields, iFields, toBeUpdated, toBeInserted, updateTable, 0, 1);
                 }
                 else
@@ -184,6 +186,7 @@ namespace GalviDex.Platform.Catalog
                     for (int offset = 0; offset < total; offset += chunkSize)
                     {
                         DbCommand srcCmd = srcBuilder.GetSelectCommand(filter, null, chunkSize, offset);
+                        AddParameters(srcCmd, parameters);
                         recsAffected += ImportRows(tableName, srcCmd, dstBuilder, key, keys, uFields, iFields, toBeUpdated, toBeInserted, updateTable,
                             offset, total);
                     }
@@ -297,6 +300,14 @@ namespace GalviDex.Platform.Catalog
                 dstDP.ReleaseConnection(conn);
             }
             return recsAffected;
+        }
+
+        private void AddParameters(DbCommand cmd, IDictionary<string, object> parameters)
+        {
+            foreach (var parameter in parameters ?? new Dictionary<string, object>())
+            {
+                cmd.Parameters.Add(srcDP.GetDbParameter(parameter.Key, parameter.Value));
+            }
         }
 
         private DbCommand GetInsertCommand(string tableName, List<string> fields, DataTable dst, DbConnection conn)
