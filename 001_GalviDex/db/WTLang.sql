@@ -35,7 +35,7 @@ INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'ChangePassword', 'Cha
 INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'cmtOldPwd', 'Old password', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'cmtNewPwd', 'New password', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'cmtRepeatPwd', 'Repeat password', '', NULL);
-INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'lblPWDNoMatch', 'Wrong password, or the new passwords do not match.', '', NULL);
+INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'lblPWDNoMatch', 'Wrong password or new passwords differ.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'btnOk', 'OK', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'btnCancel', 'Cancel', '', NULL);
 
@@ -47,7 +47,7 @@ INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'chkNoLogin', 'No login', 
 INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'cmtOldPwd', 'Old password', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'cmtNewPwd', 'New password', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'cmtRepeatPwd', 'Repeat password', '', NULL);
-INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'lblPWDNoMatch', 'Wrong password, or the new passwords do not match.', '', NULL);
+INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'lblPWDNoMatch', 'Wrong password or new passwords differ.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'btnOk', 'OK', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'btnCancel', 'Cancel', '', NULL);
 

@@ -19,7 +19,9 @@ namespace GalviDex
         public MainForm()
         {
             Name = "MainForm";
-            Text = $"GalviDex - {WTTechApplication.appUser?.Name}{LanriNorApp.CurrentSiteDisplayString}";
+            SetTitle(this, EventArgs.Empty);
+            LocalSettings.GetInstance().CurrentSiteChanged += SetTitle; // the title names the current site in multi-site mode
+            Disposed += (s, e) => LocalSettings.GetInstance().CurrentSiteChanged -= SetTitle;
             Width = 900;
             Height = 600;
             Icon = resdata.img.LANRINOR;
@@ -30,12 +32,9 @@ namespace GalviDex
                 ("Revision control", () => LanriNorApp.GetInstance<RCSettingsForm>().ShowDialog()));
             AddMenu("Master data",
                 ("Materials", () => EditMaterialForm.GetInstance().Show()),
-                ("Find material", () => MaterialForm.GetInstance(MaterialFormPreviewMode.SelectAndPreview).Show()),
                 ("Classes", () => ClassSearch.GetInstance().Show()),
                 ("Part defaults", () => new PartsDefaultsForm().ShowDialog()),
-                ("Masks", () => new MaskSelectForm().ShowDialog()),
-                ("Sub-masks", () => { short? mask = new MaskSelectForm().GetMaskNr(); if (mask.HasValue) new MaskSubSelectForm().GetMaskNr(mask.Value); }),
-                ("Owners", () => new SelectOwnerForm(WTApplication.WTDP).ShowDialog()));
+                ("Sub-masks", () => { short? mask = new MaskSelectForm().GetMaskNr(); if (mask.HasValue) new MaskSubSelectForm().GetMaskNr(mask.Value); }));
             AddMenu("Sites",
                 ("New site", () => new SiteForm().ShowDialog()),
                 ("Rename site", () => new SiteForm(new Platform.WTEntities.Site(WTApplication.WTDP, Platform.WTEntities.Site.CurrentNr).FillData() as Platform.WTEntities.Site).ShowDialog()),
@@ -45,7 +44,7 @@ namespace GalviDex
                     select.SiteChanged += (s, e) => Platform.WTEntities.Site.CurrentNr = e.Value;
                     select.ShowDialog();
                 }));
-            AddMenu("Tools",
+            var tools = AddMenu("Tools",
                 ("Experts", () => LanriNorApp.GetInstance<ExpertSelectForm>(new ConstructorArgument("entityName", "Tool")).Show()),
                 ("Presetting", () => WTPresetting.Start(AskNumber("Tool list"))),
                 ("Catalog import", () =>
@@ -61,9 +60,16 @@ namespace GalviDex
                 }));
             Controls.Add(menu);
             MainMenuStrip = menu;
+            // Presetting follows the rule of the screens' presetting controls: licence mode, Presetting module, role right
+            tools.DropDownItems["mnuPresetting"].Enabled = WTForms.AdjustPresettingControls(new Control[0], WTTechApplication.appUser.GetRight("Presetting"));
         }
 
-        private void AddMenu(string caption, params (string Caption, System.Action Open)[] entries)
+        private void SetTitle(object sender, EventArgs e)
+        {
+            Text = $"GalviDex - {WTTechApplication.appUser?.Name}{LanriNorApp.CurrentSiteDisplayString}";
+        }
+
+        private ToolStripMenuItem AddMenu(string caption, params (string Caption, System.Action Open)[] entries)
         {
             var top = new ToolStripMenuItem(caption);
             foreach (var entry in entries)
@@ -76,6 +82,7 @@ namespace GalviDex
                 }) { Name = "mnu" + entry.Caption.Replace(" ", "") });
             }
             menu.Items.Add(top);
+            return top;
         }
 
         /// <summary>A number the user types, or null on cancel.</summary>

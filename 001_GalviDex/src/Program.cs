@@ -57,6 +57,8 @@ namespace GalviDex
             var localSettings = LocalSettings.GetInstance();
             localSettings.ReReadFromXml();
             Site.FixSavedSiteNr(); // a saved site that does not exist (0 on a new machine) becomes the first licensed site
+            LanriNorApp.IsMultiSiteModeEnabled = ModuleLicense.NumberOfLicensedSites() > 1; // the licence allows more than one site
+            LanriNorApp.IsMultiSiteMode = true; // stays false unless enabled (LanriNorApp.IsMultiSiteMode)
             WTApplication.UserId = GetArgument(commandLine, "user") ?? GetArgument(commandLine, "u")
                 ?? (localSettings.UseAutoLogon ? localSettings.PreviousUser : null);
             AppUser user = string.IsNullOrEmpty(WTApplication.UserId) ? null : AppUser.GetUserByName(WTApplication.WTDP, WTApplication.UserId);
@@ -68,20 +70,20 @@ namespace GalviDex
 
             LanriNorApp.InitNinject(new MainModule());
             var mainForm = LanriNorApp.GetInstance<MainForm>();
-            mainForm.Shown += (s, e) => ShowStartupWarnings(localSettings);
+            mainForm.Shown += (s, e) => ShowStartupWarnings(localSettings, mainForm);
             WTForms.MainAppForm = mainForm;
         }
 
-        /// <summary>The warnings of the start, unless their "don't show again" flag is set.</summary>
-        private static void ShowStartupWarnings(LocalSettings localSettings)
+        /// <summary>The warnings of the start, unless their "don't show again" flag is set; owned by the main window, so they stay on top of it.</summary>
+        private static void ShowStartupWarnings(LocalSettings localSettings, Form owner)
         {
             if (!localSettings.NoDispSOld && !HardwareProtection.SentinelDriverVersion(out _))
-                SOMessageBox.GetSOldInstance().Show();
+                SOMessageBox.GetSOldInstance().Show(owner);
             float size = 0, limit = 0;
             string[] targets = null;
             var dbInfo = new DataSourceDBInfo(WTApplication.WTDP);
             if (!localSettings.NoDispDBSize && dbInfo.SizeInfo(ref size, ref limit, ref targets) && size > limit)
-                new DBSizeCheckSOMessageBox(dbInfo.Type().ToString(), limit, targets).Show();
+                new DBSizeCheckSOMessageBox(dbInfo.Type().ToString(), limit, targets).Show(owner);
         }
 
         private class MainModule : NinjectModule

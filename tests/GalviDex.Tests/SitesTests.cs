@@ -173,8 +173,9 @@ namespace GalviDex.Tests
             {
                 settings.NoDispSOld = false;
                 var startupWarnings = typeof(Program).GetMethod("ShowStartupWarnings", BindingFlags.NonPublic | BindingFlags.Static);
-                startupWarnings.Invoke(null, new object[] { settings });
+                startupWarnings.Invoke(null, new object[] { settings, WTForms.MainAppForm });
                 SOMessageBox sold = Application.OpenForms.OfType<SOMessageBox>().Single(f => f.Visible);
+                Assert.Same(WTForms.MainAppForm, sold.Owner); // on top of the main window
                 Find<CheckBox>(sold, "lblNoDisp").Checked = true;
                 sold.Close();
                 var dbSize = new DBSizeCheckSOMessageBox("Access", 2, new[] { "SQL Server" });
@@ -187,7 +188,7 @@ namespace GalviDex.Tests
                 settings.ReReadFromXml();
                 Assert.True(settings.NoDispSOld);
                 Assert.True(settings.NoDispDBSize);
-                startupWarnings.Invoke(null, new object[] { settings });
+                startupWarnings.Invoke(null, new object[] { settings, WTForms.MainAppForm });
                 Assert.DoesNotContain(Application.OpenForms.OfType<SOMessageBox>(), f => f.Visible);
             }
             finally

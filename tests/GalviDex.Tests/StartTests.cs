@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using GalviDex.Base;
 using GalviDex.Business.Interfaces;
 using GalviDex.Platform;
+using GalviDex.Platform.WTEntities;
 using Xunit;
 
 namespace GalviDex.Tests
@@ -16,10 +17,30 @@ namespace GalviDex.Tests
             Assert.Equal("Admin", WTTechApplication.appUser.Name);
             Assert.NotNull(LanriNorApp.GetInstance<IUserService>());
             var main = Assert.IsAssignableFrom<IWTMainForm>(WTForms.MainAppForm);
-            var entries = ((Form)main).MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).Select(i => i.Text).ToList();
+            var items = ((Form)main).MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).ToList();
+            var entries = items.Select(i => i.Text).ToList();
             Assert.Contains("Users and roles", entries);
             Assert.Contains("Materials", entries);
-            Assert.Equal(17, entries.Count);
+            Assert.Equal(14, entries.Count);
+            Assert.False(items.Single(i => i.Text == "Presetting").Enabled); // no presetting licence here
+        }
+
+        [Fact]
+        public void TitleFollowsTheCurrentSiteInMultiSiteMode()
+        {
+            var main = (Form)WTForms.MainAppForm;
+            LanriNorApp.IsMultiSiteModeEnabled = true;
+            LanriNorApp.IsMultiSiteMode = true;
+            try
+            {
+                Site.CurrentNr = Site.CurrentNr;
+                Assert.Equal($"GalviDex - Admin [{Site.CurrentSiteName}]", main.Text);
+            }
+            finally
+            {
+                LanriNorApp.IsMultiSiteModeEnabled = LanriNorApp.IsMultiSiteMode = false;
+                Site.CurrentNr = Site.CurrentNr;
+            }
         }
 
         [Fact]

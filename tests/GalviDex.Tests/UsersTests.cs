@@ -210,6 +210,7 @@ namespace GalviDex.Tests
             Get<TextBox>(add, "txtRepeatPwd").Text = "b";
             Click(add, "btnOK_Click");
             Assert.True(Get<Label>(add, "lblPWDNoMatch").Visible);
+            Assert.Equal(14, Get<Label>(add, "lblPWDNoMatch").Height); // 13 in the designer: Mono would draw no text
             Assert.False(Users.UserExists("formuser"));
             add.Close();
             var role = AddRole("formrole");

@@ -190,6 +190,8 @@ namespace GalviDex.Base
             if (!IsDesignMode)
             {
                 UpdateStyles();
+                if (NativeMethods.IsMono) // Mono draws no label text lower than 14 pixels; the designers set 13
+                    RecurseControls(c => { if (c is Label && c.MinimumSize.Height < 14) c.MinimumSize = new Size(c.MinimumSize.Width, 14); });
                 SetLocationAndSize(true);
                 Translate();
             }
