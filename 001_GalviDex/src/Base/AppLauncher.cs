@@ -359,7 +359,7 @@ namespace GalviDex.Base
             TypeName = typeName;
         }
 
-        public override string CmdLine => $" /Application:\"{DBPath}\" /Instance:{TypeName} /Database:{DBPath}";
+        public override string CmdLine => $" /Application:\"{DBPath}\" /Instance:{TypeName} /Database:\"{DBPath}\"";
     }
 
     public class WTExportAppLauncher : WTExpertAppLauncher
