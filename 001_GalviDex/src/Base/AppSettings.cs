@@ -47,7 +47,7 @@ namespace GalviDex.Base
         public void CreateQryNCFFieldNames(WTDataProvider wtdp)
         {
             wtdp.CreateView("qryNCFFieldNames", 
-                $"SELECT '{NCFNameH}' AS NCFNameH, '{NCFDescript1H}' AS NCFDescript1H, '{NCFDescript2H}' AS NCFDescript2H, '{NCFDescript3H}' AS NCFDescript3H, '{NCFInfo1H}' AS NCFInfo1H, '{NCFInfo2H}' AS NCFInfo2H, '{NCFInfo3H}' AS NCFInfo3H, '{NCFInfo4H}' AS NCFInfo4H " +
+                $"SELECT '{NCFNameH?.Replace("'", "''")}' AS NCFNameH, '{NCFDescript1H?.Replace("'", "''")}' AS NCFDescript1H, '{NCFDescript2H?.Replace("'", "''")}' AS NCFDescript2H, '{NCFDescript3H?.Replace("'", "''")}' AS NCFDescript3H, '{NCFInfo1H?.Replace("'", "''")}' AS NCFInfo1H, '{NCFInfo2H?.Replace("'", "''")}' AS NCFInfo2H, '{NCFInfo3H?.Replace("'", "''")}' AS NCFInfo3H, '{NCFInfo4H?.Replace("'", "''")}' AS NCFInfo4H " +
                 "FROM WTData;");
         }
 
