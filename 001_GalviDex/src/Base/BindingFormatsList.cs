@@ -89,7 +89,7 @@ namespace GalviDex.Base
                         }
                     }
                     if (bf.Default != null)
-                        bf.Ctrl.DataBindings[0].DataSourceNullValue = bf.Default;
+                        bf.Ctrl.DataBindings[bf.CtrlPropertyName].DataSourceNullValue = bf.Default;
                 }
                 catch (ArgumentException ex)
                 {
