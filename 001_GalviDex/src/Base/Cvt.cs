@@ -10,7 +10,7 @@ namespace GalviDex.Base
         // Converting nullable types: http://stackoverflow.com/questions/1749966/c-sharp-force-generic-type-t-to-be-nullable
         public static T ConvertValue<T>(this object value)
         {
-            return (T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
+            return value == null ? default(T) : (T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
         }
 
         public static object ConvertTo(this object value, Type targetType)
