@@ -33,7 +33,7 @@ namespace GalviDex.Base
         public DbType GetFieldTypeByName(string typeName)
         {
             ArrayList dbTypeNames = new ArrayList(new string[] { "INTEGER", "TINYINT", "SMALLINT", "BIT", "REAL", "FLOAT", "VARCHAR", "TEXT", "DATETIME", "IMAGE" });
-            DbType[] theTypes = new DbType[] { DbType.Int32, DbType.SByte, DbType.Int16, DbType.Boolean, DbType.Single, DbType.Double, DbType.String, DbType.String, DbType.Date, DbType.Binary };
+            DbType[] theTypes = new DbType[] { DbType.Int32, DbType.SByte, DbType.Int16, DbType.Boolean, DbType.Single, DbType.Double, DbType.String, DbType.String, DbType.DateTime, DbType.Binary };
             return theTypes[dbTypeNames.IndexOf(typeName)];
         }
 
