@@ -35,5 +35,10 @@ namespace ADODB
 		{
 			get { return new Fields(this); }
 		}
+
+		public void Close()
+		{
+			Table.Dispose();
+		}
 	}
 }

@@ -909,6 +909,9 @@ namespace GalviDex.Base
                 // sequence seed is writable
                 ADODB.Recordset rs = GetDataSet( string.Format( "SELECT Max([{1}])+1 As MaxIdent FROM [{0}];" , tableName.Replace( "]" , "]]" ) , colName.Replace( "]" , "]]" ) ) ) as ADODB.Recordset;
                 int maxIdentValue = rs.Fields[ "MaxIdent" ].Value is DBNull ? 1 : (int)rs.Fields[ "MaxIdent" ].Value;
+                rs.Close();
+                Marshal.ReleaseComObject( rs );
+                Marshal.ReleaseComObject( catalog );
                 if( maxIdentValue <= currentSeed )
                 {
                     log.Info( "No seed update is required" );
@@ -1045,7 +1048,7 @@ namespace GalviDex.Base
                 OdbcConnectionStringBuilder osb = new OdbcConnectionStringBuilder();
                 osb.Driver = MSSQLODBCDriver;
                 osb["SERVER"] = Datasource;
-                osb["DATABASE"] = DbSpecificInfo.Catalog;
+                if( DbSpecificInfo != null ) osb["DATABASE"] = DbSpecificInfo.Catalog;
                 if( UseIntegratedSecurity )
                 {
                     osb["Trusted_Connection"] = "yes";
