@@ -17,7 +17,7 @@ namespace GalviDex.Base
             }
             if (cmd.Parameters.Count > 0)
             {
-                var executedSQL = new StringBuilder(cmd.CommandText);
+                var executedSQL = new StringBuilder(cmd.CommandText + " ");
                 // Sometimes parameters are listed without ugly whitespaces:
                 //         Set LastQueryCompleted = @LastQueryCompleted,ModifiedTimestamp = @T,ModifiedBy=@M Where itemKey = @K";
                 // and sometimes, they are... :  (difference is "[,]" vs "[ ]" after '@par')
@@ -26,8 +26,11 @@ namespace GalviDex.Base
                 {
                     executedSQL.Replace(p.ParameterName + " ", GetDbValue(p) + " ");
                     executedSQL.Replace(p.ParameterName + ",", GetDbValue(p) + ",");
+                    executedSQL.Replace(p.ParameterName + ")", GetDbValue(p) + ")");
+                    executedSQL.Replace(p.ParameterName + "\r", GetDbValue(p) + "\r");
+                    executedSQL.Replace(p.ParameterName + "\n", GetDbValue(p) + "\n");
                 }
-                return $"'{cmd.CommandText}' with ({string.Join(", ", paramDefs.ToArray())}). SQL exec: {executedSQL}";
+                return $"'{cmd.CommandText}' with ({string.Join(", ", paramDefs.ToArray())}). SQL exec: {executedSQL.ToString(0, executedSQL.Length - 1)}";
             }
             else
             {
@@ -65,7 +68,9 @@ namespace GalviDex.Base
         {
             var tbls = cmd.CommandText.Split(new string[] { "FROM", "JOIN" }, System.StringSplitOptions.RemoveEmptyEntries)
                  .Where(s => !s.StartsWith("SELECT"))
-                 .Select(s => s.Split(new string[] { " " }, System.StringSplitOptions.RemoveEmptyEntries)[0]).ToArray();
+                 .Select(s => s.Split(new string[] { " " }, System.StringSplitOptions.RemoveEmptyEntries)
+                     .SkipWhile(w => w == "UPDATE" || w == "DELETE").FirstOrDefault())
+                 .Where(s => s != null).ToArray();
             return string.Join(",", tbls);
         }
 
