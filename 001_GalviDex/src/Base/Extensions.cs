@@ -122,9 +122,9 @@ namespace GalviDex.Base
         {
             try
             {
-                foreach (var f in this)
-                    if (f == null || f.IsDisposed)
-                        Remove(f);
+                for (var i = Count - 1; i >= 0; i--)
+                    if (this[i] == null || this[i].IsDisposed)
+                        RemoveAt(i);
             }
             catch (InvalidOperationException)
             {
