@@ -28,6 +28,7 @@ namespace GalviDex.Base
         private FileLogger OpenLogFile() {
             // A relative name such as the default resolves against the current directory.
             SW = File.Exists(LogFile) ? File.AppendText(LogFile) : File.CreateText(LogFile);
+            SW.AutoFlush = true;
             return this;
         }
 
@@ -53,6 +54,11 @@ namespace GalviDex.Base
         private static object FileLoggerLock = new object();
 
         public void Dispose() {
+            lock (FileLoggerLock) {
+                FileLogger cached;
+                if (FileLoggers.TryGetValue(LogFile, out cached) && cached.SW == SW)
+                    FileLoggers.Remove(LogFile);
+            }
             SW.Dispose();
         }
     }
