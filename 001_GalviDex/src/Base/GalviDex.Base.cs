@@ -517,7 +517,11 @@ namespace GalviDex.Base
 							}
 							LoginForm.StartPosition = FormStartPosition.CenterParent;
 							LoginForm.ShowDialog();
-							if (LoginForm.DialogResult != DialogResult.OK)
+							DialogResult loginResult = LoginForm.DialogResult;
+							LoginForm.DataCommitted -= new EventHandler<ValueEventArgs<UserLoginData>>(this.LoginForm_DataCommitted);
+							LoginForm.Dispose();
+							LoginForm = null;
+							if (loginResult != DialogResult.OK)
 							{
 								throw new WTUserAbortException("User cancelled DB logon procedure");
 							}
@@ -716,9 +720,15 @@ namespace GalviDex.Base
 				if (conn == null)
 				{
 					conn = GetConnection(true);
-					cmd.Connection = conn;
-					result = cmd.ExecuteNonQuery();
-					ReleaseConnection(conn);
+					try
+					{
+						cmd.Connection = conn;
+						result = cmd.ExecuteNonQuery();
+					}
+					finally
+					{
+						ReleaseConnection(conn);
+					}
 				}
 				else
 				{
@@ -774,9 +784,15 @@ namespace GalviDex.Base
 				if (conn == null)
 				{
 					conn = GetConnection();
-					cmd.Connection = conn;
-					result = cmd.ExecuteScalar();
-					ReleaseConnection(conn);
+					try
+					{
+						cmd.Connection = conn;
+						result = cmd.ExecuteScalar();
+					}
+					finally
+					{
+						ReleaseConnection(conn);
+					}
 				}
 				else
 				{
@@ -924,9 +940,15 @@ namespace GalviDex.Base
 				if (conn == null)
 				{
 					conn = GetConnection(true);
-					//fill DataSet with queryString results
-					wtDataSet.FillDataset(conn);
-					ReleaseConnection(conn);
+					try
+					{
+						//fill DataSet with queryString results
+						wtDataSet.FillDataset(conn);
+					}
+					finally
+					{
+						ReleaseConnection(conn);
+					}
 				}
 				else
 				{
@@ -955,25 +977,37 @@ namespace GalviDex.Base
 			var customTable = new DataTable(TABLE_NAME);
 			bool updateCustomTable = false;
 
-			DataTable schemaTable = newCmd.ExecuteReader(CommandBehavior.KeyInfo).GetSchemaTable();
-			if (schemaTable != null)
-				foreach (DataRow schemaRow in schemaTable.Rows)
-				{
-					if (schemaRow["NumericScale"].ToString().Equals("0") & schemaRow["DataType"].ToString().Equals("System.Decimal"))
+			DbDataReader schemaReader = null;
+			try
+			{
+				schemaReader = newCmd.ExecuteReader(CommandBehavior.KeyInfo);
+				DataTable schemaTable = schemaReader.GetSchemaTable();
+				if (schemaTable != null)
+					foreach (DataRow schemaRow in schemaTable.Rows)
 					{
-						updateCustomTable = true;
-						DataColumn column = new DataColumn(schemaRow["ColumnName"].ToString());
-						if (schemaRow["NumericPrecision"].ToString().Equals("1"))
-							column.DataType = typeof(bool);
-						else
-							column.DataType = typeof(int);
-						customTable.Columns.Add(column);
+						if (schemaRow["NumericScale"].ToString().Equals("0") & schemaRow["DataType"].ToString().Equals("System.Decimal"))
+						{
+							updateCustomTable = true;
+							DataColumn column = new DataColumn(schemaRow["ColumnName"].ToString());
+							if (schemaRow["NumericPrecision"].ToString().Equals("1"))
+								column.DataType = typeof(bool);
+							else
+								column.DataType = typeof(int);
+							customTable.Columns.Add(column);
+						}
 					}
-				}
 
-			if (updateCustomTable)
-				wtDataSet.DataSet.Tables.Add(customTable);
-			newCmd.Connection.Close();
+				if (updateCustomTable)
+					wtDataSet.DataSet.Tables.Add(customTable);
+			}
+			finally
+			{
+				if (schemaReader != null)
+				{
+					schemaReader.Close();
+				}
+				newCmd.Connection.Close();
+			}
 		}
 
 		/// <summary>
@@ -1158,11 +1192,13 @@ namespace GalviDex.Base
 		private Dictionary<string, List<string>> ColumnsOfTables = new Dictionary<string, List<string>>();
 
 		/// <summary>
-		/// Cached per table name for the life of this instance, so schema changes are not seen
-		/// afterwards.
+		/// Without criteria the list is cached per table name for the life of this instance, so
+		/// schema changes are not seen afterwards.
 		/// </summary>
 		public List<string> GetColumns(string tableName, Func<DataColumn, bool> columnCriteria = null)
 		{
+			if (columnCriteria != null)
+				return GetColumnsByType(tableName, columnCriteria);
 			if (!ColumnsOfTables.ContainsKey(tableName))
 				ColumnsOfTables.Add(tableName, GetColumnsByType(tableName, columnCriteria));
 			return ColumnsOfTables[tableName];
@@ -1185,10 +1221,11 @@ namespace GalviDex.Base
 		public IEnumerable<string> GetPrimaryKeys(string tableName)
 		{
 			DbCommand cmd = GetCommand("SELECT * FROM " + tableName, this.GetConnection());
-			DbDataReader rdr = cmd.ExecuteReader(CommandBehavior.KeyInfo);
+			DbDataReader rdr = null;
 			DataTable sch = null;
 			try
 			{
+				rdr = cmd.ExecuteReader(CommandBehavior.KeyInfo);
 				sch = rdr.GetSchemaTable();
 			}
 			finally
@@ -1256,8 +1293,14 @@ namespace GalviDex.Base
 				if (conn == null)
 				{
 					conn = this.GetConnection();
-					dt = (restrictions == null) ? conn.GetSchema(collectionName) : conn.GetSchema(collectionName, restrictions);
-					this.ReleaseConnection(conn);
+					try
+					{
+						dt = (restrictions == null) ? conn.GetSchema(collectionName) : conn.GetSchema(collectionName, restrictions);
+					}
+					finally
+					{
+						this.ReleaseConnection(conn);
+					}
 				}
 				else
 				{
@@ -1359,7 +1402,10 @@ namespace GalviDex.Base
 		private DataRow GetFieldProperties(DbCommand cmd, DbConnection conn)
 		{
 			cmd.Connection = conn;
-			return (cmd.ExecuteReader(CommandBehavior.KeyInfo).GetSchemaTable()).Rows[0];
+			using (DbDataReader rdr = cmd.ExecuteReader(CommandBehavior.KeyInfo))
+			{
+				return (rdr.GetSchemaTable()).Rows[0];
+			}
 		}
 
 		#endregion
@@ -1524,6 +1570,7 @@ namespace GalviDex.Base
 		protected static WTDataProvider GetInstance<T>(string targetLocation, string user, Func<T> getInstance, bool openConnectionImmediately = false) where T : WTDataProvider
 		{
 			string poolKey = "";
+			WTDataProvider provider;
 			lock (WTDataProviderPool)
 			{
 				poolKey = string.Join(":::", new string[] { typeof(T).Name, targetLocation, user });
@@ -1531,36 +1578,40 @@ namespace GalviDex.Base
 				{
 					WTDataProviderPool[poolKey] = (WTDataProvider)getInstance();
 				}
+				provider = WTDataProviderPool[poolKey];
 			}
-			if (openConnectionImmediately && !WTDataProviderPool[poolKey].IsConnectionActive)
+			if (openConnectionImmediately && !provider.IsConnectionActive)
 			{
 				// LanriNor databases go through the interactive login loop and stay open. For
 				// others, a failed open removes the instance from the pool, so the next call
 				// builds a fresh one.
-				if (WTDataProviderPool[poolKey].IsLanriNor)
+				if (provider.IsLanriNor)
 				{
-					WTDataProviderPool[poolKey].TestConnection(user, openConnectionImmediately);
+					provider.TestConnection(user, openConnectionImmediately);
 				}
 				else
 				{
 					try
 					{
-						WTDataProviderPool[poolKey].OpenConnection();
+						provider.OpenConnection();
 					}
 					catch (Exception ex)
 					{
-						WTDataProviderPool.Remove(poolKey);
+						lock (WTDataProviderPool)
+						{
+							WTDataProviderPool.Remove(poolKey);
+						}
 						throw ex;
 					}
 				}
 			}
 			// Runs on every call, but the version is queried only once, because _WTVersion is
 			// static.
-			if (WTDataProviderPool[poolKey].IsLanriNor)
+			if (provider.IsLanriNor)
 			{
-				WTDataProviderPool[poolKey].SetWTVersion();
+				provider.SetWTVersion();
 			}
-			return WTDataProviderPool[poolKey];
+			return provider;
 		}
 		/// <summary>
 		/// Shared by all provider types, and always accessed under its own lock when entries are
