@@ -1,8 +1,10 @@
 using System;
+using System.Data.Common;
 using System.Data.Odbc;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.IO;
+using System.Text;
 
 namespace GalviDex.Base
 {
@@ -42,11 +44,21 @@ namespace GalviDex.Base
             {
                 if (ct == ConnectionTypes.OleDb || ct == ConnectionTypes.SQLClient || ct == ConnectionTypes.Oracle)
                 {
-                    return $"User Id={userId};Password={password};";
+                    var sb = new StringBuilder();
+                    DbConnectionStringBuilder.AppendKeyValuePair(sb, "User Id", userId);
+                    sb.Append(';');
+                    DbConnectionStringBuilder.AppendKeyValuePair(sb, "Password", password ?? "");
+                    sb.Append(';');
+                    return sb.ToString();
                 }
                 else if (ct == ConnectionTypes.ODBC)
                 {
-                    return $"UID={userId};PWD={password};";
+                    var sb = new StringBuilder();
+                    DbConnectionStringBuilder.AppendKeyValuePair(sb, "UID", userId, true);
+                    sb.Append(';');
+                    DbConnectionStringBuilder.AppendKeyValuePair(sb, "PWD", password ?? "", true);
+                    sb.Append(';');
+                    return sb.ToString();
                 }
             }
             return "";
@@ -234,7 +246,7 @@ namespace GalviDex.Base
         {
             get
             {
-                return $"Data Source={Datasource};{ GetIntegratedSecurityString(ConnectionTypes.Oracle, IsIntegratedSecurity) }";
+                return $"Data Source={Datasource};{ GetIntegratedSecurityString(ConnectionTypes.Oracle, IsIntegratedSecurity) }{GetAuthString(ConnectionTypes.Oracle, UserId, Password, IsIntegratedSecurity)}";
             }
         }
 
