@@ -27,6 +27,7 @@ namespace GalviDex.Base
                 g.DrawImage(image, new Rectangle(0, 0, output.Width + 1, output.Height + 1),
                            0, 0, output.Width + 1, output.Height + 1, GraphicsUnit.Pixel, ia);
             }
+            ia.Dispose();
             return output;
         }
     }
