@@ -42,7 +42,7 @@ namespace GalviDex.Base
 
         private int Percentage
         {
-            get { return (CurrentValue - InitialValue) * 100 / (MaxValue - InitialValue); }
+            get { return MaxValue == InitialValue ? 100 : (CurrentValue - InitialValue) * 100 / (MaxValue - InitialValue); }
         }
 
         public ProgressCounter(int maxValue = 100, int initialValue = 0, BackgroundWorker bw = null)
