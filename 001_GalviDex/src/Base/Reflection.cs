@@ -55,7 +55,7 @@ namespace GalviDex.Base
             int skipFirst       = includeTargetProc ? 0 : 1;
             var callStackTrace  = new StackTrace();
             var procsInfo       = new StringBuilder();
-            for (int j = skipFirst; j < Math.Min(depth, callStackTrace.FrameCount-1) + 1; j++)
+            for (int j = skipFirst; j < Math.Max(skipFirst, Math.Min(depth, callStackTrace.FrameCount-1)) + 1; j++)
             {
                 var method = callStackTrace.GetFrame(j).GetMethod();
                 procsInfo.Append($"{(excludeNamespace ? "" : method.DeclaringType?.FullName + ".")}{method.Name}{sep}");
