@@ -32,7 +32,8 @@ namespace GalviDex.Base
 
         private static string[] CsvToArray(string csv_string)
         {
-            return csv_string.Split(new[] {",", " "}, StringSplitOptions.RemoveEmptyEntries);
+            var parts = Array.ConvertAll(csv_string.Split(','), s => s.Trim());
+            return Array.FindAll(parts, s => s.Length > 0);
         }
 
         public string[] OrderBy = new string[0];
