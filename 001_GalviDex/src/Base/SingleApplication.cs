@@ -66,8 +66,19 @@ namespace GalviDex.Base
         {            
             Process currentProcess = Process.GetCurrentProcess();
             return Process.GetProcessesByName(currentProcess.ProcessName)
-                              .Where(p => p.MainModule.FileName == currentProcess.MainModule.FileName && p.MainWindowHandle != IntPtr.Zero
-                                            && p.MainWindowTitle == formName)
+                              .Where(p =>
+                              {
+                                  try
+                                  {
+                                      return p.MainModule.FileName == currentProcess.MainModule.FileName && p.MainWindowHandle != IntPtr.Zero
+                                            && p.MainWindowTitle == formName;
+                                  }
+                                  catch
+                                  {
+                                      // Processes whose MainModule cannot be read are skipped.
+                                      return false;
+                                  }
+                              })
                                          .Select(p => p.MainWindowHandle);
         }
 
