@@ -81,7 +81,7 @@ namespace GalviDex.Base
 
         public static string ToHumanReadableQuery(this string query)
         {
-            var fromInd = query.IndexOf("FROM");
+            var fromInd = Math.Max(0, query.IndexOf("FROM"));
             if (fromInd + 30 <= query.Length)
             {
                 return query.Substring(fromInd, 30);
@@ -113,7 +113,7 @@ namespace GalviDex.Base
             }
 
             var start = substart + before.Length;
-            var end   = String.IsNullOrEmpty(after) ? source.Length : source.IndexOf(after, start + 1);
+            var end   = String.IsNullOrEmpty(after) ? source.Length : source.IndexOf(after, start);
             if (end < 0)
             {
                 throw new ArgumentException($"Terminating string sequence '{after}' is not found after starting '{before}' within '{source}'", "after");
@@ -132,7 +132,12 @@ namespace GalviDex.Base
         /// <returns></returns>
         public static string GetTokenAfter(this string source, String before)
         {
-            var trimmed = source.Substring(source.IndexOf(before) + before.Length).TrimStart();
+            var beforeInd = source.IndexOf(before);
+            if (beforeInd < 0)
+            {
+                throw new ArgumentException($"Starting string sequence '{before}' is not found within '{source}'", "before");
+            }
+            var trimmed = source.Substring(beforeInd + before.Length).TrimStart();
             int ind = trimmed.IndexOf(" ");
             return trimmed.Substring(0, ind < 0 ? trimmed.Length : ind);
         }
