@@ -7,7 +7,7 @@ namespace GalviDex.Base.UI  {
 		static readonly bool IsNullableType = Nullable.GetUnderlyingType(typeof(T)) != null;
 
 		public override object Validate(object value) {
-			if (IsNullableType && string.IsNullOrEmpty(value.ToString())) {
+			if (IsNullableType && string.IsNullOrEmpty(value?.ToString())) {
 				Value = default(T);
 				return ReturnResult(Value);
 			}
