@@ -351,6 +351,11 @@ namespace GalviDex.Base.UI.Components
         /// </summary>
         protected ProgressIndicatorForm progressForm;
 
+        /// <summary>
+        /// True when this indicator created the progress form itself
+        /// </summary>
+        private readonly bool ownsForm;
+
         #endregion
 
         #region constructors
@@ -365,6 +370,7 @@ namespace GalviDex.Base.UI.Components
         {
             // A passed-in form is used as is; enableCancel then only decides whether its Cancelled
             // event is forwarded.
+            ownsForm = progressIndicatorForm == null;
             progressForm = progressIndicatorForm ?? new ProgressIndicatorForm(enableCancel);
             if (enableCancel)
             {
@@ -413,6 +419,18 @@ namespace GalviDex.Base.UI.Components
             // Unlike the base class, the text control is not toggled separately, because it is the
             // form itself.
             this.progressForm.Hide();
+        }
+
+        /// <summary>
+        /// Dispose the progress indicator and the form it created
+        /// </summary>
+        public override void Dispose()
+        {
+            base.Dispose();
+            if (ownsForm)
+            {
+                this.progressForm.Dispose();
+            }
         }
 
         /// <summary>
@@ -473,6 +491,7 @@ namespace GalviDex.Base.UI.Components
         {
             // The bar runs from 0 to Steps in steps of 1.
             this.Init(Steps);
+            currentStep = 0;
             if (Duration < MIN_DURATION)
             {
                 // Durations under MIN_DURATION (200 ms) show nothing at all; Show skips the dialog
