@@ -61,7 +61,8 @@ namespace GalviDex.Base.UI.Controls
       base.OnPaint(e);
 
       // Paints the full client area, so a taller control gives a thicker line.
-      e.Graphics.FillRectangle(new SolidBrush(Color), 0, 0, Width, Height);
+      using (SolidBrush brush = new SolidBrush(Color))
+        e.Graphics.FillRectangle(brush, 0, 0, Width, Height);
     }
 
     #region Dispose
