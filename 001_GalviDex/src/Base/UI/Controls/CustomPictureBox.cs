@@ -44,6 +44,8 @@ namespace GalviDex.Base.UI.Controls
             image.Height,
             GraphicsUnit.Pixel,
             imgAttrib);
+        imgAttrib.Dispose();
+        image.Dispose();
       } else
         base.OnPaint(pe);
     }
