@@ -171,8 +171,6 @@ namespace GalviDex.Base.UI.Controls
       if (selected)
         RemoveBottomBorderFromTab(g, r);
 
-      DrawStringInTab(g, tabPage, r, selected);
-
       // ImageIndex takes priority over ImageKey when both are set.
       if (tabPage.ImageIndex >= 0 || tabPage.ImageKey != string.Empty)
         if (ImageList != null)
@@ -203,6 +201,8 @@ namespace GalviDex.Base.UI.Controls
           }
         }
 
+      DrawStringInTab(g, tabPage, Rectangle.Round(stringLocation), selected);
+
       // Raised after the default drawing, so DrawItem subscribers paint on top of it.
       this.OnDrawItem(e);
     }
@@ -211,13 +211,15 @@ namespace GalviDex.Base.UI.Controls
     {
       using (SolidBrush br = new SolidBrush(FontColor))
       {
-        StringFormat sf = new StringFormat();
-        sf.Alignment = StringAlignment.Center;
-        sf.LineAlignment = StringAlignment.Center;
+        using (StringFormat sf = new StringFormat())
+        {
+          sf.Alignment = StringAlignment.Center;
+          sf.LineAlignment = StringAlignment.Center;
 
-        // The selected tab's text is bold; the others use the regular style.
-        using (Font boldFont = new Font(Font, fat ? FontStyle.Bold : FontStyle.Regular))
-          g.DrawString(tabPage.Text, boldFont, br, tabRectangle, sf);
+          // The selected tab's text is bold; the others use the regular style.
+          using (Font boldFont = new Font(Font, fat ? FontStyle.Bold : FontStyle.Regular))
+            g.DrawString(tabPage.Text, boldFont, br, tabRectangle, sf);
+        }
       }
     }
 
