@@ -17,10 +17,10 @@ namespace GalviDex.Base.UI.Controls
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
-            // EditType makes the grid create a FolderSelector for this cast, and Value must be
-            // non-null for ToString.
+            // EditType makes the grid create a FolderSelector for this cast, and a null Value
+            // is passed on as an empty string.
             var ctrl = DataGridView.EditingControl as FolderSelector;
-            ctrl.Value = Value.ToString();
+            ctrl.Value = (Value ?? "").ToString();
         }
 
         public override System.Type EditType
