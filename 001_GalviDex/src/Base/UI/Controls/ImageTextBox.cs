@@ -77,6 +77,13 @@ namespace GalviDex.Base.UI.Controls
             ImageVisible = false;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                tt.Dispose();
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// property for show/Hide the images.
         /// </summary>
