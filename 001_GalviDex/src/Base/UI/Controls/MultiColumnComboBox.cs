@@ -156,7 +156,7 @@ namespace GalviDex.Base.UI.Controls
                     columnWidths = new float[widths.Length];
                     for (int i = 0; i < widths.Length; i++)
                     {
-                        columnWidths[i] = Convert.ToSingle(widths[i]);
+                        columnWidths[i] = Convert.ToSingle(widths[i], System.Globalization.CultureInfo.InvariantCulture);
                         TotalColumnsWidth += columnWidths[i];
                     }
                 }
@@ -167,6 +167,7 @@ namespace GalviDex.Base.UI.Controls
         }
 
         private void InitializeValueMemberColumn() {
+            valueMemberColumnIndex = -1;
             for (int i = 0; i < columnNames.Length; i++) {
                 if (columnNames[i].Equals(ValueMember)) {
                     valueMemberColumnIndex = i;
