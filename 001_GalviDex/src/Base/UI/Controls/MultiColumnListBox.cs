@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Globalization;
 
 namespace GalviDex.Base.UI.Controls
 {
@@ -93,13 +94,18 @@ namespace GalviDex.Base.UI.Controls
                     columnWidths = new float[widthsStrings.Length];
                     for (int i = 0; i < widthsStrings.Length; i++)
                     {
-                        columnWidths[i] = Convert.ToSingle(widthsStrings[i]);
+                        columnWidths[i] = Convert.ToSingle(widthsStrings[i], CultureInfo.InvariantCulture);
                     }
                 }
                 else
                 {
                     throw new ArgumentException("Number of column widths set by ColumnWidths property doesn't correspond with number of column names set by ColumnNames property");
                 }
+            }
+            else if (ColumnNames.Length == 0)
+            {
+                columnNames = new string[0];
+                columnWidths = new float[0];
             }
             else
             {
@@ -110,6 +116,7 @@ namespace GalviDex.Base.UI.Controls
 
         private void InitializeValueMemberColumn()
         {
+            valueMemberColumnIndex = -1;
             for(int i = 0; i < columnNames.Length; i++)
             {
                 if(columnNames[i].Equals(ValueMember))
