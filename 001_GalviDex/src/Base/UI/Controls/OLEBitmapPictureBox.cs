@@ -21,7 +21,9 @@ namespace GalviDex.Base.UI.Controls
             try
             {
                 MemoryStream ms = new MemoryStream(data);
+                Image previous = Image;
                 Image = new Bitmap(ms);
+                if (previous != null) previous.Dispose();
             }
             catch (Exception)
             {
