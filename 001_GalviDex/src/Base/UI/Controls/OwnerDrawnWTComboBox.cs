@@ -69,7 +69,7 @@ namespace GalviDex.Base.UI.Controls
            {
                DropDownItemStyle style = GetDropDownItemStyle(e.Index);
                e.DrawBackground();
-               string itemString = Convert.ToString(FilterItemOnProperty(Items[e.Index], DisplayMember));
+               string itemString = e.Index >= 0 ? Convert.ToString(FilterItemOnProperty(Items[e.Index], DisplayMember)) : string.Empty;
                e.Graphics.DrawString(itemString, style.Font, style.Brush,
                    new RectangleF(e.Bounds.X + this.ColumnPadding / 2, e.Bounds.Y + this.RowPadding / 2,
                    e.Bounds.Width - this.ColumnPadding, e.Bounds.Height - this.RowPadding), ItemStringFormat);
