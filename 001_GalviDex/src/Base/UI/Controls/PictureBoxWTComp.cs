@@ -54,8 +54,9 @@ namespace GalviDex.Base.UI.Controls
             ? 2
             : 0;
 
-        using (MemoryStream MyStream = new MemoryStream(wtc.get_png((int)(Width * StretchFactor) - borderWidth, (int)(Height * StretchFactor) - borderWidth, 100)))
-          Image = Image.FromStream(MyStream);
+        // The stream stays open for the life of the image, as GDI+ reads from it on demand.
+        MemoryStream MyStream = new MemoryStream(wtc.get_png((int)(Width * StretchFactor) - borderWidth, (int)(Height * StretchFactor) - borderWidth, 100));
+        Image = Image.FromStream(MyStream);
       }
     }
     #endregion
