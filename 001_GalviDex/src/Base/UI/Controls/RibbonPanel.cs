@@ -110,6 +110,7 @@ namespace GalviDex.Base.UI.Controls
 
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             Refresh();
         }
 
@@ -131,6 +132,7 @@ namespace GalviDex.Base.UI.Controls
         /// </summary>
         private void CalcSizes(Graphics g = null)
         {
+            var ownsGraphics = g == null;
             g = g ?? CreateGraphics();
 
             FlowPanel.Left = PanelSpacing;
@@ -138,6 +140,10 @@ namespace GalviDex.Base.UI.Controls
             FlowPanel.Height = (int)(Height * 0.8);
 
             var lblWidth = g.MeasureString(DescriptionLabel.Text, DescriptionLabel.Font);
+            if (ownsGraphics)
+            {
+                g.Dispose();
+            }
 
             if (FlowPanel.AutoSize)
             {
