@@ -129,7 +129,7 @@ namespace GalviDex.Base.UI.Controls
                 if (!newColumn)
                 {
                     newColumn = true;
-                    availableHeightTotal -= ctrl.Height;
+                    availableHeightTotal -= GetTotalControlHeight(ctrl);
                     availableHeightTotal = availableHeightTotal <= 0 ? 0 : availableHeightTotal;
                     maxWidthInCurrentColumnWhenNotZero = GetTotalControlWidth(ctrl);
                     
