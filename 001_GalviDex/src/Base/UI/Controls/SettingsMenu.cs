@@ -136,18 +136,19 @@ namespace GalviDex.Base.UI.Controls
                 e.Control.Margin = new Padding(1);
                 e.Control.Padding = new Padding(0);
 
-                // Hovering underlines the label by giving it a new font with the same name and
+                // Hovering underlines the label by giving it a font with the same name and
                 // size. Leaving restores the regular style.
+                var underlineFont = new Font(
+                    defaultFont.Name, defaultFont.SizeInPoints, FontStyle.Underline);
+                e.Control.Disposed += (s, args) => underlineFont.Dispose();
                 e.Control.MouseEnter += (s, args) =>
                 {
-                    ((Label)s).Font = new Font(
-                        defaultFont.Name, defaultFont.SizeInPoints, FontStyle.Underline);
+                    ((Label)s).Font = underlineFont;
                     Refresh();
                 };
                 e.Control.MouseLeave += (s, args) =>
                 {
-                    ((Label)s).Font = new Font(
-                        defaultFont.Name, defaultFont.SizeInPoints, FontStyle.Regular);
+                    ((Label)s).Font = defaultFont;
                     Refresh();
                 };
             }
