@@ -42,6 +42,10 @@ namespace GalviDex.Base.UI.Controls
         public DGVSelectionCriteriaSet DVCriteriaSet { get => CriteriaSet as DGVSelectionCriteriaSet;
             set
             {
+                if(DVCriteriaSet != null)
+                {
+                    DVCriteriaSet.FilteringRequested -= CriteriaSet_FilteringRequested;
+                }
                 CriteriaSet = value;
                 if(value != null)
                 {
