@@ -447,7 +447,7 @@ namespace GalviDex.Base.UI.Controls
         // DataGridView refuses to hide the row that holds the current cell, so the current cell
         // and selection are cleared before any row is hidden whenever the current row fails the
         // criterion.
-        if (IsItemSelected && !rowVisible.Invoke(this.CurrentRow))
+        if (this.CurrentRow != null && !rowVisible.Invoke(this.CurrentRow))
         {
           this.CurrentCell = (DataGridViewCell)null;
           this.ClearSelection();
