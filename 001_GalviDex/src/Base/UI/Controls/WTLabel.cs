@@ -60,12 +60,13 @@ namespace GalviDex.Base.UI.Controls
                     _foreColor = value;
                     IsColored = true;
                 }
+                base.ForeColor = _foreColor;
             }
         }
 
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override Font Font { get; set; }
+        public override Font Font { get { return base.Font; } set { base.Font = value; } }
 
         public override void ResetForeColor()
         {
