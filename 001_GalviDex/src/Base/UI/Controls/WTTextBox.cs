@@ -326,6 +326,7 @@ namespace GalviDex.Base.UI.Controls
     public class SwitchBGOnErrorTextBox : ValidatableTextBox
     {
         private bool isCurrentChangedSubscribed;
+        private BindingManagerBase currentChangedManager;
         private readonly IErrorProvider errorProvider;
 
         protected SwitchBGOnErrorTextBox()
@@ -346,6 +347,11 @@ namespace GalviDex.Base.UI.Controls
             else
             {
                 isCurrentChangedSubscribed = false;
+                if (currentChangedManager != null)
+                {
+                    currentChangedManager.CurrentChanged -= OnManagerCurrentChanged;
+                    currentChangedManager = null;
+                }
             }
         }
 
@@ -355,8 +361,14 @@ namespace GalviDex.Base.UI.Controls
             {
                 isCurrentChangedSubscribed = true;
                 Validate();
-                DataBindings[0].BindingManagerBase.CurrentChanged += (o, args) => Validate();
+                currentChangedManager = DataBindings[0].BindingManagerBase;
+                currentChangedManager.CurrentChanged += OnManagerCurrentChanged;
             }
+        }
+
+        private void OnManagerCurrentChanged(object o, EventArgs args)
+        {
+            Validate();
         }
 
         protected IValidator RegisterValidator(IValidator validator,
