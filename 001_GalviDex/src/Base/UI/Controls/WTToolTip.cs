@@ -73,7 +73,10 @@ namespace GalviDex.Base.UI.Controls
                     e.Graphics.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
                     // The text starts right of the icon and is centered vertically on the middle
                     // of the bounds through LineAlignment.Center.
-                    e.Graphics.DrawString(e.ToolTipText, CustomFont, new SolidBrush(ForeColor), new Point(x, e.Bounds.Height / 2), sf);
+                    using (SolidBrush brush = new SolidBrush(ForeColor))
+                    {
+                        e.Graphics.DrawString(e.ToolTipText, CustomFont, brush, new Point(x, e.Bounds.Height / 2), sf);
+                    }
                     
                 }
             }
