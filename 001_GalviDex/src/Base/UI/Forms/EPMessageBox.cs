@@ -239,7 +239,7 @@ namespace GalviDex.Base.UI.Forms
 
         public EPDialogResult ShowCopyMoveDialog(string filename, string internalDirectory, EPDialogResult IgnoreOrCancel)
         {
-            EPDialogResult selection = nextFileOperation;
+            EPDialogResult selection = WTIO.IsWithinDirectory(filename, internalDirectory) ? EPDialogResult.NONE : nextFileOperation;
             if (!WTIO.IsWithinDirectory(filename, internalDirectory) && (nextFileOperation == EPDialogResult.NONE))
             {
                 var dialog = new EPMessageBox(filename, numberOfItems);
