@@ -43,7 +43,7 @@ namespace GalviDex.Base.UI.Forms
         {
             Pen greypen = new Pen(Color.Red);
             Graphics dc = this.CreateGraphics();
-            dc.DrawLine(new Pen(Color.Black), 0, 0, this.Width - 1, 0);
+            dc.DrawLine(Pens.Black, 0, 0, this.Width - 1, 0);
             greypen.Dispose();
             dc.Dispose();
         }
