@@ -99,17 +99,18 @@ namespace GalviDex.Base.UI.Forms
 
         public static string Show(string message_text, string header_text, SkinIds skinId)
         {
-            WTInputBoxForm form = new WTInputBoxForm(message_text, header_text, skinId:skinId);
-
-            // Enter triggers btn_OK as AcceptButton and Escape triggers btn_Cancel as
-            // CancelButton.
-            if (form.ShowDialog() == DialogResult.OK)
+            using (WTInputBoxForm form = new WTInputBoxForm(message_text, header_text, skinId:skinId))
             {
-                log.Debug("Dialog returned OK result, returning TextBox value");
-                return form.txt_Input.Text;
+                // Enter triggers btn_OK as AcceptButton and Escape triggers btn_Cancel as
+                // CancelButton.
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    log.Debug("Dialog returned OK result, returning TextBox value");
+                    return form.txt_Input.Text;
+                }
+                log.Debug("Dialog returned CANCEL result, returning null");
+                return null;
             }
-            log.Debug("Dialog returned CANCEL result, returning null");
-            return null;
         }
 
         private readonly static Logger log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
