@@ -25,7 +25,7 @@ namespace GalviDex.Base.UI.Search
 		public ICriterion this[string name]
 		{
 			get { return Criteria.First(e => e.Name == name); }
-			set { Criteria.Add(value); }
+			set { AddCriterion(value); }
 		}
 
 		protected bool Contains(string criterionName)
