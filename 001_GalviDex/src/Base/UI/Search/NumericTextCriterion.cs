@@ -8,7 +8,7 @@ namespace GalviDex.Base.UI.Search
 
 		protected override string SQLMatchingRegExp => @"^\s*(=|==|>|<|>=|<=|<>)?\s*-?[0-9]*(\.|\,)?[0-9]+\s*$";
 
-		protected virtual bool HasSign => Regex.IsMatch(FilterClause, @"^(>|<|=)+");
+		protected virtual bool HasSign => Regex.IsMatch(FilterClause, @"^\s*(>|<|=)+");
 
 		public NumericTextCriterion(string name) : base(name) { }
 
