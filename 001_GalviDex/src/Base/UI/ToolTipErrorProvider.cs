@@ -15,7 +15,7 @@ namespace GalviDex.Base.UI {
 
 			parentControl.MouseEnter += (_,args) => Show();
 			parentControl.LostFocus += (_,args) => Hide();
-			parentControl.MouseLeave += (_,args) => Hide();
+			parentControl.MouseLeave += (_,args) => { isUnderMouse = false; Hide(); };
 			parentControl.MouseMove += (_,args) => isUnderMouse = Ctrl.ClientRectangle.Contains(args.Location);
 		}
 
