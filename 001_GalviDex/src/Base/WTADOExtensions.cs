@@ -92,6 +92,7 @@ namespace GalviDex.Base
                 }
                 else
                 {
+                    TotalDeleteWaitTime = 0;
                     throw ex;
                 }
             }
@@ -247,6 +248,7 @@ namespace GalviDex.Base
         {
             if (!from[tbl].processed)
             {
+                from[tbl].processed = true;
                 foreach (string item in from[tbl].TableNames)
                 {
                     // Just in case that current table is in subtables as well.
@@ -256,7 +258,6 @@ namespace GalviDex.Base
                     ProcessTableRelations(from, to, item);
                 }
                 to.Add(tbl);
-                from[tbl].processed = true;
             }
         }
 
@@ -516,13 +517,21 @@ namespace GalviDex.Base
                 connwTable.Open();
             }
 
-            foreach (ADOTable tbl in tables)
+            try
             {
-                if (tbl.HasAutoincrementColumn)
+                foreach (ADOTable tbl in tables)
                 {
-                    log.Info("Fixing sequence for {0}", tbl.Name);
-                    WTADOExtensions.FixSequence(connwTable, tbl.Name, tbl.AutoincrementColumn.Name, throwOnMissingTable);
+                    if (tbl.HasAutoincrementColumn)
+                    {
+                        log.Info("Fixing sequence for {0}", tbl.Name);
+                        WTADOExtensions.FixSequence(connwTable, tbl.Name, tbl.AutoincrementColumn.Name, throwOnMissingTable);
+                    }
                 }
+            }
+            finally
+            {
+                if (!ReferenceEquals(connwTable, connw))
+                    connwTable.Close();
             }
         }
 
@@ -533,7 +542,7 @@ namespace GalviDex.Base
 
             string transferSQL;
             if (customSQL.Length == 0) {
-                if (fields.Length == 0) {
+                if (fields == "*") {
                     transferSQL = "INSERT INTO {1} SELECT {2} FROM {0}";
                 } else {
                     transferSQL = "INSERT INTO {1} ({2}) SELECT {2} FROM {0}";
