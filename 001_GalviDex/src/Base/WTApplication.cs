@@ -211,7 +211,7 @@ namespace GalviDex.Base
             else
             {
                 WTDebug.Exception2Console(e.Error, true);
-                throw new WTApplicationException("LanriNorDataProvider has not been initialized properly. See inner exception for details.", e.Error);
+                OnWTDataProviderFailed(new ValueEventArgs<Exception>(new WTApplicationException("LanriNorDataProvider has not been initialized properly. See inner exception for details.", e.Error)));
             }
         }
 
@@ -343,6 +343,7 @@ namespace GalviDex.Base
 
         public static void Exit(int exitCode = 0)
         {
+            Environment.ExitCode = exitCode;
             Application.Exit();
         }
     }
