@@ -157,6 +157,7 @@ namespace GalviDex.Base
       // get a Graphics for the screen DPI.
       this.HeightTwipsPerPixel = 1440 / g.DpiY;
       this.WidthTwipsPerPixel = 1440 / g.DpiX;
+      g.Dispose();
       form.Close();
       form.Dispose();
     }
@@ -264,7 +265,7 @@ namespace GalviDex.Base
 
       size = (short) (header[3] * 256 + header[2]);
       // Only the low two bytes are read, so sizes of 64 KB or more are truncated.
-      object_size = (short) (header[13] * 256 + header[12]);
+      object_size = header[13] * 256 + header[12];
       // Only signature, size and object_size are parsed. The other fields are left zero or empty.
       object_type = 0;
       friendly_name_length = 0;
@@ -516,7 +517,7 @@ namespace GalviDex.Base
       }
       else if (tmpServer.Contains('.') || tmpServer.Contains("(local)") || tmpServer.Contains("localhost"))
       {
-        tmpServer = tmpServer.Replace(".", locComputerName).Replace("(local)", locComputerName).Replace("localhost", locComputerName);
+        tmpServer = ((tmpServer == "." || tmpServer.StartsWith(".\\")) ? locComputerName + tmpServer.Substring(1) : tmpServer).Replace("(local)", locComputerName).Replace("localhost", locComputerName);
       }
       else if (!tmpServer.Contains("\\"))
       {
@@ -544,11 +545,12 @@ namespace GalviDex.Base
       var dicRes = new Dictionary<string, object>();
       string[] resServers;
 
-      RegistryKey mssqlKey = Registry.LocalMachine.OpenSubKey(RKEY_SQLSERVER);
-
-      // A missing key gives null and no local entries. A value that is not a multi-string fails
-      // the cast.
-      resServers = (string[]) mssqlKey?.GetValue("InstalledInstances");
+      using (RegistryKey mssqlKey = Registry.LocalMachine.OpenSubKey(RKEY_SQLSERVER))
+      {
+        // A missing key gives null and no local entries. A value that is not a multi-string fails
+        // the cast.
+        resServers = (string[]) mssqlKey?.GetValue("InstalledInstances");
+      }
       if (resServers != null && resServers.Length > 0)
         foreach (string srvName in resServers)
         {
