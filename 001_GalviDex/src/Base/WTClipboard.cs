@@ -41,7 +41,7 @@ namespace GalviDex.Base
             try
             {
                 DataObject dataObject = (DataObject)Clipboard.GetDataObject();
-                if (dataObject.GetDataPresent(objType))
+                if (dataObject != null && dataObject.GetDataPresent(objType))
                 {
                     returnObj = dataObject.GetData(objType);
                     if (returnObj != null)
