@@ -464,11 +464,13 @@ namespace GalviDex.Base
         {
             try
             {
-                FileStream stream = new FileStream(filePathName, FileMode.Create, FileAccess.Write);
-                BinaryWriter writer = new BinaryWriter(stream);
-                writer.Write(picture);
-                writer.Close();
-                stream.Close();
+                using (FileStream stream = new FileStream(filePathName, FileMode.Create, FileAccess.Write))
+                using (BinaryWriter writer = new BinaryWriter(stream))
+                {
+                    writer.Write(picture);
+                    writer.Close();
+                    stream.Close();
+                }
             }
             catch (Exception ex)
             {
