@@ -33,9 +33,15 @@ namespace GalviDex.Base
 				if (conn == null)
 				{
 					conn = WTDataProvider.GetDefaultInstance().GetConnection(openConnection: true, enforceNewConnection: false);
-					DataAdapter.SelectCommand.Connection = conn;
-					DataAdapter.Fill(DataSet, "WTTable");
-					WTDataProvider.GetDefaultInstance().ReleaseConnection(conn); 
+					try
+					{
+						DataAdapter.SelectCommand.Connection = conn;
+						DataAdapter.Fill(DataSet, "WTTable");
+					}
+					finally
+					{
+						WTDataProvider.GetDefaultInstance().ReleaseConnection(conn); 
+					}
 				}
 				else
 				{
