@@ -15,7 +15,7 @@ namespace GalviDex.Base
             FullFilePath = fullFilePath;
         }
 
-        public string FileExtension { get { return Path.GetExtension(FullFilePath)?.Substring(1); } }
+        public string FileExtension { get { return Path.GetExtension(FullFilePath)?.TrimStart('.'); } }
 
         public string FileName { get { return Path.GetFileName(FullFilePath); } }
 
