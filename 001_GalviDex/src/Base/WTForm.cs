@@ -100,6 +100,7 @@ namespace GalviDex.Base
         protected override void Dispose(bool disposing)
         {
             if (disposing) _components?.Dispose();
+            if (disposing) toolTipWT?.Dispose();
 
             base.Dispose(disposing);
         }
