@@ -29,7 +29,8 @@ namespace GalviDex.Base
         {
             get
             {
-                return Process.GetCurrentProcess().ProcessName == "devenv";
+                using (var currentProcess = Process.GetCurrentProcess())
+                    return currentProcess.ProcessName == "devenv";
             }
         }
 
@@ -465,25 +466,25 @@ namespace GalviDex.Base
 
         public static void SuspendDrawing(System.Windows.Forms.Control control)
         {
-            NativeMethods.SendMessage(MainAppForm.Handle, NativeMethods.WM_SETREDRAW, new IntPtr(0), IntPtr.Zero);
+            NativeMethods.SendMessage(control.Handle, NativeMethods.WM_SETREDRAW, new IntPtr(0), IntPtr.Zero);
         }
 
         public static void ResumeDrawing(System.Windows.Forms.Control control)
         {
-            NativeMethods.SendMessage(MainAppForm.Handle, NativeMethods.WM_SETREDRAW, new IntPtr(1), IntPtr.Zero);
+            NativeMethods.SendMessage(control.Handle, NativeMethods.WM_SETREDRAW, new IntPtr(1), IntPtr.Zero);
             control.Refresh();
         }
 
         public static string AskUserForSaveFilePath(string initialDir, string title, string filter)
         {
-            var sdlg = new SaveFileDialog() { AddExtension = true };
-            return AskUserForFilePath(sdlg, initialDir, title, filter);
+            using (var sdlg = new SaveFileDialog() { AddExtension = true })
+                return AskUserForFilePath(sdlg, initialDir, title, filter);
         }
 
         public static string AskUserForSaveFilePath(string initialDir, string initialFileName, string title, string filter)
         {
-            var sdlg = new SaveFileDialog() { AddExtension = true, FileName = initialFileName };
-            return AskUserForFilePath(sdlg, initialDir, title, filter);
+            using (var sdlg = new SaveFileDialog() { AddExtension = true, FileName = initialFileName })
+                return AskUserForFilePath(sdlg, initialDir, title, filter);
         }
 
         /// <summary>
@@ -495,14 +496,14 @@ namespace GalviDex.Base
         /// <returns></returns>
         public static string AskUserForOpenFilePath(string initialDir, string title, string filter)
         {
-            var odlt = new OpenFileDialog() {Multiselect = false};
-            return AskUserForFilePath(odlt, initialDir, title, filter);
+            using (var odlt = new OpenFileDialog() {Multiselect = false})
+                return AskUserForFilePath(odlt, initialDir, title, filter);
         }
 
         public static string AskUserForOpenFilePath(string initialDir, string initialFileName, string title, string filter)
         {
-            var odlg = new OpenFileDialog() {Multiselect = false, FileName = initialFileName};
-            return AskUserForFilePath(odlg, initialDir, title, filter);
+            using (var odlg = new OpenFileDialog() {Multiselect = false, FileName = initialFileName})
+                return AskUserForFilePath(odlg, initialDir, title, filter);
         }
 
         public static string AskUserForFilePath(FileDialog fd, string initialDir, string title, string filter)
@@ -521,34 +522,38 @@ namespace GalviDex.Base
 
         public static string[] AskUserForFilePathMulti(string initialDir, string title, string filter)
         {
-            var odlt = new OpenFileDialog() { Multiselect = true };
-            if (initialDir.StartsWith("."))
-                odlt.InitialDirectory = Path.GetFullPath(Path.Combine(WTDataPaths.FileServerPath, initialDir));
-            else
-                odlt.InitialDirectory = initialDir;
-            odlt.Filter = filter;
-            odlt.Title = title;
-            if (odlt.ShowDialog() == DialogResult.OK)
-                return odlt.FileNames;
-            else
-                throw new WTUserAbortException("User cancelled file selection dialog");
+            using (var odlt = new OpenFileDialog() { Multiselect = true })
+            {
+                if (initialDir.StartsWith("."))
+                    odlt.InitialDirectory = Path.GetFullPath(Path.Combine(WTDataPaths.FileServerPath, initialDir));
+                else
+                    odlt.InitialDirectory = initialDir;
+                odlt.Filter = filter;
+                odlt.Title = title;
+                if (odlt.ShowDialog() == DialogResult.OK)
+                    return odlt.FileNames;
+                else
+                    throw new WTUserAbortException("User cancelled file selection dialog");
+            }
         }
 
         public static string AskUserForFolderPath(Environment.SpecialFolder rootFolder, string title, string SelectedPath)
         {
-            var folderBrowserDialog = new FolderBrowserDialog();
-            folderBrowserDialog.RootFolder = rootFolder;
-            folderBrowserDialog.Description = title;
-            if (!String.IsNullOrEmpty(SelectedPath))
+            using (var folderBrowserDialog = new FolderBrowserDialog())
             {
-                folderBrowserDialog.SelectedPath = SelectedPath;
+                folderBrowserDialog.RootFolder = rootFolder;
+                folderBrowserDialog.Description = title;
+                if (!String.IsNullOrEmpty(SelectedPath))
+                {
+                    folderBrowserDialog.SelectedPath = SelectedPath;
+                }
+                if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+                {
+                    return folderBrowserDialog.SelectedPath;
+                }
+                else
+                    throw new WTUserAbortException("User cancelled folder selection dialog");
             }
-            if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
-            {
-                return folderBrowserDialog.SelectedPath;
-            }
-            else
-                throw new WTUserAbortException("User cancelled folder selection dialog");
         }
 
         /// <summary>
