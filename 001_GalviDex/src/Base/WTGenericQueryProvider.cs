@@ -241,7 +241,7 @@ namespace GalviDex.Base
 					"",
 				RCStateQPart()
 			)
-			+ "ON SiteParts.PartID=Parts.ID) ON Parts.OwnerNr=Owner.Nr) INNER JOIN CutData ON CutData.PartID = Parts.ID{0} ORDER BY KeyWord, Descript, Design, Parts.ID";
+			+ "ON SiteParts.PartID=Parts.ID) ON Parts.OwnerNr=Owner.Nr) LEFT JOIN CutData ON CutData.PartID = Parts.ID{0} ORDER BY KeyWord, Descript, Design, Parts.ID";
 		}
 
 		public string S_ToolsByMatClassAndRCState()
