@@ -26,7 +26,7 @@ namespace GalviDex.Base
             try
             {
                 string waPath = GetWTReportingAppPath(dbpath);
-                var proc = new Process
+                using (var proc = new Process
                 {
                     StartInfo =
                     {
@@ -36,9 +36,11 @@ namespace GalviDex.Base
                             GetWTReportingCmdLine(dbpath, cfgBase, userId, culture),
                         CreateNoWindow = false
                     }
-                };
-                proc.Start();
-                proc.WaitForExit();
+                })
+                {
+                    proc.Start();
+                    proc.WaitForExit();
+                }
             }
             catch (System.Exception e)
             {
