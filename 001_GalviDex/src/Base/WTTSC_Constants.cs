@@ -447,7 +447,7 @@ namespace GalviDex.Base
 			try {
 				var dbCommand = WTDP.WrapInsertCommand(InsertCommand);
 				var result = WTDP.ExecuteNonQuery(dbCommand);
-				Changed = result > 0;
+				Changed &= result == 0;
 				return result;
 			}
 			catch (Exception e) {
