@@ -14,7 +14,7 @@ namespace GalviDex.Base
 
         public string Format(string format, object arg, IFormatProvider formatProvider)
         {
-            if (arg.GetType() != typeof(TimeSpan) || !format.IsOneOf("s", "d"))
+            if (arg == null || arg.GetType() != typeof(TimeSpan) || !format.IsOneOf("s", "d"))
             {
                 return DoAlternativeFormatting(format, arg);
             } 
@@ -77,7 +77,7 @@ namespace GalviDex.Base
                 return TimeSpan.Parse(inputS);
             }
 
-            string[] digits = inputS.Trim().Split(new string[] { "d", "h", "m", "s", "ms" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] digits = inputS.Trim().ToLower().Split(new string[] { "d", "h", "m", "s", "ms" }, StringSplitOptions.RemoveEmptyEntries);
             string[] delims = inputS.Trim().Split(new string[] { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", ".", ",", " "}, StringSplitOptions.RemoveEmptyEntries)
                         .Select(ds => ds.ToLower()).ToArray();
             if (delims.Length != digits.Length && !(delims.Length == 0 && digits.Length == 1))
