@@ -35,6 +35,7 @@ namespace GalviDex.Models
         private bool _valueLock;
         private bool _midLock;
         private bool _addressLock;
+        private bool _addressEnabled = true;
         private bool _textLock;
         private bool _priceLock;
         private bool _plannedVisibility;
@@ -140,11 +141,18 @@ namespace GalviDex.Models
         //Locked fields
         public bool ValueLock { get => _valueLock; set => SetField(ref _valueLock, value, nameof(ValueLock)); }
         public bool MIDLock { get => _midLock; set => SetField(ref _midLock, value, nameof(MIDLock)); }
-        public bool AddressLock { get => _addressLock; set => SetField(ref _addressLock, value, nameof(AddressLock)); }
+        public bool AddressLock
+        {
+            get => _addressLock;
+            set
+            {
+                SetField(ref _addressLock, value, nameof(AddressLock));
+                SetField(ref _addressEnabled, !value, nameof(AddressEnabled));
+            }
+        }
         /// <summary>
-        /// Derived from _addressLock, but AddressLock raises only its own name. A control bound
-        /// here is not refreshed when the lock changes later. For example, AddressLock = true makes
-        /// this false only on the next read.
+        /// Derived from _addressLock. AddressLock also raises a change for this name, so a control
+        /// bound here is refreshed when the lock changes.
         /// </summary>
         public bool AddressEnabled { get => !_addressLock; }
         public bool TextLock { get => _textLock; set => SetField(ref _textLock, value, nameof(TextLock)); }
