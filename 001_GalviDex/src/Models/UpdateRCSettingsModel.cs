@@ -25,7 +25,7 @@ namespace GalviDex.Models {
             get => _isModeIso;
             set {
                 if(SetField(ref _isModeIso, value) && value) {
-                    _isModeFda = false;
+                    IsModeFDA = false;
                 }
             }
         }
@@ -34,7 +34,7 @@ namespace GalviDex.Models {
             get => _isModeFda;
             set {
                 if(SetField(ref _isModeFda, value) && value) {
-                    _isModeIso = false;
+                    IsModeISO = false;
                 }
             }
         }
