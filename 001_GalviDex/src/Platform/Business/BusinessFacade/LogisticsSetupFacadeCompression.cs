@@ -34,7 +34,7 @@ namespace GalviDex.Platform.Business.BusinessFacade
                     worker.ReportProgress(a0.ProgressPercentage);
                 });
             };
-            _compressLogisticsBackgroundWorker.RunWorkerCompleted += (s, a) => { _currentLogisticsCompressionPercentage = (int) GetCompressLogisticsProgressStepCount(); };
+            _compressLogisticsBackgroundWorker.RunWorkerCompleted += (s, a) => { if (a.Error == null) _currentLogisticsCompressionPercentage = (int) GetCompressLogisticsProgressStepCount(); };
             _compressLogisticsBackgroundWorker.RunWorkerAsync(model);
         }
     }
