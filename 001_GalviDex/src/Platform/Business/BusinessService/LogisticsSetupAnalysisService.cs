@@ -114,6 +114,14 @@ namespace GalviDex.Platform.Business.BusinessService
 
         private void AnalysisDone(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                ResultMessage = e.Error.Message;
+                _log.Info($"Check has failed: {e.Error.Message}");
+                Done();
+                return;
+            }
+
             if (e.Cancelled)
             {
                 _log.Info("Check has been interrupted by user, cancelling");
