@@ -234,12 +234,13 @@ namespace GalviDex.Platform.Catalog
         private void dm_TableUpdating(object sender, TableUpdateEventArgs e)
         {
             progressSecondary.Init(100);
+            lastPS = 0;
         }
 
         private void dm_TableUpdated(object sender, TableUpdateEventArgs e)
         {
+            progressSecondary.PerformStep(100 - lastPS);
             lastPS = 100;
-            progressSecondary.PerformStep(lastPS);
         }
 
         private void dm_ProgressChanged(object sender, ValueEventArgs<int> e)
