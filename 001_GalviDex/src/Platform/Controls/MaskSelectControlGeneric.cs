@@ -11,6 +11,8 @@ namespace GalviDex.Platform.Controls
 
         private bool activated;
 
+        private Font codeFont;
+
         public MaskSelectControlGeneric()
         {
             InitializeComponent();
@@ -94,7 +96,10 @@ namespace GalviDex.Platform.Controls
                 lblCode.BackColor = selected
                     ? Color.FromArgb(195, 218, 249)
                     : SystemColors.Control;
-                lblCode.Font = new Font(lblCode.Font, selected ? FontStyle.Bold : FontStyle.Regular);
+                var previousFont = codeFont;
+                codeFont = new Font(lblCode.Font, selected ? FontStyle.Bold : FontStyle.Regular);
+                lblCode.Font = codeFont;
+                previousFont?.Dispose();
             }
         }
 
