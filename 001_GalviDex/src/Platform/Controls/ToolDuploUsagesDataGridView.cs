@@ -20,7 +20,7 @@ namespace GalviDex.Platform.Controls.WTProcess
             get
             {
                 if (!IsItemSelected) return "";
-                return CurrentRow.Cells["How"].Value.ToString();
+                return CurrentRow.Cells["How"].Value?.ToString() ?? "";
             }
             set
             {
