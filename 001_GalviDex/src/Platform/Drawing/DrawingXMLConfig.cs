@@ -111,7 +111,7 @@ namespace GalviDex.Platform.Drawing
                 if (node != null)
                     node.InnerXml = drawingOptionsList.ToXmlString();
 
-                using (XmlTextWriter writer = new XmlTextWriter(Path.Combine(WTPath, ConfigFileName), Encoding.ASCII))
+                using (XmlTextWriter writer = new XmlTextWriter(Path.Combine(WTPath, ConfigFileName), new UTF8Encoding(false)))
                     
                 {
                     writer.Formatting = Formatting.Indented;
