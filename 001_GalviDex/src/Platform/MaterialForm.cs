@@ -605,6 +605,7 @@ namespace GalviDex.Platform
         private void MaterialForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             log.Debug("{0} is closed", GetType().Name);
+            WTEntityChangeObserver.GetInstance().MaterialChanged -= MaterialForm_MaterialChanged;
             // Lets GetInstance create a new form after this one closes.
             instance = null;
         }
