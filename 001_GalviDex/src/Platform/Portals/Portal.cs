@@ -40,7 +40,7 @@ namespace GalviDex.Platform.Portals
         /// <summary>
         /// The indicator whether local import is available
         /// </summary>
-        public bool HasLocalImport { get { return (Type is null || Type != PortalType.Local) 
+        public bool HasLocalImport { get { return (Type is null || Type == PortalType.Local) 
                                                     && RootXml.HeaderXml.LocalOption; } }        
         
         /// <summary>
@@ -95,9 +95,10 @@ namespace GalviDex.Platform.Portals
             string LiTempXmlFile = System.IO.Path.Combine(PortalPath, "Portal.xml");
 
             XmlSerializer serializer = new XmlSerializer(typeof(Root));
-            StreamReader reader = new StreamReader(LiTempXmlFile);
-            RootXml = (Root)serializer.Deserialize(reader);
-            reader.Close();
+            using (StreamReader reader = new StreamReader(LiTempXmlFile))
+            {
+                RootXml = (Root)serializer.Deserialize(reader);
+            }
         }
 
         public void SetProperties()
@@ -187,8 +188,9 @@ namespace GalviDex.Platform.Portals
             comp.set_bin_data(picVal);
 
             using (var ms = new MemoryStream(comp.get_png(88, 66, 100)))
+            using (var img = new Bitmap(ms))
             {
-                return new Bitmap(ms);
+                return new Bitmap(img);
             }
             
         }
