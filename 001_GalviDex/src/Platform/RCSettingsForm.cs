@@ -105,6 +105,8 @@ namespace GalviDex.Platform
         /// </summary>
         private void evalRadioButtons()
         {
+            _model.IsModeISO = rbt_ISOMode.Checked;
+            _model.IsModeFDA = rbt_FDAMode.Checked;
             _model = _rcSettingsService.Refresh<UpdateRCSettingsModel>(_model);
         }
 
