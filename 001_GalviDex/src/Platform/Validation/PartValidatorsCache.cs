@@ -56,6 +56,7 @@ namespace GalviDex.Platform.Validation
                     (v.Scope == PartsValidationScope.Loose &&   // 1: or scope is 1 and MaskNr is the same
                         currentPart.MaskNr == v.partsValidation.MaskNr) ||
                     (v.Scope == PartsValidationScope.Direct &&  // 2: or scope is 2 and MaskNr and MaskSubNr are the same 
+                        currentPart.MaskNr == v.partsValidation.MaskNr &&
                         currentPart.MasksSubNr == v.partsValidation.MasksSubNr)
                     );
             return applyableRules;
