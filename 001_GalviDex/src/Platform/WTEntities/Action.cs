@@ -184,7 +184,8 @@ namespace GalviDex.Platform.WTEntities
             var dtActions = WTDP.OpenDataTable(
                 "SELECT SiteNr FROM Actions, Accounts WHERE Actions.Nr=@actionNr AND (Accounts.Nr=Actions.AccountNrFrom  OR Accounts.Nr=Actions.AccountNrTo)",
                 new[] {"@actionNr"}, new object[] {Nr});
-            return dtActions.Rows[0].Field<int>("SiteNr") != dtActions.Rows[1].Field<int>("SiteNr");
+            return dtActions.Rows.Count > 1 &&
+                   dtActions.Rows[0].Field<int>("SiteNr") != dtActions.Rows[1].Field<int>("SiteNr");
         }
 
         public static void Compress(DateTime StartDate, DateTime EndDate, string descr,
@@ -247,7 +248,7 @@ namespace GalviDex.Platform.WTEntities
 
             // теперь удаляем включенные в кумулятив исходные записи
             dbCommand = WTDP.GetCommand(
-                "DELETE FROM Actions WHERE ((Actions.DateStart)>=@StartDate And (Actions.DateStart)<=@EndDate AND ((Actions.State)=0)) AND TID<@NextTID;");
+                "DELETE FROM Actions WHERE ((Actions.DateStart)>=@StartDate And (Actions.DateStart)<=@EndDate AND ((Actions.State)=0) AND (NOT Actions.ActionTypeNr = 3)) AND TID<@NextTID;");
             dbCommand.Parameters.Add(WTDP.GetDbParameterOfDateTime("@StartDate", StartDate));
             dbCommand.Parameters.Add(WTDP.GetDbParameterOfDateTime("@EndDate", EndDate));
             dbCommand.Parameters.Add(WTDP.GetDbParameter("@NextTID", maxTID + 1));
