@@ -50,10 +50,12 @@ namespace GalviDex.Platform.WTEntities
             string newName = wtl.GetMsg(187);
             DataTable dt = WTDP.OpenDataTable("SELECT Caption FROM Addresses WHERE Caption LIKE @Caption ORDER BY Caption", new[] { "@Caption" }, new object[] { newName + "%" });
             if (dt.Rows.Count == 0) return newName;
-            string lastName = dt.Rows[dt.Rows.Count - 1].Field<string>("Caption");
+            string lastName = "";
+            foreach (DataRow row in dt.Rows)
+                if (row.Field<string>("Caption").Length >= lastName.Length) lastName = row.Field<string>("Caption");
             if (lastName == newName) return newName + " 01";
             int lastNr;
-            string lastIndex = (lastName.Length >= 2 ? lastName.Substring(lastName.Length - 2) : "");
+            string lastIndex = lastName.Substring(lastName.TrimEnd("0123456789".ToCharArray()).Length);
             if (Int32.TryParse(lastIndex, out lastNr))
                 return newName + " " + (lastNr + 1).ToString("00");
             else
