@@ -65,7 +65,7 @@ namespace GalviDex.Platform.WTEntities
         protected override string GetQuery()
         {
             var q =
-                "SELECT Actions.Nr, Actions.Debit AS Amount, Actions.PartID AS Nr, Parts.UNr AS UNr, Parts.Descript AS Caption" +
+                "SELECT Actions.Nr AS ActionNr, Actions.Debit AS Amount, Actions.PartID AS Nr, Parts.UNr AS UNr, Parts.Descript AS Caption" +
                 " FROM (Actions INNER JOIN Parts ON Actions.PartID = Parts.ID)" +
                 String.Format(" WHERE AccountNrTo = {0} AND State = {1} AND Debit > 0 ORDER BY Parts.UNr",
                     ParentId, 2);
