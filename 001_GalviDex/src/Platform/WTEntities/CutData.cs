@@ -380,7 +380,7 @@ namespace GalviDex.Platform.WTEntities
 
         public string MatNorm1
         {
-            get { return Material?.GetFieldOrPropertyValueByName(MatNorm1Name).ToString() ?? ""; }
+            get { return Material?.GetFieldOrPropertyValueByName(MatNorm1Name)?.ToString() ?? ""; }
             set
             {
                 if (Material != null)
@@ -740,7 +740,7 @@ namespace GalviDex.Platform.WTEntities
                     F *= 25.4F; //M
                     fz *= 25.4F; //M
                     Vc /= 3.28084F; //M
-                    L *= 3.28084F; //M
+                    L *= 25.4F; //M
                 }
                 else
                 {
@@ -750,7 +750,7 @@ namespace GalviDex.Platform.WTEntities
                     F /= 25.4F; //M
                     fz /= 25.4F; //M
                     Vc *= 3.28084F; //M
-                    L /= 3.28084F; //M
+                    L /= 25.4F; //M
                 }
             }
             catch (Exception ex)
