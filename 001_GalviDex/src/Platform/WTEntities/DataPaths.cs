@@ -302,7 +302,7 @@ namespace GalviDex.Platform.WTEntities
                         File.Copy(defaultFile, filePath);
                 }
             }
-            catch (IOException)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
                 throw new IOException(
                     string.Format(
