@@ -285,7 +285,7 @@ namespace GalviDex.Platform.WTEntities
         #region IWTDataBound Members
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            return new Group(WTDP, keyvalue);
+            return new Group(wtdp, keyvalue);
         }
 
         #endregion
@@ -309,9 +309,9 @@ namespace GalviDex.Platform.WTEntities
             UpperGroup = WTDataProvider.GetFieldValue<bool>(dr, "UpperGroup");
             if (dr["Pos"] == DBNull.Value)
             {
-                if (Pos == 0)
+                if (Pos != 0)
                     return;
-                Pos = GetMaxPosForSubtree(WTDP, GroupID);
+                Pos = GetMaxPosForSubtree(WTDP, GroupID) + 1;
             }
             else
             {
