@@ -191,8 +191,8 @@ namespace GalviDex.Platform.WTEntities
             // Calculating from downwards, meaning for even numbers,
             // tool will be positioned, starting from the right-hand side.
             int half = NumberExtensions.Half(ToolSize);
-            if ((pidx - half < 0) || (pidx + half >= dt.Rows.Count)) return new int[] { };
-            for (int i = -(half); i < (half + 1); i++)
+            if ((pidx - half < 0) || (pidx + (ToolSize - half - 1) >= dt.Rows.Count)) return new int[] { };
+            for (int i = -(half); i < (ToolSize - half); i++)
             {
                 if ((dimension == 0) ||
                     Equals(dt.Rows[pidx + i][$"Dim{dimension}"], dt.Rows[pidx][$"Dim{dimension}"]))
