@@ -66,6 +66,8 @@ namespace GalviDex.Platform.WTEntities
 
         public string GetNewName(long newNr)
         {
+            if (wtl == null)
+                wtl = WTLanguage.GetInstance("WTT", false);
             return wtl.GetMsgSafe(1, "New machine type") + " " + newNr.ToString();
         }
         #endregion
