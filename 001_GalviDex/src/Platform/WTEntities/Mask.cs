@@ -124,7 +124,7 @@ namespace GalviDex.Platform.WTEntities
 
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            return new Mask(WTDP, keyvalue);
+            return new Mask(wtdp ?? WTDP, keyvalue);
         }
 
         public void FillDataFromCatalog(DataRow dr)
