@@ -37,7 +37,7 @@ namespace GalviDex.Platform.WTEntities
 
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            return new MasksSub(WTDP, keyvalue);
+            return new MasksSub(wtdp, keyvalue);
         }
 
         public void FillDataFromCatalog(DataRow dr)
