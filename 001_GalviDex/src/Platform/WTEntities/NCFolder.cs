@@ -398,9 +398,11 @@ namespace GalviDex.Platform.WTEntities
             while (!ds.IsEmpty())
             {
                 counter++;
+                ds.Dispose();
                 ds = WTDP.OpenDataset(String.Format(
                     "SELECT Name FROM {0} WHERE Name = '{1}'", TableName, FolderNr + "-" + counter));
             }
+            ds.Dispose();
             if (counter != 0)
             {
                 return FolderNr.ToString() + "-" + counter;
