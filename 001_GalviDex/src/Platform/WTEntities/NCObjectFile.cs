@@ -732,8 +732,9 @@ namespace GalviDex.Platform.WTEntities
                     {
                         string aBaseName = ncof.ncFolder.Name + "_";
 
-                        var testOF = new NCObjectFile() {
+                        var testOF = new NCObjectFile(ncof.WTDP, 0) {
                             FileName = ncof.FileName,
+                            RelDir = ncof.RelDir,
                             NCFolderNr = ncof.NCFolderNr,
                             NCObjectTypeNr = ncof.NCObjectTypeNr
                         };
