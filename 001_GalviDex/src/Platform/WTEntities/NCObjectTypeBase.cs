@@ -304,8 +304,9 @@ namespace GalviDex.Platform.WTEntities
       {
         wtComp.set_bin_data(WTDataProvider.GetFieldValue<byte[]>(row, "FileIcon"));
         using (MemoryStream memoryStream = new MemoryStream(wtComp.get_png(16, 16, 100)))
+        using (Image source = Image.FromStream(memoryStream))
         {
-          Image image = Image.FromStream(memoryStream);
+          Image image = new Bitmap(source);
           NCOTIcons.Images.Add("NCOT" + WTDataProvider.GetFieldValue<int>(row, "Nr").ToString(), image);
         }
       }
