@@ -93,7 +93,7 @@ namespace GalviDex.Platform.WTEntities
     private LocationPlace NextLocationPlace => GetReferencedEntity(NextLocationPlaceId, ref _NextLocationPlace,
                                                 (place) => (LocationPlace) place.FillSomeData("Dim1", "Dim2", "Dim3", "DefTool", "DefDuploNr"), false);
 
-    public bool Fixed => NextLocationPlace.DefTool == ToolNr && (NextLocationPlace.DefDuploNr == 0 || NextLocationPlace.DefDuploNr == DuploNr);
+    public bool Fixed => NextLocationPlace?.DefTool == ToolNr && (NextLocationPlace.DefDuploNr == 0 || NextLocationPlace.DefDuploNr == DuploNr);
 
     public int? NextLocationPlaceId { get; set; }
 
@@ -139,7 +139,7 @@ namespace GalviDex.Platform.WTEntities
     public string AlternativeCounterString =>
       $"{AvailableAlternativesCount} ({AlternativesCount})";
 
-    public float RequiredToolLife => (ToolListTool?.RequiredToolLife ?? 0) * (Job.Qty == 0 ? 1 : Job.Qty);
+    public float RequiredToolLife => (ToolListTool?.RequiredToolLife ?? 0) * (Job == null || Job.Qty == 0 ? 1 : Job.Qty);
 
     public float RemainingToolLife => ToolLife - RequiredToolLife;
 
@@ -216,7 +216,7 @@ namespace GalviDex.Platform.WTEntities
     private static RequiredPartsList GetRequiredPartsList(string whereClause, int toolNr, int? siteNr = null)
     {
       string q1 = "SELECT ToolParts.PartId, SUM(ToolParts.Nbr) AS Required, Parts.Descript, Stock, Available FROM (ToolParts INNER JOIN Parts ON Parts.Id = ToolParts.PartId) INNER JOIN ";
-      string q2 = "(SELECT Parts.ID AS PartId, Stock, Available FROM Parts LEFT JOIN SiteParts ON Parts.ID=SiteParts.PartId WHERE SiteParts.SiteNr = {0} ) AS FSP ON FSP.PartId = Parts.Id ";
+      string q2 = "(SELECT Parts.ID AS PartId, Stock, Available FROM Parts LEFT JOIN SiteParts ON (Parts.ID=SiteParts.PartId AND SiteParts.SiteNr = {0}) ) AS FSP ON FSP.PartId = Parts.Id ";
       string query = q1 + string.Format(q2, siteNr ?? Site.CurrentNr) +
                      $"WHERE {whereClause} AND ToolParts.ToolNr = {toolNr} " +
                      "GROUP BY ToolParts.PartId, Descript, Stock, Available";
