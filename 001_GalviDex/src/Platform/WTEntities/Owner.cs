@@ -189,7 +189,9 @@ namespace GalviDex.Platform.WTEntities
 
     public void ReplaceDataFromCatalog(DataRow dr)
     {
+      var nr = Nr;
       base.FillDataFromSource(dr);
+      Nr = nr;
       try
       {
         OName = WTDataProvider.GetFieldValue<string>(dr, "OName");
