@@ -283,7 +283,7 @@ namespace GalviDex.Platform.WTEntities {
         /// </summary>
         /// <param name="originalSitePart">May be null</param>
         public SitePart CreateNewSitePart(SitePart originalSitePart = null, int siteNr = int.MaxValue) {
-            SitePart sp = originalSitePart ?? GetSitePart( createNewInstanceIfMissing: true );
+            SitePart sp = originalSitePart ?? GetSitePart( siteNr, createNewInstanceIfMissing: true );
             if( originalSitePart != null ) {
                 sp.PrepareThisForCopy();
             }
@@ -291,8 +291,10 @@ namespace GalviDex.Platform.WTEntities {
             sp.SiteNr = siteNr == int.MaxValue ? Site.CurrentNr : siteNr;
             if (originalSitePart != null) {
                 sp.PSUsed = true;
+                SiteParts.DBAdd( sp );
+            } else {
+                sp.DBUpdateOrInsert();
             }
-            SiteParts.DBAdd( sp );
             return sp;
         }
 
@@ -440,10 +442,10 @@ ON SiteParts.PartId=Deb.PartId AND SiteParts.SiteNr=Deb.SiteNr WHERE SiteParts.P
                 + " OR ActionTypeNr={5} OR ActionTypeNr={6} OR ActionTypeNr={7} OR ActionTypeNr={8} OR ActionTypeNr={9})"
                 + " AND PartID={0}{1}"
                 + " GROUP BY ActionTypeNr, SiteNrFrom, Accounts.SiteNr",
-                new object[] { partId, ( siteNr == int.MaxValue ) ? "" : " AND SiteNr=" + siteNr, 9, 1, 6, 2, 4, 5, 8, 11 } );
+                new object[] { partId, ( siteNr == int.MaxValue ) ? "" : " AND (SiteNrFrom=" + siteNr + " OR Accounts.SiteNr=" + siteNr + ")", 9, 1, 6, 2, 4, 5, 8, 11 } );
             DataTable dt = WTDataProvider.GetDefaultInstance().OpenDataTable( query );
             Dictionary<int, ActionInfo> rows = new Dictionary<int, ActionInfo>();
-            foreach( int sitenr in dt.AsEnumerable().Select( row => row.Field<Int32>( "SiteNrTo" ) ).Distinct() ) {
+            foreach( int sitenr in dt.AsEnumerable().Select( row => row.Field<Int32>( "SiteNrTo" ) ).Distinct().Where( s => siteNr == int.MaxValue || s == siteNr ) ) {
                 short stockCount = Convert.ToInt16(
                     dt.AsEnumerable().Where( row => ( row.Field<int>( "SiteNrTo" ) == sitenr && IsCDInbound( row, sitenr ) ) ).Select( row => Convert.ToInt32( row.Field<object>( "Val" ) ) ).Sum()
                     - dt.AsEnumerable().Where( row => ( row.Field<int>( "SiteNrFrom" ) == sitenr && IsCDOutbound( row, sitenr ) ) ).Select( row => Convert.ToInt32( row.Field<object>( "Val" ) ) ).Sum()
@@ -547,7 +549,7 @@ ON SiteParts.PartId=Deb.PartId AND SiteParts.SiteNr=Deb.SiteNr WHERE SiteParts.P
         }
 
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue) {
-            return new Part( WTDP, Convert.ToInt64( keyvalue ) );
+            return new Part( wtdp, Convert.ToInt64( keyvalue ) );
         }
 
         public void FillDataFromCatalog(DataRow dr) {
@@ -576,7 +578,7 @@ ON SiteParts.PartId=Deb.PartId AND SiteParts.SiteNr=Deb.SiteNr WHERE SiteParts.P
             YInfluence = WTDataProvider.GetFieldValue<float>( dr, "YInfluence" );
             ArcInfluenceX = (short)WTDataProvider.GetFieldValue<int>( dr, "ArcInfluenceX" );
             ArcInfluenceZ = (short)WTDataProvider.GetFieldValue<int>( dr, "ArcInfluenceZ" );
-            MasksSubNr = ( short? )WTDataProvider.GetFieldValue<int>( dr, "MasksSubNr" );
+            MasksSubNr = ( short? )WTDataProvider.GetFieldValue<int?>( dr, "MasksSubNr" );
             GroupID = WTDataProvider.GetFieldValue<int>( dr, "GroupID" );
             PartPicID = WTDataProvider.GetFieldValue<int?>( dr, "PartPicID" );
             MID = WTDataProvider.GetFieldValue<string>( dr, "MID" );
