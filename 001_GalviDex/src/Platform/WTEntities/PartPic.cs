@@ -200,7 +200,7 @@ namespace GalviDex.Platform.WTEntities
 			{
 				return Path.Combine(WTDataPaths.Export, Name1) + "-Shape.dxf";
 			}
-			else if (DXFFullFileName != "")
+			else if (!String.IsNullOrEmpty(DXFFullFileName))
 			{
 				return DXFFullFileName;
 			}
@@ -311,7 +311,7 @@ namespace GalviDex.Platform.WTEntities
 
 		public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
 		{
-			return new PartPic(WTDP, keyvalue);
+			return new PartPic(wtdp, keyvalue);
 		}
 
 		public void FillDataFromCatalog(DataRow dr)
