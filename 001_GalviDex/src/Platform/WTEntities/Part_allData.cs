@@ -193,7 +193,7 @@ namespace GalviDex.Platform.WTEntities
             string propLabel;
             try
             {
-                propLabel = FMask?.GetFieldOrPropertyValueByName(propertyName).ToString();
+                propLabel = FMask?.GetFieldOrPropertyValueByName(propertyName)?.ToString();
             }
             catch (WTItemNotFoundException)
             {
