@@ -359,7 +359,8 @@ namespace GalviDex.Platform.WTEntities
         private void LoadTree(PartsDefaultsList pdList)
         {
             var i         = 0;
-            // Requires at least one entry, so an empty list throws here.
+            // An empty list leaves the tree empty.
+            if (pdList.Count == 0) return;
             var fldName   = pdList[0].FieldName;
             // Walks the sorted list once. i advances only when an entry is added; every other
             // branch just moves the insertion point and retries the same entry.
