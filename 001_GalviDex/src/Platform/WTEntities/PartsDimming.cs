@@ -146,7 +146,8 @@ namespace GalviDex.Platform.WTEntities
         {
             if  (IsDimmed(fieldName, masksSubNr))
             {
-                var pdm = this[PartsDimming.GetSortIndex(fieldName, masksSubNr)];
+                PartsDimming pdm;
+                if (!TryGetValue(PartsDimming.GetSortIndex(fieldName, masksSubNr), out pdm)) pdm = this[PartsDimming.GetSortIndex(fieldName, null)];
                 // The row is deleted before the cache entry is removed.
                 pdm.DBDelete();
                 Remove(pdm);
