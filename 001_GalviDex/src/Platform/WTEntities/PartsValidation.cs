@@ -48,6 +48,7 @@ namespace GalviDex.Platform.WTEntities
                     _masksSub = new MasksSub(WTDP, MasksSubNr.Value);
                     _masksSub.FillData();
                 }
+                else _masksSub = null;
                 return _masksSub;
             }
         }
