@@ -41,7 +41,7 @@ namespace GalviDex.Platform.WTEntities
             set
             {
                 _LocationTypeId = value;
-                locationType = locationType ?? new LocationTypeEntity(_LocationTypeId);
+                locationType = new LocationTypeEntity(_LocationTypeId);
                 locationType.FillData(true);
                 OnPropertyChanged(nameof(LocationTypeId));
             }
