@@ -108,7 +108,7 @@ namespace GalviDex.Platform.WTEntities
             }
             
             isMultiSite = dt.Rows.Count > 1;
-            if (!isMultiSite)
+            if (!isMultiSite && dt.Rows.Count > 0)
             {
                 log.Info("The only default site is found, assigning all existing user roles to");
                 var nr = new Site(wtdp, dt.Rows[0].Field<int>("Nr"));
@@ -434,7 +434,7 @@ namespace GalviDex.Platform.WTEntities
         {
             get
             {
-                var res = Convert.ToInt32(WTDataProvider.GetDefaultInstance().ExecuteScalar("SELECT COUNT(PartID) FROM Actions GROUP BY PartID"));
+                var res = Convert.ToInt32(WTDataProvider.GetDefaultInstance().ExecuteScalar("SELECT COUNT(*) FROM (SELECT PartID FROM Actions GROUP BY PartID) AS P"));
                 return res;
             }
         }
