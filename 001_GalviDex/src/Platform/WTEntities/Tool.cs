@@ -172,7 +172,7 @@ namespace GalviDex.Platform.WTEntities
 
         public static float GetSize(int toolNr) => (float)(WTDataProvider.GetDefaultInstance().ExecuteScalar($"SELECT TOP 1 [Size] FROM Tools WHERE Nr = {toolNr}") ?? 0f);
 
-        public static TimeSpan GetToolLife(int toolNr) => DBFieldTimeSpan.GetFromDBValue((float)WTDataProvider.GetDefaultInstance().ExecuteScalar($"SELECT TOP 1 [ToolLife] FROM Tools WHERE Nr = {toolNr}"));
+        public static TimeSpan GetToolLife(int toolNr) => WTDataProvider.GetDefaultInstance().ExecuteScalar($"SELECT TOP 1 [ToolLife] FROM Tools WHERE Nr = {toolNr}") is float toolLife ? DBFieldTimeSpan.GetFromDBValue(toolLife) : default(TimeSpan);
         public string SettingName() => "ActiveToolNr";
     }
 }
