@@ -548,30 +548,30 @@ namespace GalviDex.Platform.WTEntities
 			if (hasToBeFree)
 				sqlAdd = "AND ToolDuplos.Id IS NULL ";	//Only free places, an empty tool or no tool place
 			string sql = "SELECT * FROM ( " +
-						"SELECT MStockSections.LocationId, LocationPlaces.Id AS PlaceId, DefDuploNr, DefTool FROM (ToolDuplos RIGHT JOIN (LocationPlaces INNER JOIN " +
+						"SELECT MStockSections.LocationId, LocationPlaces.Id AS PlaceId, DefDuploNr, DefTool, 0 AS Prio FROM (ToolDuplos RIGHT JOIN (LocationPlaces INNER JOIN " +
 						"(Locations AS MStockSections INNER JOIN (Locations AS MLocation INNER JOIN Locations AS MStock ON MLocation.StorageLocationId = MStock.LocationId) " +
 						"ON MStockSections.UpLocationId = MStock.LocationId) ON LocationPlaces.LocationId = MStockSections.LocationId) " +
 						"ON ToolDuplos.CurPlace = LocationPlaces.Id) " +
 						"WHERE MLocation.LocationId=@MachineLId AND (LocationPlaces.DefDuploNr=@UDuploNr AND LocationPlaces.DefTool=@UToolNr) " + sqlAdd +
 					") AS Select1 UNION ( " +
-						"SELECT ToolCribStockSections.LocationId, LocationPlaces.Id AS PlaceId, DefDuploNr, DefTool FROM (ToolDuplos RIGHT JOIN (LocationPlaces INNER JOIN " +
+						"SELECT ToolCribStockSections.LocationId, LocationPlaces.Id AS PlaceId, DefDuploNr, DefTool, 0 AS Prio FROM (ToolDuplos RIGHT JOIN (LocationPlaces INNER JOIN " +
 						"(Locations AS ToolCribStockSections INNER JOIN (Locations AS ToolCribStocks INNER JOIN (Locations AS MLocation INNER JOIN Locations AS ToolCrib ON MLocation.ToolCribId = ToolCrib.LocationId) " +
 						"ON ToolCribStocks.UpLocationId = ToolCrib.LocationId) ON ToolCribStockSections.UpLocationId = ToolCribStocks.LocationId) " +
 						"ON LocationPlaces.LocationId = ToolCribStockSections.LocationId) ON ToolDuplos.CurPlace = LocationPlaces.Id) " +
 						"WHERE MLocation.LocationId=@MachineLId AND (LocationPlaces.DefDuploNr=@UDuploNr AND LocationPlaces.DefTool=@UToolNr) " + sqlAdd +
 					") UNION ( " +
-						"SELECT MStockSections.LocationId, LocationPlaces.Id AS PlaceId, DefDuploNr, DefTool FROM (ToolDuplos RIGHT JOIN (LocationPlaces INNER JOIN " +
+						"SELECT MStockSections.LocationId, LocationPlaces.Id AS PlaceId, DefDuploNr, DefTool, 1 AS Prio FROM (ToolDuplos RIGHT JOIN (LocationPlaces INNER JOIN " +
 						"(Locations AS MStockSections INNER JOIN (Locations AS MLocation INNER JOIN Locations AS MStock ON MLocation.StorageLocationId = MStock.LocationId) " +
 						"ON MStockSections.UpLocationId = MStock.LocationId) ON LocationPlaces.LocationId = MStockSections.LocationId) " +
 						"ON ToolDuplos.CurPlace = LocationPlaces.Id) " +
 						"WHERE MLocation.LocationId=@MachineLId AND (LocationPlaces.DefTool=@UToolNr) " + sqlAdd +
 					") UNION ( " +
-						"SELECT ToolCribStockSections.LocationId, LocationPlaces.Id AS PlaceId, DefDuploNr, DefTool FROM (ToolDuplos RIGHT JOIN (LocationPlaces INNER JOIN " +
+						"SELECT ToolCribStockSections.LocationId, LocationPlaces.Id AS PlaceId, DefDuploNr, DefTool, 1 AS Prio FROM (ToolDuplos RIGHT JOIN (LocationPlaces INNER JOIN " +
 						"(Locations AS ToolCribStockSections INNER JOIN (Locations AS ToolCribStocks INNER JOIN (Locations AS MLocation INNER JOIN Locations AS ToolCrib ON MLocation.ToolCribId = ToolCrib.LocationId) " +
 						"ON ToolCribStocks.UpLocationId = ToolCrib.LocationId) ON ToolCribStockSections.UpLocationId = ToolCribStocks.LocationId) " +
 						"ON LocationPlaces.LocationId = ToolCribStockSections.LocationId) ON ToolDuplos.CurPlace = LocationPlaces.Id) " +
 						"WHERE MLocation.LocationId=@MachineLId AND (LocationPlaces.DefTool=@UToolNr) " + sqlAdd +
-					") ORDER BY DefDuploNr DESC, DefTool ASC;";
+					") ORDER BY Prio ASC, DefDuploNr DESC, DefTool ASC;";
 			DataTable dt = WTDP.OpenDataTable(sql, new[] { "@MachineLId", "@UDuploNr", "@UToolNr" }, new object[] { fromMachineLocation, DuploNr, ToolNr });
 			if (dt.Rows.Count > 0)
 			{
