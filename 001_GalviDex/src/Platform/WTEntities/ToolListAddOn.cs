@@ -106,11 +106,11 @@ namespace GalviDex.Platform.WTEntities
         /// <summary>
         /// Returns maximum position value which equals to the count of records.
         /// </summary>
-        /// <returns>Maximum position value for the tool list given by the current Nr, or 0 if there is none.</returns>
+        /// <returns>Maximum position value for the tool list given by the current ToolListNr, or 0 if there is none.</returns>
         public int GetMaxPos()
         {
             return (int)(WTDataProvider.GetDefaultInstance().ExecuteScalar(
-                string.Format("SELECT Max(Pos) FROM ToolListAddOn GROUP BY ToolListNr HAVING ToolListNr={0}", this.Nr)) ?? 0);
+                string.Format("SELECT Max(Pos) FROM ToolListAddOn GROUP BY ToolListNr HAVING ToolListNr={0}", ToolListNr)) ?? 0);
         }
 
         #endregion Iterate references
