@@ -181,7 +181,7 @@ namespace GalviDex.Platform.WTEntities
         {
             string[] fldsArray = line.Trim().Split(new[] { ',', '=' }, StringSplitOptions.RemoveEmptyEntries);
 
-            wtle.Initialize(fldsArray[0].Trim(), fldsArray[1].Trim(), fldsArray[2].Trim(), fldsArray[3].Trim(), "", 0);
+            wtle.Initialize(fldsArray[0].Trim(), fldsArray[1].Trim(), fldsArray[2].Trim(), fldsArray.Length > 3 ? fldsArray[3].Trim() : "", "", 0);
             // checking if the complete key is given ("app,obj,name=caption" or only ("app,obj,name"))
             // then it is an update only. So, we must do select first to retrieve existing caption, tooltip and helpcontextid
             try
