@@ -161,7 +161,7 @@ namespace GalviDex.Platform.WTEntities
 
     public string NCFolderName => ncFolder?.Name ?? "";
     public string NCFolderDescript1 => ncFolder?.Descript1 ?? "";
-    public int NCFolderNCMachineNr => ncFolder.NCMachineNr;
+    public int NCFolderNCMachineNr => ncFolder?.NCMachineNr ?? 0;
 
     [DBFieldLong]
     public double Effort { get => _Effort; set => SetField(ref _Effort, value, nameof(Effort)); }
