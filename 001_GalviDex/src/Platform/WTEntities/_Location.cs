@@ -156,6 +156,7 @@ namespace GalviDex.Platform.WTEntities
       }
       set
       {
+        if (value == null) { LocationPic = null; return; }
         var mStream = new MemoryStream();
         value.Save(mStream, ImageFormat.Jpeg);
         LocationPic = mStream.ToArray();
