@@ -723,7 +723,7 @@ namespace GalviDex.Platform
         {
             if (CurrentEntity != null)
             {
-                if ((MsgDelete == 0) || (ShowResultMessageBox(WTTechLang.GetMsgSafe(7, "Delete this record?")) == DialogResult.OK))
+                if ((MsgDelete == 0) || (ShowResultMessageBox(MsgDelete != 7 ? WTLang.GetMsgSafe(MsgDelete, "Delete this record?") : WTTechLang.GetMsgSafe(7, "Delete this record?")) == DialogResult.OK))
                 {
                     DeleteData();
                     UpdateLastRevisionOnButton();
@@ -733,7 +733,7 @@ namespace GalviDex.Platform
 
         protected virtual void HandleNewButtonClick()
         {
-            if ((MsgCreate == 0) || (ShowResultMessageBox(2, "Create new record?") == DialogResult.OK))
+            if ((MsgCreate == 0) || (ShowResultMessageBox(MsgCreate, "Create new record?") == DialogResult.OK))
             {
                 SaveCurrentEntity();
                 AddNewEntity(GetEntityInstance());
