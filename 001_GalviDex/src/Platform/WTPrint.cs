@@ -102,7 +102,7 @@ namespace GalviDex.Platform
             object k;
 
             WTDIDListEntry idEntry = new WTDIDListEntry(wtdp);
-            idEntry.DBDeleteAll();
+            if (loadIntoDB) idEntry.DBDeleteAll();
 
             var idList = new List<object>(dgv.Counter);
 
