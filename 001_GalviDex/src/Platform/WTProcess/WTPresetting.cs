@@ -24,6 +24,8 @@ namespace GalviDex.Platform.WTProcess
                 frm.DataChanged += PresetSelected;
                 frm.BringToFront();
                 frm.ShowDialog();
+                frm.DataChanged -= PresetSelected;
+                frm.Dispose();
             }
         }
 
