@@ -11,6 +11,7 @@ namespace GalviDex.Platform
     {
         protected WTTechForm()
         {
+            InitializeComponent();
             
         }
 
