@@ -74,7 +74,14 @@ namespace GalviDex.Platform {
 			this._model.IsNoLogin = ((CheckBox) sender).Checked;
 			// The service recomputes the model after the flag changes, and its result replaces the
 			// field.
-			this._model = _userService.Refresh(this._model);
+			var refreshed = _userService.Refresh(this._model);
+			if (!ReferenceEquals(refreshed, this._model)) {
+				this._model = refreshed;
+				foreach (Control control in new Control[] { this.txtName, this.chkNoLogin, this.txtNewPwd, this.txtRepeatPwd, this.lblPWDNoMatch }) {
+					control.DataBindings.Clear();
+				}
+				WTForms.BindControls(this._model, this.BindingFormats);
+			}
 		}
 	}
 }
