@@ -25,13 +25,15 @@ namespace GalviDex.Platform
         {
             // frmRoles is resolved through LanriNorApp with no extra parameters and shown modally,
             // so this menu is blocked until it closes.
-            LanriNorApp.GetInstance<frmRoles>(new Ninject.Parameters.IParameter[0]).ShowDialog();
+            using (frmRoles frm = LanriNorApp.GetInstance<frmRoles>(new Ninject.Parameters.IParameter[0]))
+                frm.ShowDialog();
         }
 
         private void btnRoleRights_Click(object sender, EventArgs e)
         {
             // Same pattern as btnUserRoles_Click, for frmRoleRights.
-            LanriNorApp.GetInstance<frmRoleRights>(new Ninject.Parameters.IParameter[0]).ShowDialog();
+            using (frmRoleRights frm = LanriNorApp.GetInstance<frmRoleRights>(new Ninject.Parameters.IParameter[0]))
+                frm.ShowDialog();
         }
 
         private void btnClose_Click(object sender, EventArgs e)
