@@ -174,7 +174,8 @@ namespace GalviDex.Platform
             // With keepSelectedIndex false, a role change selects the first entry of each user
             // list, or null when a list is empty.
             _model.SelectedRole = (RoleItemModel)((ListBox)sender).SelectedItem;
-            ReloadLists(_model.SelectedRole.UserRoleId, false);
+            if (_model.SelectedRole != null)
+                ReloadLists(_model.SelectedRole.UserRoleId, false);
         }
 
         /// <summary>
