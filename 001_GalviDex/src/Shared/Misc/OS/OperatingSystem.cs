@@ -14,11 +14,13 @@ namespace GalviDex.Shared.Misc.OS
         {
             try
             {
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_OperatingSystem");
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_OperatingSystem"))
+                using (ManagementObjectCollection results = searcher.Get())
+                {
                 uint version = 0, subVersion = 0, buildNumber = 0;
-                if (searcher.Get().Count != 1)
+                if (results.Count != 1)
                     throw new FormatException();
-                foreach (ManagementObject os in searcher.Get())
+                foreach (ManagementObject os in results)
                 {
                     string[] versions = os["Version"].ToString().Split('.');
                     if (versions.Length != 3)
@@ -36,6 +38,7 @@ namespace GalviDex.Shared.Misc.OS
                     SubVersion = subVersion,
                     BuildNumber = buildNumber
                 };
+                }
             }
             catch
             {
