@@ -1036,7 +1036,7 @@ namespace GalviDex.Base
 			}
 			if (customSQL.Length == 0)
 			{
-				if (fields.Length == 0)
+				if (fields == "*")
 				{
 					sql = "INSERT INTO {1} SELECT {2} FROM {0}";
 				}
