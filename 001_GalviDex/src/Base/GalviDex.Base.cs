@@ -1390,9 +1390,14 @@ namespace GalviDex.Base
 			if (conn == null)
 			{
 				conn = GetConnection();
-				DataRow sch = GetFieldProperties(cmd, conn);
-				ReleaseConnection(conn);
-				return sch;
+				try
+				{
+					return GetFieldProperties(cmd, conn);
+				}
+				finally
+				{
+					ReleaseConnection(conn);
+				}
 			}
 			else
 			{
