@@ -1,7 +1,7 @@
 -- WTData.mdb: the back-end file (SQLite stand-in for the Access/Jet back-end), reached from
 -- LanriNor.mde through its WTData link. Made by stubs/jet/makedb.sh:
 --     sqlite3 <dir>/WTData.mdb < 001_GalviDex/db/WTData.sql
--- Only the tables the jobs J0-J21 (shared/JOBS.md) read or write, with the columns that the
+-- Only the tables the program's jobs read or write, with the columns that the
 -- entities map ([DBField...] properties, src/Platform/WTEntities, src/Platform/Logistics) and
 -- that the list queries, facades and settings classes name.
 -- Types as Jet declares them: TEXT(n) Text, LONGTEXT Memo, INTEGER Long, SMALLINT Integer,
@@ -32,7 +32,7 @@ CREATE TABLE WTData (
 INSERT INTO WTData (MainVersion, Version, Release, [Language]) VALUES (1, 0, '2024-01-01 00:00:00', 'en-US');
 
 -- ======================================================================================
--- Users, roles, rights, sites, licences (J0-J4, J10, J14)
+-- Users, roles, rights, sites, licences
 -- ======================================================================================
 
 -- Entity AppUser (AppUserId Autonumber, Name, PHash); AppUsers.cs:12, AppUserRoleUsers.cs:12.
@@ -128,7 +128,7 @@ CREATE TABLE AppUserSelections (
 );
 
 -- ======================================================================================
--- Per-session ID lists (Platform/WTEntities/WTID.cs): print/report (J13), export (J15)
+-- Per-session ID lists (Platform/WTEntities/WTID.cs): print/report, export
 -- ======================================================================================
 
 -- Entity WTDIDListEntry: ID is the listed item's key, so it repeats across sessions (WTGUID): no PK.
@@ -151,7 +151,7 @@ CREATE TABLE WTDNCTextFile (
 );
 
 -- ======================================================================================
--- Logistics: accounts, actions, stock (J15 logistics setup, J16 accounts and actions)
+-- Logistics: accounts, actions, stock (logistics setup, accounts and actions)
 -- ======================================================================================
 
 -- Entity Account (WTEntity, identity Nr).
@@ -243,7 +243,7 @@ CREATE TABLE SiteParts (
 );
 
 -- ======================================================================================
--- Parts (components): stock (J15, J16), catalog import (J17)
+-- Parts (components): stock, catalog import
 -- ======================================================================================
 
 -- Union of the Parts entities (Part, ToolAndPartBase, PartData, PartPrice, PartCutter, ...).
@@ -370,7 +370,7 @@ CREATE TABLE Parts (
 );
 
 -- ======================================================================================
--- Materials (J8, J9), material classification and the class picker (J9, J12 ClassSearch)
+-- Materials, material classification and the class picker (ClassSearch)
 -- ======================================================================================
 
 -- MatGroupsDGV (LanriNorForms.cs:198); catalog import keeps Nr.
@@ -419,7 +419,7 @@ CREATE TABLE Materials (
     [User]                 TEXT(20) COLLATE NOCASE
 );
 
--- Entity NoteTools (NoteBase: Nr = the tool's Nr, NoteText), written by WTEntityForm.EditNote (J8).
+-- Entity NoteTools (NoteBase: Nr = the tool's Nr, NoteText), written by WTEntityForm.EditNote.
 CREATE TABLE NoteTools (
     Nr                     INTEGER PRIMARY KEY,
     NoteText               LONGTEXT COLLATE NOCASE
@@ -448,7 +448,7 @@ CREATE TABLE Classes (
 
 -- ======================================================================================
 -- Catalog data: owners, groups, pictures, match codes, masks, part defaults
--- (J7 experts, J11 part defaults, J12 pickers, J17 catalog import, J18 pictures)
+-- (experts, part defaults, pickers, catalog import, pictures)
 -- ======================================================================================
 
 -- Entity Owner/OwnerBase (NoAutoKey: Nr inserted, 1 = the maker); experts: Owner.Expert<>0
@@ -627,7 +627,7 @@ CREATE TABLE PartsDimming (
 );
 
 -- ======================================================================================
--- Presetting (J12: WTPresetting.Start reads the tool list and its machine's PresetFileDef)
+-- Presetting (WTPresetting.Start reads the tool list and its machine's PresetFileDef)
 -- ======================================================================================
 
 -- Entity ToolListBase (Platform/WTEntities/ToolList.cs: WTEntity, identity Nr; Ident, Descript,
@@ -682,7 +682,7 @@ CREATE TABLE Machines (
 );
 
 -- ======================================================================================
--- NC object types: their icons (J18, NCObjectTypeBase.cs:303)
+-- NC object types: their icons (NCObjectTypeBase.cs:303)
 -- ======================================================================================
 
 -- Entity NCObjectTypeBase (Nr Autonumber).
@@ -706,7 +706,7 @@ CREATE TABLE NCObjectTypes (
 );
 
 -- ======================================================================================
--- Cutting data (J21: the TopSolid CAM data store lists the program's cut data)
+-- Cutting data (the TopSolid CAM data store lists the program's cut data)
 -- ======================================================================================
 
 -- Entity CutData/PartCutData/ToolCutData (WTEntity, identity Nr); [Time] holds seconds.
@@ -892,8 +892,8 @@ INSERT INTO MatGroups2 (Nr, Pos, Description, MatGroup1Nr) VALUES (1, 1, 'Unallo
 INSERT INTO MatClasses (Nr, MatGroup2Nr, Pos, Description, Quality, DMC) VALUES (1, 1, 1, 'Unalloyed steel', 'C < 0.25 %', '111');
 INSERT INTO Materials (Nr, MatClassNr, Description, Quality, StNr, DIN) VALUES (1, 1, 'Case-hardening steel', 'C15', '1.0401', 'C15');
 -- A second group 2 and class (DMC '121') for the class combo and the classification browse, a material
--- with a User entry for "mine only" (J8, J9), and the classification that ClassSearch browses
--- (ClassGroups1 -> ClassGroups2 -> Classes, J9).
+-- with a User entry for "mine only", and the classification that ClassSearch browses
+-- (ClassGroups1 -> ClassGroups2 -> Classes).
 INSERT INTO MatGroups2 (Nr, Pos, Description, MatGroup1Nr) VALUES (2, 2, 'Alloyed steel', 1);
 INSERT INTO MatClasses (Nr, MatGroup2Nr, Pos, Description, Quality, DMC) VALUES (2, 2, 1, 'Tempering steel', '42CrMo4', '121');
 INSERT INTO Materials (Nr, MatClassNr, Description, Quality, StNr, DIN, [User]) VALUES (2, 2, 'Tempering steel', '42CrMo4', '1.7225', '42CrMo4', 'Admin');
@@ -908,7 +908,7 @@ INSERT INTO Classes (Nr, Name, Comment, ClassGroup2Nr) VALUES (2, 'End mills', N
 INSERT INTO Owner (Nr, Description, OName, Expert) VALUES (2, 'Demo tool supplier', 'DemoSupplier', -1);
 INSERT INTO Owner (Nr, Description, OName, Expert) VALUES (3, 'Other tool supplier', 'OtherSupplier', -1);
 
--- Cut data for J21 (the TopSolid CAM plug-in lists them): metric (Metric 0), of the material class
+-- Cut data (the TopSolid CAM plug-in lists them): metric (Metric 0), of the material class
 -- and material above; S = Vc*1000/(pi*DM), F = fz*Teeth*S, as CutData.Calc makes them.
 INSERT INTO CoolentTypes (Nr, CoolentType) VALUES (1, 'Emulsion');
 INSERT INTO CoolentTypes (Nr, CoolentType) VALUES (2, 'Compressed air');
@@ -921,7 +921,7 @@ INSERT INTO CutData (Nr, MaterialNr, MatClassNr, CoolentType, TypeOfCut, Vc, ap,
 INSERT INTO CutData (Nr, MaterialNr, MatClassNr, CoolentType, TypeOfCut, Vc, ap, ae, DM, fz, Teeth, S, F, P, L, tc, Metric, [Time], Rem)
     VALUES (3, 1, 1, 2, 1, 250, 2, 40, 50, 0.15, 5, 1592, 1194, 0, 0, 0, 0, 0, 'Face mill D50');
 
--- Masks and sub-masks (J11 part defaults, J12 MaskSelectForm/MaskSubSelectForm). Sub-mask '00' of a
+-- Masks and sub-masks (part defaults, MaskSelectForm/MaskSubSelectForm). Sub-mask '00' of a
 -- mask is the mask itself: its picture stands for the mask (MaskSelectForm.cs:70). The pictures are
 -- PNG files, as the CAD component's stand-in (stubs/com) shows them.
 INSERT INTO Masks (Nr, Code, [Text]) VALUES (1, 'DRL', 'Drills');
@@ -932,7 +932,7 @@ INSERT INTO MasksSub (Nr, MaskNr, MasksSubCode, MasksSubPic) VALUES (3, 1, '02',
 INSERT INTO MasksSub (Nr, MaskNr, MasksSubCode, MasksSubPic) VALUES (4, 2, '00', X'89504e470d0a1a0a0000000d49484452000000780000003c08030000009a738e9a00000018504c5445ffffffe2e2e26f6f6f0000005c5c5cd3d3d33030302828282d5ea8c50000006d4944415458c3edd73b0ec0200c0451707ef7bf315542bb918c36907907602acbb81400005652435573c3b1a9223bbc6b06840f05e1af84f5e1b89d39617d38baa4b0381c8f2b2d2c3dd311264c9830e13f855ddbc9b48f6d3f90f766ffec1196c2aedbc9742ddaee6300c0e21a56a3288fc93daa7f0000000049454e44ae426082');
 INSERT INTO MasksSub (Nr, MaskNr, MasksSubCode, MasksSubPic) VALUES (5, 2, '01', X'89504e470d0a1a0a0000000d49484452000000780000003c08030000009a738e9a0000007e504c5445fffffff9f9f9dbdbdbb5b5b59191917878786f6f6ff3f3f3aeaeae3e3e3d000000ebebeb060604403d255f5b3768643dfbfbfb726d42c3bb71e7dd86f0e68cdfdfdf1d1c1caaa363ebe189c1c1c1948e56ede38a13120bd2c97a1c1c1ce2e2e26a6a6a69643d66613bf8f8f85a56344a472b3b3922312f1c2d2c1ae7dd87b1fa523c000001774944415458c3ed987d6f8230108751de7f0202ad80023ae7defcfe5f70d52d735bb42d8e7a66e9f31721973eb9b4bdb6e738168bc572074ca6aee707bee74e2737b486518c137114de463bf38fbe24cde6599a1cbffd99796dee1d4c45c9f807ac2c0e3fbcdcb07751895ceb867fa7a945ded5c2a87729925bb5fc37ed4afc5f1af4ba40d7f373f41de09acc3765fc3c2c3597f342781b7e894698cdcc73be46c7f8655887756e422cf651cf65f4625719f0cec47ae672c4da5654924d309c0724ad42dc26f0e5e200d750731535102ac4dba10871a3143740a4122b07f98910171a6105e291c58f40a9115602bb71c54f00d30863c0745cf13312adb8445eb1878b5f906ac5a5f21a325cfc8a4c2b2e93efe4e1e237ccb5e2b608fe49c664734cb6aac9f63159e51aaf56539d4e44e731d90de41a46b9735d05d52dd3c92be5bdbaca4d88c95e12746f27bad722ddfb58d211589bed089c7a20fb4febfe463d1087aceb7380a8cf7564f7d5d9dbfd7d308bc572ffbc033900afa4ddc3656d0000000049454e44ae426082');
 
--- A catalog owner with one group (J12 SelectOwnerForm: OwnersForCatalogs lists owners that have groups;
+-- A catalog owner with one group (SelectOwnerForm: OwnersForCatalogs lists owners that have groups;
 -- Groups.ID = OwnerNr*65536+Nr).
 INSERT INTO Owner (Nr, Description, OName, ODate) VALUES (10, 'Demo catalog', 'DemoCatalog', '2024-01-01 00:00:00');
 INSERT INTO Groups (ID, OwnerNr, Nr, GroupID, Pos, Name1, Active, UpperGroup) VALUES (655361, 10, 1, NULL, 1, 'Drills', -1, -1);

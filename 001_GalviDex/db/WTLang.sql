@@ -30,7 +30,7 @@ CREATE TABLE Translations (
 -- Captions: form titles and controls whose designer text is only a placeholder ("/T" tag)
 -- ---------------------------------------------------------------------------------------------
 
--- J1 ChangePassword (ChangePassword.Designer.cs)
+-- ChangePassword (ChangePassword.Designer.cs)
 INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'ChangePassword', 'Change password', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'cmtOldPwd', 'Old password', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'cmtNewPwd', 'New password', '', NULL);
@@ -39,7 +39,7 @@ INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'lblPWDNoMatch', 'Wron
 INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'btnOk', 'OK', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangePassword', 'btnCancel', 'Cancel', '', NULL);
 
--- J2 ChangeUser (Controls/ChangeUser.cs, a ChangePassword named ChangeUser)
+-- ChangeUser (Controls/ChangeUser.cs, a ChangePassword named ChangeUser)
 INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'ChangeUser', 'Change user', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'cmtUserName', 'User name', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'chkChangePwd', 'Change password', '', NULL);
@@ -51,21 +51,21 @@ INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'lblPWDNoMatch', 'Wrong pa
 INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'btnOk', 'OK', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ChangeUser', 'btnCancel', 'Cancel', '', NULL);
 
--- J2 frmAddUser (frmAddUser.Designer.cs)
+-- frmAddUser (frmAddUser.Designer.cs)
 INSERT INTO Translations VALUES ('WTT', 'frmAddUser', 'lblName', 'Name', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'frmAddUser', 'chkNoLogin', 'No login', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'frmAddUser', 'cmtNewPwd', 'Password', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'frmAddUser', 'cmtRepeatPwd', 'Repeat password', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'frmAddUser', 'lblPWDNoMatch', 'The passwords do not match.', '', NULL);
 
--- J2/J3 frmRoles, frmRolesAdd, J4 frmRoleRights
+-- frmRoles, frmRolesAdd, frmRoleRights
 INSERT INTO Translations VALUES ('WTT', 'frmRoles', 'btnUNew', 'New...', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'frmRoles', 'btnUChange', 'Change...', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'frmRoles', 'btnUDelete', 'Delete', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'frmRolesAdd', 'frmRolesAdd', 'New user role', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'frmRoleRights', 'frmRoleRights', 'Role rights', '', NULL);
 
--- J5 SetSentinelServer
+-- SetSentinelServer
 INSERT INTO Translations VALUES ('WTT', 'SetSentinelServer', 'SetSentinelServer', 'Licence server', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'SetSentinelServer', 'rbtLocal', 'Local licence', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'SetSentinelServer', 'rbtBackup', 'Backup server (sentinel.lanrinor.com)', '', NULL);
@@ -73,20 +73,20 @@ INSERT INTO Translations VALUES ('WTT', 'SetSentinelServer', 'rbtServer', 'Licen
 INSERT INTO Translations VALUES ('WTT', 'SetSentinelServer', 'btnOK', 'OK', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'SetSentinelServer', 'btnCancel', 'Cancel', '', NULL);
 
--- J7 ExpertSelectForm: its title is read with GetEntry(Name, Name), which throws when missing.
+-- ExpertSelectForm: its title is read with GetEntry(Name, Name), which throws when missing.
 INSERT INTO Translations VALUES ('WTT', 'ExpertSelectForm', 'ExpertSelectForm', 'Expert selection', '', NULL);
 
--- J8 EditMaterialForm, J9 MaterialForm: titles read with GetEntry(Name, Name) (must exist).
+-- EditMaterialForm, MaterialForm: titles read with GetEntry(Name, Name) (must exist).
 INSERT INTO Translations VALUES ('WTT', 'EditMaterialForm', 'EditMaterialForm', 'Materials', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'EditMaterialForm', 'rbpSearch', 'Search', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'MaterialForm', 'MaterialForm', 'Select material', '', NULL);
 
--- J8 "Enter ID" box (WTMasterDataForm.cs:150, WTInputBoxForm.cs:68-69)
+-- "Enter ID" box (WTMasterDataForm.cs:150, WTInputBoxForm.cs:68-69)
 INSERT INTO Translations VALUES ('OBRETIX', 'Msg', '111', 'Enter ID', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'WTInputBoxForm', 'btnOK', 'OK', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'WTInputBoxForm', 'btnCancel', 'Cancel', '', NULL);
 
--- J12 pickers: MaskSelectForm, MaskSubSelectForm, ClassSearch
+-- pickers: MaskSelectForm, MaskSubSelectForm, ClassSearch
 INSERT INTO Translations VALUES ('WTT', 'MaskSelectForm', 'MaskSelectForm', 'Mask selection', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'MaskSelectForm', 'btnOK', 'OK', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'MaskSelectForm', 'btnCancel', 'Cancel', '', NULL);
@@ -94,7 +94,7 @@ INSERT INTO Translations VALUES ('WTT', 'MaskSubSelectForm', 'btnOK', 'OK', '', 
 INSERT INTO Translations VALUES ('WTT', 'MaskSubSelectForm', 'btnCancel', 'Cancel', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'ClassSearch', 'lbl_Lbos', 'Class group, subgroup and class', '', NULL);
 
--- J0 start-up warnings: SOMessageBox and DBSizeCheckSOMessageBox (both named SOMessageBox)
+-- start-up warnings: SOMessageBox and DBSizeCheckSOMessageBox (both named SOMessageBox)
 INSERT INTO Translations VALUES ('WTT', 'SOMessageBox', 'SOMessageBox', 'Note', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'SOMessageBox', 'lblNoDisp', 'Do not show this message again', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'SOMessageBox', 'btnClose', 'Close', '', NULL);
@@ -103,53 +103,53 @@ INSERT INTO Translations VALUES ('WTT', 'SOMessageBox', 'btnClose', 'Close', '',
 -- Messages (WTT = WTApplication.WTLang / WTLanguage.GetInstance("WTT"))
 -- ---------------------------------------------------------------------------------------------
 
--- J8 record buttons of WTEntityForm (MsgCreate 2, MsgCopy 4, MsgDelete 7; errors 3, 314)
+-- record buttons of WTEntityForm (MsgCreate 2, MsgCopy 4, MsgDelete 7; errors 3, 314)
 INSERT INTO Translations VALUES ('WTT', 'Msg', '002', 'Create a new record?', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '003', 'An error occurred while adding a new record.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '004', 'Copy this record?', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '007', 'Delete this record?', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '314', 'An error occurred while saving the record.', '', NULL);
 
--- J7 expert not found on disk (WTFile.cs:11)
+-- expert not found on disk (WTFile.cs:11)
 INSERT INTO Translations VALUES ('WTT', 'Msg', '013', 'Not installed:', '', NULL);
 
--- J10 sites (Site.cs:71, SiteForm.cs:60-80); 093 is followed by the new number
+-- sites (Site.cs:71, SiteForm.cs:60-80); 093 is followed by the new number
 INSERT INTO Translations VALUES ('WTT', 'Msg', '093', 'New site ', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '094', 'A site named ''{0}'' already exists.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '095', 'You already have the maximum number of sites your licence allows.', '', NULL);
 
--- J12 owner list of SelectOwnerForm (OwnerBase.cs:50-52)
+-- owner list of SelectOwnerForm (OwnerBase.cs:50-52)
 INSERT INTO Translations VALUES ('WTT', 'Msg', '140', 'Symbol only', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '141', 'Release:', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'SelectOwnerForm', 'btnOK', 'OK', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'SelectOwnerForm', 'btnEsc', 'Cancel', '', NULL);
 
--- J16 accounts and actions (WTPart.cs:22, Account/Address/RoleActionAccount default captions,
+-- accounts and actions (WTPart.cs:22, Account/Address/RoleActionAccount default captions,
 -- AccountFacade.cs:55, Action.cs:265)
 INSERT INTO Translations VALUES ('WTT', 'Msg', '186', 'No part has been given.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '187', 'New', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '191', 'No part has this number.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '234', 'To keep using the stock management you need a Professional licence.', '', NULL);
 
--- J0 start-up warnings (SOMessageBox.cs:44-55, DBSizeCheckSOMessageBox.cs:12)
+-- start-up warnings (SOMessageBox.cs:44-55, DBSizeCheckSOMessageBox.cs:12)
 INSERT INTO Translations VALUES ('WTT', 'Msg', '299', 'The licence server <1> answers slowly.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '300', 'The Sentinel driver <1> is out of date. Please install the current driver.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '301', 'The licence software is out of date. Please update it.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '302', 'The {0} database is larger than {1}. Please consider moving it to {2}.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '337', 'Stock values do not match the history. Fix them?', '', NULL);
 
--- J14 licences (LicenseFacade.cs:62-150)
+-- licences (LicenseFacade.cs:62-150)
 INSERT INTO Translations VALUES ('WTT', 'Msg', '309', 'The licence code you entered could not be added.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '310', 'Licence added or updated for\n{0}', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '311', 'Too many wrong licence codes have been entered. Please restart LanriNor.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '312', 'No valid licence information was found on the clipboard.', '', NULL);
 
--- J15 logistics setup (LogisticsSetupAnalysisService.cs:193-201)
+-- logistics setup (LogisticsSetupAnalysisService.cs:193-201)
 INSERT INTO Translations VALUES ('WTT', 'Msg', '350', 'An error occurred while fixing stock values: {0}', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '351', 'Fixing stock values was interrupted by the user.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '352', 'Check finished, {0} stock values were fixed.', '', NULL);
 
--- J17 catalog import progress and question (Catalog.MSSQLTarget.cs:53-189)
+-- catalog import progress and question (Catalog.MSSQLTarget.cs:53-189)
 INSERT INTO Translations VALUES ('WTT', 'Msg', '048', 'Import or update the admin numbers too?', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '420', 'Initialization', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '421', 'Importing {0}', '', NULL);
@@ -161,7 +161,7 @@ INSERT INTO Translations VALUES ('WTT', 'Msg', '428', 'pictures', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '429', 'new LanriNor AG pictures', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '435', 'masks', '', NULL);
 
--- J7 expert missing, J2/J3 users and roles (Base/MsgNames.cs; frmRoles, frmRolesAdd, frmAddUser).
+-- expert missing, users and roles (Base/MsgNames.cs; frmRoles, frmRolesAdd, frmAddUser).
 -- 403 is also what frmAddUser shows for an existing user name (as coded).
 INSERT INTO Translations VALUES ('WTT', 'Msg', '401', 'This expert is not installed. Please ask your tool supplier for the current version.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '403', 'A user role named "<1>" already exists.', '', NULL);
@@ -170,10 +170,10 @@ INSERT INTO Translations VALUES ('WTT', 'Msg', '451', 'Do you really want to del
 INSERT INTO Translations VALUES ('WTT', 'Msg', '452', 'The user Admin cannot be deleted.', '', NULL);
 INSERT INTO Translations VALUES ('WTT', 'Msg', '453', 'The role "<1>" cannot be deleted.', '', NULL);
 
--- J5 the licence server setting did not take effect (SetSentinelServer.cs:78, GetBoxMsg(36))
+-- the licence server setting did not take effect (SetSentinelServer.cs:78, GetBoxMsg(36))
 INSERT INTO Translations VALUES ('WTT', 'Box', '036', 'The licence server could not be changed.', '', NULL);
 
--- J12 presetting tool exit codes (AppLauncher.cs:429-452, WTLanguage.GetInstance("WTPS"))
+-- presetting tool exit codes (AppLauncher.cs:429-452, WTLanguage.GetInstance("WTPS"))
 INSERT INTO Translations VALUES ('WTPS', 'Msg', '001', 'Undefined general error.', '', NULL);
 INSERT INTO Translations VALUES ('WTPS', 'Msg', '002', 'Preset definition\n{0}\nnot found.', '', NULL);
 INSERT INTO Translations VALUES ('WTPS', 'Msg', '003', 'The preset definition could not be read.\n({0})', '', NULL);

@@ -18,9 +18,9 @@ using Xunit;
 namespace GalviDex.Tests
 {
     /// <summary>
-    /// J14 licences, J15 logistics setup, J16 accounts and actions, driven through the program's kernel.
+    /// licences, logistics setup, accounts and actions, driven through the program's kernel.
     /// Each test makes its own rows (numbers by test: 1600.., 1700.., …) with site stock matching their history;
-    /// only the J15 fix test makes a difference, on the highest part ID, because the analysis lists every part
+    /// only the fix test makes a difference, on the highest part ID, because the analysis lists every part
     /// from the first wrong one on.
     /// </summary>
     [Collection("App")]
@@ -29,7 +29,7 @@ namespace GalviDex.Tests
         private const string Refused = "The licence code you entered could not be added.";
         private const string NothingOnClipboard = "No valid licence information was found on the clipboard.";
 
-        // ---------------------------------------------------------------- J14 licences
+        // ---------------------------------------------------------------- licences
 
         [Fact]
         public void J14_InvalidCodeIsRefusedAndOverviewListsTheModulesUnregistered()
@@ -91,7 +91,7 @@ namespace GalviDex.Tests
             }
         }
 
-        // ---------------------------------------------------------------- J15 logistics setup
+        // ---------------------------------------------------------------- logistics setup
 
         [Fact]
         public void J15_StockDifferenceIsFoundAndFixedThenMovementsAreDeleted()
@@ -156,7 +156,7 @@ namespace GalviDex.Tests
             Assert.Equal(file, WTDataExchange.GetRegistry(@"HKEY_CURRENT_USER\Software\LanriNor\LanriNor", "LogisticsExportFile"));
         }
 
-        // ---------------------------------------------------------------- J16 accounts and actions
+        // ---------------------------------------------------------------- accounts and actions
 
         [Fact]
         public void J16_PartBalanceStatementOfTwoActionsAndAnActionUpdated()

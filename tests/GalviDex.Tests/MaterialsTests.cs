@@ -15,7 +15,7 @@ using Xunit;
 
 namespace GalviDex.Tests
 {
-    /// <summary>Jobs J8 (materials), J9 (material and class pickers), J13 (print).</summary>
+    /// <summary>Materials, material and class pickers, print.</summary>
     [Collection("App")]
     public class MaterialsTests
     {

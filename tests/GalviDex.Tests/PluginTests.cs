@@ -10,7 +10,7 @@ using Xunit;
 
 namespace GalviDex.Tests
 {
-    /// <summary>J21: the TopSolid CAM plug-in, driven as the host (stubs/topsolid) drives it.</summary>
+    /// <summary>The TopSolid CAM plug-in, driven as the host (stubs/topsolid) drives it.</summary>
     [Collection("App")]
     public class PluginTests
     {

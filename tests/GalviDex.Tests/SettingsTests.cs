@@ -13,7 +13,7 @@ using Xunit;
 
 namespace GalviDex.Tests
 {
-    /// <summary>Licence server (J5), revision-control settings (J6) and supplier experts (J7).</summary>
+    /// <summary>Licence server, revision-control settings and supplier experts.</summary>
     [Collection("App")]
     public class SettingsTests
     {

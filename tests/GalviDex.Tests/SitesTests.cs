@@ -16,7 +16,7 @@ using Action = System.Action;
 
 namespace GalviDex.Tests
 {
-    /// <summary>J10 sites, J11 part defaults, J12 pickers and the startup warnings' "don't show again".</summary>
+    /// <summary>Sites, part defaults, pickers and the startup warnings' "don't show again".</summary>
     [Collection("App")]
     public class SitesTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GalviDex.Tests
 {
-    /// <summary>Jobs J1-J4: own password, users, roles and their members, role rights.</summary>
+    /// <summary>Own password, users, roles and their members, role rights.</summary>
     [Collection("App")]
     public class UsersTests
     {
@@ -93,7 +93,7 @@ namespace GalviDex.Tests
         [Fact]
         public void J3_RolesAreAddedAndUsersAssignedAndRemoved()
         {
-            var role = AddRole("J3 Role");
+            var role = AddRole("Member Role");
             Assert.Equal("j3_role", role.UserRole);
             int id = AddUser("j3user", "pw");
             Assign(role, id);
