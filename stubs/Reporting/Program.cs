@@ -33,7 +33,7 @@ static class Program
 
     static int Main(string[] args)
     {
-        string line = string.Join(" ", args.Select(a => a.Contains(" ") ? "\"" + a + "\"" : a));
+        string line = string.Join(" ", args.Select(a => a.Contains(" ") ? Regex.Replace(a, "^([/-]\\w+:)?(.*)$", "$1\"$2\"") : a));
         string idList = Arg(line, "id"), location = Arg(line, "location") ?? "", dbPath = Arg(line, "dbpath"), user = Arg(line, "user"), export = Arg(line, "export");
         string folder = location.Substring(location.IndexOf('\\') + 1);
         if (!Tables.TryGetValue(folder, out string table))

@@ -24,7 +24,7 @@ namespace GalviDex.Tests
         /// <summary>A new folder with LanriNor.mde, WTData.mdb and WTLang.mde.</summary>
         public static string MakeDatabase()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "gdx-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "gdx data " + Guid.NewGuid().ToString("N"));
             var p = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(RepoRoot, "stubs", "jet", "makedb.sh")}\" \"{dir}\"") { UseShellExecute = false, RedirectStandardOutput = true });
             p.StandardOutput.ReadToEnd();
             p.WaitForExit();

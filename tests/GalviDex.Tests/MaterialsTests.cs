@@ -257,6 +257,9 @@ namespace GalviDex.Tests
             Assert.Equal("StNr LIKE '*401*'", c.FilterString);
             Assert.Throws<ArgumentException>(() => c.Set("1*7"));
             Assert.Equal("", c.FilterString);
+            var nr = new IntTextCriterion("Nr");
+            nr.Set(" >5");
+            Assert.Equal("Nr >5", nr.FilterString);     // a space before the operator
 
             Assert.True(new MaterialFormResult().IsCancelled);
             Assert.False(new MaterialFormResult(classNr: 2).IsCancelled);

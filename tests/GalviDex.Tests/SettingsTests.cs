@@ -107,7 +107,7 @@ namespace GalviDex.Tests
             string line = File.ReadAllLines(record).Single();
             Assert.Contains("/entity:Tool", line);
             Assert.Contains("/Instance:WTExperts.NET", line);
-            Assert.Contains("LanriNor.mde", line);
+            Assert.Contains($"\"/Database:{WTIO.LanriNorMDEPath}\"", line);   // one argument, though the path has spaces
 
             Assert.False(service.FindFile(other));      // the form says "not installed"
             Assert.False(service.FindFile(model.ExpertItems.First(e => !e.IsVisible)));

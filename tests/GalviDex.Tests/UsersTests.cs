@@ -94,7 +94,7 @@ namespace GalviDex.Tests
         public void J3_RolesAreAddedAndUsersAssignedAndRemoved()
         {
             var role = AddRole("Member Role");
-            Assert.Equal("j3_role", role.UserRole);
+            Assert.Equal("member_role", role.UserRole);
             int id = AddUser("j3user", "pw");
             Assign(role, id);
             Assert.Equal(1, Count($"SELECT COUNT(*) FROM AppUserRoleLinks WHERE AppUserId = {id} AND UserRoleId = {role.UserRoleId}"));
