@@ -64,7 +64,7 @@ namespace GalviDex.Platform.Controls.Search
             + "FROM Actions INNER JOIN Accounts ON Accounts.Nr = Actions.AccountNrFrom WHERE Accounts.AccountTypeNr = 1) AS UnionQuery "
             + "GROUP BY PartID, AccountNr HAVING Sum(PosNegVal) > 0) AS AccountParts "
             + "ON Parts.ID = AccountParts.PartID) "
-            + "ON SiteParts.PartID=Parts.ID) ON Parts.OwnerNr=Owner.Nr) INNER JOIN CutData ON CutData.PartID = Parts.ID{0} "
+            + "ON SiteParts.PartID=Parts.ID) ON Parts.OwnerNr=Owner.Nr) LEFT JOIN CutData ON CutData.PartID = Parts.ID{0} "
             + "ORDER BY KeyWord, Descript, Design, Parts.ID";
 
         public const string MachinesForTools =
