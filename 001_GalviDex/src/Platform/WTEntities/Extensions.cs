@@ -768,7 +768,7 @@ namespace GalviDex.Platform.WTEntities
             try
             {
                 res = WTDP.ExecuteNonQuery(InsertCommand, conn, trans);
-                Changed = res > 0;
+                Changed &= res == 0;
                 newNr = GetLastKey(true, conn, trans, true);   // Nr is a regular field, so no autokey should be asked
             }
             catch (Exception)

@@ -163,7 +163,7 @@ namespace GalviDex.Platform.WTEntities
             try
             {
                 retVal = WTDP.ExecuteNonQuery(InsertCommand, conn, trans);
-                this.Changed = retVal > 0;
+                this.Changed &= retVal == 0;
                 lastkey = ahandler(null, true, conn, trans, true);
             }
             catch (Exception ex)
