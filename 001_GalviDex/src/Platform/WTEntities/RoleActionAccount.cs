@@ -84,12 +84,19 @@ namespace GalviDex.Platform.WTEntities
                 var dt = WTDP.OpenDataTable($"SELECT Nr, Caption FROM RoleActionAccounts WHERE Caption LIKE '{rootCaption?.Replace("'", "''")}%' ORDER BY Caption");
                 if (dt.Rows.Count == 0)
                     return rootCaption;
-                var lastCaption = dt.Rows[dt.Rows.Count - 1].Field<string>("Caption");
-                if (lastCaption == rootCaption)
-                    return $"{rootCaption} 01";
-                int s;
-                if (int.TryParse((lastCaption.Length >= 2) ? lastCaption.Substring(lastCaption.Length - 2) : "", out s))
-                    return $"{rootCaption} {(++s):00}";
+                var rootLength = rootCaption?.Length ?? 0;
+                int max = -1;
+                foreach (DataRow row in dt.Rows)
+                {
+                    var caption = row.Field<string>("Caption");
+                    int s;
+                    if (caption == rootCaption)
+                        max = Math.Max(max, 0);
+                    else if (int.TryParse((caption?.Length > rootLength) ? caption.Substring(rootLength) : "", out s))
+                        max = Math.Max(max, s);
+                }
+                if (max >= 0)
+                    return $"{rootCaption} {(max + 1):00}";
                 return $"{rootCaption} {WTDP.OpenDataTable($"SELECT MAX(Nr) AS MaxNr FROM RoleActionAccounts").Rows[0].Field<int>("MaxNr") + 1}";
 
             }
