@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GalviDex.Tests
 {
-    /// <summary>Jobs J1-J4: own password, users, roles and their members, role rights.</summary>
+    /// <summary>Own password, users, roles and their members, role rights.</summary>
     [Collection("App")]
     public class UsersTests
     {
@@ -93,8 +93,8 @@ namespace GalviDex.Tests
         [Fact]
         public void J3_RolesAreAddedAndUsersAssignedAndRemoved()
         {
-            var role = AddRole("J3 Role");
-            Assert.Equal("j3_role", role.UserRole);
+            var role = AddRole("Member Role");
+            Assert.Equal("member_role", role.UserRole);
             int id = AddUser("j3user", "pw");
             Assign(role, id);
             Assert.Equal(1, Count($"SELECT COUNT(*) FROM AppUserRoleLinks WHERE AppUserId = {id} AND UserRoleId = {role.UserRoleId}"));
