@@ -32,7 +32,7 @@ namespace GalviDex.Tests
         // ---------------------------------------------------------------- licences
 
         [Fact]
-        public void J14_InvalidCodeIsRefusedAndOverviewListsTheModulesUnregistered()
+        public void InvalidCodeIsRefusedAndOverviewListsTheModulesUnregistered()
         {
             var licences = LanriNorApp.GetInstance<ILicenseService>();
             var add = licences.GetModel<LicenseAddModel>();
@@ -54,7 +54,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J14_PastedCodesOfALicenceBlockMustBeValid()
+        public void PastedCodesOfALicenceBlockMustBeValid()
         {
             var licences = LanriNorApp.GetInstance<ILicenseService>();
             var add = licences.GetModel<LicenseAddModel>();
@@ -69,7 +69,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J14_AfterTooManyWrongCodesNoCodeIsCheckedUntilRestart()
+        public void AfterTooManyWrongCodesNoCodeIsCheckedUntilRestart()
         {
             var licences = LanriNorApp.GetInstance<ILicenseService>();
             var add = new LicenseAddModel { IllegalLicenseCount = 5, TxtCode = "WRONG-1" };
@@ -94,7 +94,7 @@ namespace GalviDex.Tests
         // ---------------------------------------------------------------- logistics setup
 
         [Fact]
-        public void J15_StockDifferenceIsFoundAndFixedThenMovementsAreDeleted()
+        public void StockDifferenceIsFoundAndFixedThenMovementsAreDeleted()
         {
             SeedStock(1900);
             Sql("UPDATE SiteParts SET Stock = @Stock, Available = @Available WHERE PartID = @PartID", 12, 12, 1900); // history says 10/6
@@ -119,7 +119,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J15_CompressionFoldsThePeriodsDoneMovementsAndKeepsTheStock()
+        public void CompressionFoldsThePeriodsDoneMovementsAndKeepsTheStock()
         {
             SeedStock(1800, stock: 10, available: 4);
             AddAction(1803, WTActionTypes.Issue, 1800, 1801, 1800, 2, WTActionStates.Done, new DateTime(2024, 2, 3));
@@ -138,7 +138,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J15_ExportListsTheMovementsOfThePeriodForTheReportingProgram()
+        public void ExportListsTheMovementsOfThePeriodForTheReportingProgram()
         {
             SeedStock(1700, stock: 10, available: 4);
             AddAction(1703, WTActionTypes.Issue, 1700, 1701, 1700, 1, WTActionStates.Done, new DateTime(2024, 6, 15, 14, 0, 0));
@@ -159,7 +159,7 @@ namespace GalviDex.Tests
         // ---------------------------------------------------------------- accounts and actions
 
         [Fact]
-        public void J16_PartBalanceStatementOfTwoActionsAndAnActionUpdated()
+        public void PartBalanceStatementOfTwoActionsAndAnActionUpdated()
         {
             SeedStock(1600);
             var accounts = LanriNorApp.GetInstance<IAccountService>();
@@ -186,7 +186,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J16_PartIsFoundByNumberOrIdAndTheStatementFiltersActiveMovementsOfAPart()
+        public void PartIsFoundByNumberOrIdAndTheStatementFiltersActiveMovementsOfAPart()
         {
             SeedStock(1620);
             var accounts = LanriNorApp.GetInstance<IAccountService>();
@@ -208,7 +208,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J16_ActionShowsItsRoleCaptionAndCommissionAndStaysLockedWithoutProfessionalLicence()
+        public void ActionShowsItsRoleCaptionAndCommissionAndStaysLockedWithoutProfessionalLicence()
         {
             SeedStock(1640);
             Sql("INSERT INTO Addresses (Nr, Caption) VALUES (@Nr, @Caption)", 1640, "Tools Inc");
@@ -234,7 +234,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J16_RoleActionAccountListShowsTheRolesMovesOrError233()
+        public void RoleActionAccountListShowsTheRolesMovesOrError233()
         {
             SeedStock(1660);
             AddRoleActionAccount(1660, WTActionTypes.Issue, 1660, 1661, "Issue 1660");

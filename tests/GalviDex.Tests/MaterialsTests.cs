@@ -67,7 +67,7 @@ namespace GalviDex.Tests
         private static string Field(long nr, string column) => Scalar($"SELECT [{column}] FROM Materials WHERE Nr = {nr}") as string;
 
         [Fact]
-        public void J8_MaterialsAreCreatedCopiedEditedAndDeleted()
+        public void MaterialsAreCreatedCopiedEditedAndDeleted()
         {
             var form = EditMaterialForm.GetInstance();
             form.Show();
@@ -113,7 +113,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J8_NoteEditorPopupWritesAndDeletesTheNote()
+        public void NoteEditorPopupWritesAndDeletesTheNote()
         {
             var form = EditMaterialForm.GetInstance(1);
             form.Show();
@@ -135,7 +135,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J9_MaterialIsFoundByWildcardFilterAndByClassification()
+        public void MaterialIsFoundByWildcardFilterAndByClassification()
         {
             var form = MaterialForm.GetInstance(MaterialFormPreviewMode.SelectOnly);
             MaterialFormResult result = null;
@@ -180,7 +180,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J9_ClassSearchCommitsTheChosenClass()
+        public void ClassSearchCommitsTheChosenClass()
         {
             var form = ClassSearch.GetInstance();
             int? chosen = null;
@@ -209,7 +209,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J13_PrintFillsTheIdListAndTheReportingProgramReportsThoseRows()
+        public void PrintFillsTheIdListAndTheReportingProgramReportsThoseRows()
         {
             string report = Path.Combine(WTIO.WTApplicationRootDirectory, "OBRETIX-Reporting", "OBRETIX-Reporting.txt");
             string Printed(System.Action print)

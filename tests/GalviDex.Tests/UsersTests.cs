@@ -56,7 +56,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J1_OwnPasswordIsStoredAsItsHash()
+        public void OwnPasswordIsStoredAsItsHash()
         {
             var m = Users.GetModel<ChangePasswordModel>();
             Assert.True(m.IsOldPasswordEnabled);
@@ -70,7 +70,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J2_UsersAreAddedChangedAndDeleted()
+        public void UsersAreAddedChangedAndDeleted()
         {
             int id = AddUser("j2user", "pw1");
             AddUser("j2nologin");
@@ -91,7 +91,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J3_RolesAreAddedAndUsersAssignedAndRemoved()
+        public void RolesAreAddedAndUsersAssignedAndRemoved()
         {
             var role = AddRole("Member Role");
             Assert.Equal("member_role", role.UserRole);
@@ -108,7 +108,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J4_RightTicksStayStoredForTheRole()
+        public void RightTicksStayStoredForTheRole()
         {
             var role = AddRole("j4role");
             Tick(role, nameof(RoleRightModel.Tools_W), true);
