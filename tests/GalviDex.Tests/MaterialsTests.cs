@@ -110,6 +110,7 @@ namespace GalviDex.Tests
             Assert.Null(form.CurrentEntity);
             Assert.Equal(0, Count($"SELECT COUNT(*) FROM Materials WHERE Nr = {first}"));
             form.Close();
+            DB.ExecuteNonQuery($"DELETE FROM Materials WHERE Nr IN ({second}, {copy})");   // the finder's test expects the seed materials
         }
 
         [Fact]
