@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Part of the Jet engine's stand-in: makes the SQLite files that stand for the Access/Jet databases,
-# from the SQL that ships with the main code (001_GalviDex/db/), with Debian's sqlite3.
+# from the SQL that ships with the main code (GalviDex/db/), with Debian's sqlite3.
 #
 #   makedb.sh <outdir>    writes <outdir>/LanriNor.mde, <outdir>/WTData.mdb and <outdir>/WTLang.mde
 #                         (an existing file is replaced)
@@ -39,7 +39,7 @@ if [ $# -ne 1 ]; then
 	exit 2
 fi
 root="$(cd "$(dirname "${BASH_SOURCE[0]}")/../.." && pwd)"
-sqldir="$root/001_GalviDex/db"
+sqldir="$root/GalviDex/db"
 outdir="$1"
 mkdir -p "$outdir"
 

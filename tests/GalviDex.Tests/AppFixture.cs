@@ -7,7 +7,7 @@ using Xunit;
 namespace GalviDex.Tests
 {
     /// <summary>
-    /// Makes the database files from 001_GalviDex/db with stubs/jet/makedb.sh in a new folder and
+    /// Makes the database files from GalviDex/db with stubs/jet/makedb.sh in a new folder and
     /// starts the program on them as Program.Main does (without its message loop).
     /// </summary>
     public class AppFixture

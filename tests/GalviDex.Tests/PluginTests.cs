@@ -17,7 +17,7 @@ namespace GalviDex.Tests
         [Fact]
         public void DataStoreListsCutDataMappedAndUiReturnsPickedRowOrNullOnCancel()
         {
-            // The data store: the seeded cut data (001_GalviDex/db/WTData.sql), mapped to the host's keys.
+            // The data store: the seeded cut data (GalviDex/db/WTData.sql), mapped to the host's keys.
             var store = new CuttingConditionsDB();
             Assert.True(store.StartSession());
             store.MakePropertiesStore();

@@ -1,5 +1,5 @@
 // The plug-in's resources. WT_CAM (the icon the host shows for the plug-in) is a blank placeholder
-// that the build makes (../../001_GalviDex/Resources.targets reads this file).
+// that the build makes (../../GalviDex/Resources.targets reads this file).
 namespace GalviDex.WTTopSolidCAM.Plugin.Properties
 {
     internal class Resources

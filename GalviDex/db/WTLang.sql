@@ -1,5 +1,5 @@
 -- WTLang.mde: the language file (SQLite stand-in for the Access/Jet language database).
--- Made by stubs/jet/makedb.sh:  sqlite3 <dir>/WTLang.mde < 001_GalviDex/db/WTLang.sql
+-- Made by stubs/jet/makedb.sh:  sqlite3 <dir>/WTLang.mde < GalviDex/db/WTLang.sql
 --
 -- WTLanguage (Base/WTLanguage.cs:332) reads
 --   SELECT Application, Object, Name, Caption, ToolTip, HelpContextID,

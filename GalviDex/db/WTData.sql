@@ -1,6 +1,6 @@
 -- WTData.mdb: the back-end file (SQLite stand-in for the Access/Jet back-end), reached from
 -- LanriNor.mde through its WTData link. Made by stubs/jet/makedb.sh:
---     sqlite3 <dir>/WTData.mdb < 001_GalviDex/db/WTData.sql
+--     sqlite3 <dir>/WTData.mdb < GalviDex/db/WTData.sql
 -- Only the tables the program's jobs read or write, with the columns that the
 -- entities map ([DBField...] properties, src/Platform/WTEntities, src/Platform/Logistics) and
 -- that the list queries, facades and settings classes name.

@@ -1,5 +1,5 @@
 -- LanriNor.mde: the front-end file (SQLite stand-in for the Access/Jet front-end).
--- Made by stubs/jet/makedb.sh:  sqlite3 <dir>/LanriNor.mde < 001_GalviDex/db/LanriNor.sql
+-- Made by stubs/jet/makedb.sh:  sqlite3 <dir>/LanriNor.mde < GalviDex/db/LanriNor.sql
 -- Column types are written the way Jet declares them; the Jet stand-in maps them to OleDb types.
 -- Yes/No True is stored as -1 (as Jet does); text compares without regard to case (COLLATE NOCASE).
 
