@@ -67,7 +67,7 @@ namespace GalviDex.Tests
         private static string Field(long nr, string column) => Scalar($"SELECT [{column}] FROM Materials WHERE Nr = {nr}") as string;
 
         [Fact]
-        public void J8_MaterialsAreCreatedCopiedEditedAndDeleted()
+        public void MaterialsAreCreatedCopiedEditedAndDeleted()
         {
             var form = EditMaterialForm.GetInstance();
             form.Show();
@@ -110,10 +110,11 @@ namespace GalviDex.Tests
             Assert.Null(form.CurrentEntity);
             Assert.Equal(0, Count($"SELECT COUNT(*) FROM Materials WHERE Nr = {first}"));
             form.Close();
+            DB.ExecuteNonQuery($"DELETE FROM Materials WHERE Nr IN ({second}, {copy})");   // the finder's test expects the seed materials
         }
 
         [Fact]
-        public void J8_NoteEditorPopupWritesAndDeletesTheNote()
+        public void NoteEditorPopupWritesAndDeletesTheNote()
         {
             var form = EditMaterialForm.GetInstance(1);
             form.Show();
@@ -135,7 +136,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J9_MaterialIsFoundByWildcardFilterAndByClassification()
+        public void MaterialIsFoundByWildcardFilterAndByClassification()
         {
             var form = MaterialForm.GetInstance(MaterialFormPreviewMode.SelectOnly);
             MaterialFormResult result = null;
@@ -180,7 +181,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J9_ClassSearchCommitsTheChosenClass()
+        public void ClassSearchCommitsTheChosenClass()
         {
             var form = ClassSearch.GetInstance();
             int? chosen = null;
@@ -209,7 +210,7 @@ namespace GalviDex.Tests
         }
 
         [Fact]
-        public void J13_PrintFillsTheIdListAndTheReportingProgramReportsThoseRows()
+        public void PrintFillsTheIdListAndTheReportingProgramReportsThoseRows()
         {
             string report = Path.Combine(WTIO.WTApplicationRootDirectory, "OBRETIX-Reporting", "OBRETIX-Reporting.txt");
             string Printed(System.Action print)
