@@ -1,5 +1,5 @@
 // Stand-in for ADODB.Recordset (ADO is COM; Mono has no COM): the rows a Connection.Execute returned,
-// read at once; it stays on the first row, since the code reads only EOF and Fields.
+// read at once; it stays on the first row, since the code reads only EOF and Fields (and closes it).
 using System.Data;
 using System.Data.Common;
 

@@ -18,7 +18,7 @@ using Xunit;
 namespace GalviDex.Tests
 {
     /// <summary>
-    /// licences, logistics setup, accounts and actions, driven through the program's kernel.
+    /// Licences, logistics setup, accounts and actions, driven through the program's kernel.
     /// Each test makes its own rows (numbers by test: 1600.., 1700.., …) with site stock matching their history;
     /// only the fix test makes a difference, on the highest part ID, because the analysis lists every part
     /// from the first wrong one on.
