@@ -39,7 +39,7 @@ namespace GalviDex.Platform
 					{
 						if (!WTForm.IsDesignMode)
 						{
-							System.Threading.Tasks.Task.Run(() => { FillFLP(); });
+							FillFLP();
 						}
 					};
 		}
@@ -104,7 +104,7 @@ namespace GalviDex.Platform
 			}
 			finally
 			{
-				// Back on the form's own thread (Form.ActiveForm is null when the dialog has no focus).
+				// Runs at once, as FillFLP is on the form's own thread (Form.ActiveForm is null when the dialog has no focus).
 				this.Invoke(new Action(() => 
 				{ 
 					this.flpMasks.ResumeLayout();

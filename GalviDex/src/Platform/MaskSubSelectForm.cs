@@ -36,8 +36,8 @@ namespace GalviDex.Platform
 				return;
 			}
 
-			// Runs off the UI thread so Load returns without waiting for the query.
-			System.Threading.Tasks.Task.Run(() => { this.FillFLP(); });
+			// Runs on the form's thread, which owns the controls it adds.
+			this.FillFLP();
 
 			this.flpSubMasks.MouseEnter += this.flpSubMasks_MouseEnter;
 			this.MouseWheel += this.MouseWheelProc;
@@ -75,7 +75,7 @@ namespace GalviDex.Platform
 					secID += 1;
 				}
 			} finally {
-				// Back on the form's own thread (Form.ActiveForm is null when the dialog has no focus).
+				// Runs at once, as FillFLP is on the form's own thread (Form.ActiveForm is null when the dialog has no focus).
 				this.Invoke(new Action(() => { 
 					this.flpSubMasks.ResumeLayout();
 					this.flpSubMasks.PerformLayout();
