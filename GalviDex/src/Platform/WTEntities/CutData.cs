@@ -384,7 +384,7 @@ namespace GalviDex.Platform.WTEntities
             set
             {
                 if (Material != null)
-                    Reflection.GetFieldOrPropertyValueByName(value, MatNorm1Name);
+                    Material.SetFieldOrPropertyValueByName(MatNorm1Name, value);
             }
         }
 
