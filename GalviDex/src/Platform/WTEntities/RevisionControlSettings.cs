@@ -53,11 +53,11 @@ namespace GalviDex.Platform.WTEntities
 		{
 			get
 			{
-				return (TrackMethods)this.AppSettings.TrackMode;
+				return (TrackMethods)this.AppSettings.TrackMethod;
 			}
 			set
 			{
-				this.AppSettings.TrackMode = (int)value;
+				this.AppSettings.TrackMethod = (int)value;
 			}
 		}
 	}
