@@ -56,6 +56,7 @@ namespace GalviDex.Tests
             Assert.False(string.IsNullOrEmpty(lang.GetMsg(2)));
             Assert.Equal("Change password", lang.GetEntry("ChangePassword", "ChangePassword").Caption);
             Assert.Throws<WTRecordNotFoundException>(() => lang.GetMsg(999));
+            Assert.Equal("Not loaded yet", WTLanguage.GetDummyInstance().GetMsg(MsgNames.WTT_QReallyDeleteRole, "Not loaded yet"));   // no language file: the given text
         }
     }
 }

@@ -125,7 +125,7 @@ namespace GalviDex.Base
         public string GetMsg(MsgNames msgNo, string defaultMsg = null)
         {
             try { return GetMsg((int)msgNo); }
-            catch (WTRecordNotFoundException)
+            catch (WTItemNotFoundException)   // also a language file that is not loaded yet
             {
                 if (defaultMsg != null) { return defaultMsg; }
                 var msgStr = msgNo.ToString();
