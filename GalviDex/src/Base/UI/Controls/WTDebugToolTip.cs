@@ -9,14 +9,14 @@ namespace GalviDex.Base.UI.Controls
         public Control ParentControl { get; set; }
 
         /// <summary>
-        /// Copies the settings onto an existing tooltip. CustomFont and CustomIcon are shared by
-        /// reference, and each tooltip disposes them.
+        /// Copies the settings onto an existing tooltip. CustomFont and CustomIcon are copied, as
+        /// each tooltip disposes its own.
         /// </summary>
         public void CopyTo(ref WTDebugToolTip targetTT)
         {
             targetTT.ParentControl = ParentControl;
-            targetTT.CustomFont = CustomFont;
-            targetTT.CustomIcon = CustomIcon;
+            targetTT.CustomFont = CustomFont?.Clone() as System.Drawing.Font;
+            targetTT.CustomIcon = CustomIcon?.Clone() as System.Drawing.Icon;
             targetTT.ForeColor = ForeColor;
             targetTT.BackColor = BackColor;
             targetTT.X = X;
