@@ -15,6 +15,8 @@ namespace GalviDex.Base.UI.Forms
 	public class WTMasterDataFooter : UserControl
 	{
 		private IContainer components;
+		private GalviDex.Base.UI.Controls.WTButton btnPrev;
+		private GalviDex.Base.UI.Controls.WTButton btnNext;
 		[Browsable(true), Category("Action")]
 		public event EventHandler PrevButtonClick;
 		[Browsable(true), Category("Action")]
@@ -72,10 +74,31 @@ namespace GalviDex.Base.UI.Forms
 		}
 		private void InitializeComponent()
 		{
+			this.btnPrev = new GalviDex.Base.UI.Controls.WTButton();
+			this.btnNext = new GalviDex.Base.UI.Controls.WTButton();
 			this.SuspendLayout();
+			//btnPrev
+			this.btnPrev.Location = new System.Drawing.Point(3, 3);
+			this.btnPrev.Name = "btnPrev";
+			this.btnPrev.Size = new System.Drawing.Size(75, 23);
+			this.btnPrev.TabIndex = 0;
+			this.btnPrev.Tag = "/T";
+			this.btnPrev.Text = "Previous";
+			this.btnPrev.Click += new System.EventHandler(this.btnPrev_Click);
+			//btnNext
+			this.btnNext.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+			this.btnNext.Location = new System.Drawing.Point(547, 3);
+			this.btnNext.Name = "btnNext";
+			this.btnNext.Size = new System.Drawing.Size(75, 23);
+			this.btnNext.TabIndex = 1;
+			this.btnNext.Tag = "/T";
+			this.btnNext.Text = "Next";
+			this.btnNext.Click += new System.EventHandler(this.btnNext_Click);
 			//this
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
 			this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(237)))), ((int)(((byte)(237)))), ((int)(((byte)(237)))));
+			this.Controls.Add(this.btnPrev);
+			this.Controls.Add(this.btnNext);
 			this.Name = "WTMasterDataFooter";
 			this.Size = new System.Drawing.Size(625, 30);
 			this.Paint += new System.Windows.Forms.PaintEventHandler(this.WTMasterDataFooter_Paint);
